@@ -1,0 +1,32 @@
+#pragma warning disable 1591
+
+namespace Service.CreditHandler.ELBENEXCardManagementService {
+    
+    /// <remarks/>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="getPrepaidAccounts", WrapperNamespace="http://ps.usatech.com", IsWrapped=true)]
+    public class getPrepaidAccountsRequest {
+        
+        /// <remarks/>
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ps.usatech.com", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string username;
+        
+        /// <remarks/>
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ps.usatech.com", Order=1)]
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string password;
+        
+        public getPrepaidAccountsRequest() {
+        }
+        
+        public getPrepaidAccountsRequest(string username, string password) {
+            this.username = username;
+            this.password = password;
+        }
+    }
+}
+
+#pragma warning restore 1591

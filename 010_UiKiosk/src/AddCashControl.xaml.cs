@@ -1,0 +1,18 @@
+using Microsoft.Extensions.DependencyInjection;
+using Service.Alert;
+using System.Windows.Controls;
+
+namespace Ui.Kiosk
+{
+    public partial class AddCashControl : UserControl
+    {
+        /// <summary>
+        /// View model comes from the app's service container; null if unregistered.
+        /// </summary>
+        public AddCashControl()
+        {
+            InitializeComponent();
+            DataContext = App.Current.Services.GetService<AddCashViewModel>();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Microsoft.Extensions.DependencyInjection;
+using System.Windows.Controls;
+
+namespace Ui.Kiosk
+{
+    public partial class AgeRestrictionsPinFailedControl : UserControl
+    {
+        /// <summary>
+        /// View model comes from the app's service container; null if unregistered.
+        /// </summary>
+        public AgeRestrictionsPinFailedControl()
+        {
+            InitializeComponent();
+            DataContext = App.Current.Services.GetService<AgeRestrictionsPinFailedViewModel>();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Ui.Kiosk
+{
+    public class CartTotal
+    {
+        public string Name { get; set; }
+
+        public decimal? Amount { get; set; }
+
+        public CartTotal()
+        {
+            Name = string.Empty;
+            // Amount stays null until set, so a missing total differs from zero.
+            Amount = null;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Ui.Kiosk
+{
+    /// <summary>
+    /// Message payload holding the control Type to switch to and a notification string.
+    /// </summary>
+    public class SwitchViewMessage
+    {
+        public Type UserControlType { get; set; }
+        public string Notification { get; set; }
+    }
+}
