@@ -84,7 +84,19 @@ namespace Service.CreditHandler
         OPENAUTH = 3,
         CLOSEBATCH = 4,
         SUCCESS = 5,
-        FAILURE = 6
+        FAILURE = 6,
+        Timeout = 7,
+        UpdateDBFail = 8,
+        // Names the UI and clients use for the same states (DataModel.TransactionStatus holds the same list).
+        TransactionStarted = SUBMITTED,
+        Success = SUCCESS,
+        Pending = SUCCESS,
+        NoResults = SUCCESS,
+        Completed = SUCCESS,
+        Closed = SUCCESS,
+        Failure = FAILURE,
+        Declined = FAILURE,
+        TransactionFailed = FAILURE
     }
     /// <summary>
     /// Service contract for transaction submission, offline sales and reloads, and failure

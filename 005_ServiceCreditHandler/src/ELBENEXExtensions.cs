@@ -203,5 +203,9 @@ namespace Service.CreditHandler
             return (int)Math.Round(100 * value, MidpointRounding.AwayFromZero);
         }
 
+        public static ELBENEXReturnCodeType ToELBENEXReturnCodeType(this int returnCode)
+        {
+            return (ELBENEXReturnCodeType)returnCode;
+        }
     }
 }

@@ -54,7 +54,7 @@ namespace Service.CreditHandler
             this.creditHandlerService = creditHandlerService;
             StoredValueName = configurationService.GetValue(SettingNames.CREDITHANDLER_CASHCARD_STOREDVALUENAME);
             kioskName = configurationService.GetValue(SettingNames.NAME);
-            offlineCC = configurationService.GetValue<bool>(SettingNames.CREDITHANDLER_OFFLINECREDITCARDSALES, false);
+            offlineCC = configurationService.GetValue(SettingNames.CREDITHANDLER_OFFLINECREDITCARDSALES, false);
             webToken = configurationService.GetValue(SettingNames.STOREDVALUECARD_WEBTOKEN);
             RequiredFields();
             // These literal prefixes are tried only after the configured prefixes fail. A match
@@ -601,7 +601,7 @@ namespace Service.CreditHandler
                     // true.
                     if (isELBENEXCard)
                     {
-                        if (configurationService.GetValue<bool>(SettingNames.CHECK_BALANCE_ELBENEX, true))
+                        if (configurationService.GetValue(SettingNames.CHECK_BALANCE_ELBENEX, true))
                         {
                             // The barcode becomes the track-2 text before the first '='. For
                             // example, "6396211234=2512" gives "6396211234". This reads the first

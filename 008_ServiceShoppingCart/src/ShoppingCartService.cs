@@ -11,7 +11,7 @@ namespace Service.ShoppingCart
     using Service.Configuration;
     using Service.CreditHandler;
     using Service.Middleware;
-    using static Service.Configuration.Enums;
+    using Service.Configuration.Enums;
 
     /// <summary>
     /// The shopping cart service class

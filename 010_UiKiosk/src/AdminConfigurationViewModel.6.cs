@@ -32,7 +32,7 @@ namespace Ui.Kiosk
             CameraHeight = configurationService.GetValue(SettingNames.DEVICES_CAMERAHEIGHT, 360);
             CameraWidth = configurationService.GetValue(SettingNames.DEVICES_CAMERAWIDTH, 640);
             CameraSnapshotPath = configurationService.GetValue(SettingNames.CAMERASNAPSHOTPATH);
-            CancelationAudioAlert = configurationService.GetValue<bool>(SettingNames.CREDITHANDLER_CANCELATIONAUDIOALERT, true);
+            CancelationAudioAlert = configurationService.GetValue(SettingNames.CREDITHANDLER_CANCELATIONAUDIOALERT, true);
             CreditHandlerCCReloadAmounts = configurationService.GetValue(SettingNames.CREDITHANDLER_CREDITHANDLERCCRELOADAMOUNTS);
             CreditHandlerClient = configurationService.GetValue(SettingNames.CREDITHANDLER_CLIENT, creditHandlerClientTypes.none);
             CreditHandlerMaxLifetime = configurationService.GetValue(SettingNames.CREDITHANDLER_MAXLIFETIME, 30);
@@ -94,7 +94,7 @@ namespace Ui.Kiosk
             SessionTimeout = configurationService.GetValue(SettingNames.SESSIONTIMEOUT, 180);
             ShoppingCartMaxAmount = configurationService.GetValue(SettingNames.SHOPPINGCART_MAXAMOUNT, 0.00M);
             ShoppingCartMaxQuantity = configurationService.GetValue(SettingNames.SHOPPINGCART_MAXQUANTITY, 0);
-            SuccessAudioAlert = configurationService.GetValue<bool>(SettingNames.CREDITHANDLER_SUCCESSAUDIOALERT, false);
+            SuccessAudioAlert = configurationService.GetValue(SettingNames.CREDITHANDLER_SUCCESSAUDIOALERT, false);
             TemperatureLogInterval = configurationService.GetValue(SettingNames.TEMPERATURELOGINTERVAL, 15);
             CastlesTerminal = configurationService.GetValue(SettingNames.DEVICES_CASTLESTERMINAL, castlesTerminalTypes.none);
             UPT1000Port = configurationService.GetValue(SettingNames.DEVICES_UPT1000PORT);

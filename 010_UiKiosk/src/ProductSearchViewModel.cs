@@ -315,7 +315,7 @@ public class ProductSearchViewModel : ObservableObject
         // TextBoxNameUpdate matches the keyboard's text-box name only against the static public
         // properties collected here.
         this.propertyInfos = typeof( ProductSearchViewModel ).GetProperties( BindingFlags.Static | BindingFlags.Public );
-        this.isAgeRestrictionOn = this.configuration.GetValue<bool>(SettingNames.AGERESTRICTION_PIN_OVERRIDE, true);
+        this.isAgeRestrictionOn = this.configuration.GetValue(SettingNames.AGERESTRICTION_PIN_OVERRIDE, true);
         // Loads the products up front so a search works before any ProductUpdate event arrives.
         this.InitProducts();
     }

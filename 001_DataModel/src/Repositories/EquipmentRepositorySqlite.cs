@@ -927,9 +927,9 @@ namespace DataModel.Repositories
             {
                 using (EfDbContext db = new EfDbContext(this.connectionString))
                 {
-                    // The argument is only null-checked. Every message with no ProcessedDate is
-                    // stamped, including equipment alerts, whatever the list contains.
-                    var dbMessages = db.Messages.Where(x => x.ProcessedDate == null).ToList();
+                    // Only the given messages that have no ProcessedDate yet are stamped.
+                    var ids = messages.Select(x => x.Id).ToList();
+                    var dbMessages = db.Messages.Where(x => x.ProcessedDate == null && ids.Contains(x.Id)).ToList();
                     dbMessages.ForEach(x =>
                     {
                         if (!x.ProcessedDate.HasValue)
