@@ -2,7 +2,6 @@ using DataModel;
 using Service.CreditHandler.Commands.GlobalConnectCastles;
 using Service.Configuration;
 using Service.Device;
-using Service.Session.Model;
 using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
@@ -35,18 +34,38 @@ namespace Service.CreditHandler
     public enum CardRegistrationCommunicationType
     {
         Email = 1,
-        Mobile = 2
+        Mobile = 2,
+        Phone = Mobile
     }
 
     public enum StoredValueTransactionType
     {
+        // The UI's names follow their value (canonical name first, values in order), so that
+        // ToString() still gives the canonical name.
         LOGIN = 1,
+        GetInfo = LOGIN,
+        PinCreate = LOGIN,
         REGISTER = 2,
+        Registration = REGISTER,
+        CreateAccount = REGISTER,
         SHOPPING = 3,
         PINRESET = 4,
+        RecoverPin = PINRESET,
+        PinRecover = PINRESET,
+        PinForget = PINRESET,
         UPDATINGINFO = 5,
+        Update = UPDATINGINFO,
+        UpdateAccount = UPDATINGINFO,
         EXISTINGACCOUNT = 6,
-        ADDINGEXISTINGACCOUNT = 7
+        ExistingAccount = EXISTINGACCOUNT,
+        ADDINGEXISTINGACCOUNT = 7,
+        AddCardToAccount = ADDINGEXISTINGACCOUNT,
+        HouseAccountRegistration = ADDINGEXISTINGACCOUNT,
+        NoPinValidation = 8,
+        Balance = 9,
+        AccountSearch = 10,
+        RoomCharge = 11,
+        VirtualCardConversion = 12
     }
 
     public enum ELBENEXTerminalType
@@ -61,18 +80,34 @@ namespace Service.CreditHandler
         /// RES_FAILED is 0 and is therefore the default value of this type.
         /// </summary>
         RES_FAILED = 0,
+        RES_ERROR = RES_FAILED,
+        INVALIDCARD = RES_FAILED,
         RES_OK = 1,
+        OK = RES_OK,
         RES_APPROVED = 2,
+        RES_AUTHORIZED = RES_APPROVED,
+        SUCCESS = RES_APPROVED,
         RES_DECLINED = 3,
         RES_PARTIALLY_APPROVED = 4,
         RES_OK_NO_UPDATE = 5,
+        OK_NO_UPDATE = RES_OK_NO_UPDATE,
+        RES_NO_UPDATES = RES_OK_NO_UPDATE,
         RES_OK_UPLOAD_FILE = 6,
         RES_RESTRICTED_DEBIT_CARD_TYPE = 7,
         RES_RESTRICTED_PAYMENT_METHOD = 8,
         RES_CVV_MISMATCH = 9,
         RES_AVS_MISMATCH = 10,
-        RES_CVV_AND_AVS_MISMATCH = 11
+        RES_CVV_AND_AVS_MISMATCH = 11,
+        ORIG_TRAN_NOT_FOUND = 12,
+        EC2_INVALID_TERMINAL_TEMPLATE_COMBO = 13
     };
+
+    public enum ELBENEXActionCodeType
+    {
+        FALSE = 0,
+        TRUE = 1,
+        UPDATE_TRANSACTION_ID = TRUE
+    }
 
     /// <summary>
     /// Status values run in order from submission to a final SUCCESS or FAILURE.

@@ -897,7 +897,7 @@ namespace Service.CreditHandler
                 else
                 {
                     var response = responseTask.Result.Substring(responseTask.Result.IndexOf("{"));
-                    var responseObject = JsonConvert.DeserializeObject<DeclinedResponseDto>(response);
+                    var responseObject = JsonConvert.DeserializeObject<VeCash.DeclinedResponseDto>(response);
                     logger.Error($"Heartland Reload Failure: ({(int)task.Result.StatusCode} {task.Result.ReasonPhrase})  {responseObject.code}: {responseObject.message}");
                     transaction.Status = CreditHandlerTransactionStatus.FAILURE;
                     this.creditHandlerService.SaveToDB(transaction);

@@ -115,7 +115,7 @@ namespace Service.CreditHandler
 
                 // The service is called with MTOM encoding over SOAP 1.2. Changing either one
                 // changes the wire format the endpoint receives.
-                MtomMessageEncodingBindingElement textBindingElement = new MtomMessageEncodingBindingElement { MessageVersion = MessageVersion.Soap12 };
+                MtomMessageEncodingBindingElement textBindingElement = new MtomMessageEncodingBindingElement { MessageVersion = MessageVersion.CreateVersion(EnvelopeVersion.Soap12, AddressingVersion.None) };
                 CustomBinding bin = new CustomBinding(textBindingElement, httpsTransport);
 
                 // This sets the protocol for the whole process, not just this client. It runs on

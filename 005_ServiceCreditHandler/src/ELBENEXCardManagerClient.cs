@@ -239,7 +239,7 @@ namespace Service.CreditHandler
 
                     // SOAP 1.2 with MTOM over HTTPS. Unlimited buffer and message sizes mean large
                     // responses are not rejected.
-                    MtomMessageEncodingBindingElement mtomBindingElement = new MtomMessageEncodingBindingElement() { MessageVersion = System.ServiceModel.Channels.MessageVersion.Soap12 };
+                    MtomMessageEncodingBindingElement mtomBindingElement = new MtomMessageEncodingBindingElement() { MessageVersion = System.ServiceModel.Channels.MessageVersion.CreateVersion(System.ServiceModel.EnvelopeVersion.Soap12, System.ServiceModel.Channels.AddressingVersion.None) };
                     CustomBinding binding = new CustomBinding(mtomBindingElement, httpSBindingElement);
 
                     EndpointAddress address = new EndpointAddress(cardRegistrationLocation);

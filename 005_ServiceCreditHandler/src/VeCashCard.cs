@@ -548,7 +548,7 @@ namespace Service.CreditHandler
                 {
                     // Other failure bodies are parsed as a decline with a code and a message.
                     var jsonResult = resultData.Result.Substring(resultData.Result.IndexOf("{"));
-                    var responseVECash = JsonConvert.DeserializeObject<DeclinedResponseDto>(jsonResult);
+                    var responseVECash = JsonConvert.DeserializeObject<VeCash.DeclinedResponseDto>(jsonResult);
                     logger.Error($"Heartland Reload Failure: ({(int)resultTask.Result.StatusCode} {resultTask.Result.ReasonPhrase})  {responseVECash.code}: {responseVECash.message}");
                     transaction.Status = CreditHandlerTransactionStatus.FAILURE;
                     creditHandlerService.SaveToDB(transaction);

@@ -1,5 +1,5 @@
-using Common.Models;
 using DataModel;
+using Lantaria;
 using Newtonsoft.Json;
 using NLog;
 using Service.Configuration;

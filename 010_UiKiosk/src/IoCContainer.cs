@@ -18,7 +18,6 @@ using Service.Session;
 using Service.ShoppingCart;
 using Service.TemperatureMonitor;
 using Service.UcbMonitor;
-using Service.UCBMonitor;
 using Service.UdpMessage;
 using System.Windows;
 
@@ -215,6 +214,8 @@ namespace Ui.Kiosk
             Task.Factory.StartNew(creditHandlerService.Start);
 
             middlewareService.ServiceStarted += MiddlewareService_ServiceStarted;
+            middlewareService.Reboot += MiddlewareService_Reboot;
+            middlewareService.SoftReboot += MiddlewareService_SoftReboot;
             Task.Factory.StartNew(middlewareService.Start);
 
             sessionService.ServiceStarted += SessionService_ServiceStarted;
@@ -235,11 +236,6 @@ namespace Ui.Kiosk
 
             //kiosk credit client were started here
             creditHandlerService.SetCreditHandlerClient(CreditHandlerClient.Factory(deviceService, creditHandlerService, configurationService, sessionService));
-
-            // These are attached after the middleware's Start was queued. A Reboot or SoftReboot
-            // raised before this point reaches no handler.
-            middlewareService.Reboot += MiddlewareService_Reboot;
-            middlewareService.SoftReboot += MiddlewareService_SoftReboot;
 
             // The alert service's Start may not have finished when this alert is created.
             alertService.CreateNewAlert("ApplicationStartup", null);

@@ -80,6 +80,7 @@ public enum sensorBoardTypes
 {
     None = 0,
     none = None,
+    VE1015234,
 }
 
 public enum printerTypes
@@ -98,6 +99,7 @@ public enum castlesTerminalTypes
 {
     None = 0,
     none = None,
+    UPT1000,
 }
 
 public enum billValidatorTypes

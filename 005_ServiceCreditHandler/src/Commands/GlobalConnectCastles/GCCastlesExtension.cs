@@ -3,7 +3,7 @@ using System.Text;
 using System.Linq;
 using Service.Device.Helpers;
 using NLog;
-using Helpers = Service.Configuration.Helpers;
+using Helpers = Service.Device.Helpers;
 
 namespace Service.CreditHandler.Commands.GlobalConnectCastles
 {

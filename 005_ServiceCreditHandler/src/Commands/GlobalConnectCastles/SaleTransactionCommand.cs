@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using Service.Device.Helpers;
 using NLog;
-using Helpers = Service.Configuration.Helpers;
+using Helpers = Service.Device.Helpers;
 
 namespace Service.CreditHandler.Commands.GlobalConnectCastles
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using Service.Device.Helpers;
 using NLog;
-using Helpers = Service.Configuration.Helpers;
+using Helpers = Service.Device.Helpers;
 
 namespace Service.CreditHandler.Commands.GlobalConnectCastles
 {
@@ -122,18 +122,18 @@ namespace Service.CreditHandler.Commands.GlobalConnectCastles
                 var cValue = setting.Skip(chLength + vlLength).Take(lValue).ToArray();
                 switch (setting[0])
                 {
-                    case (byte)GctSetting.OFFLINE:
+                    case (byte)GctHeartbeat.OFFLINE:
                         // The flag is set only when the value begins with ASCII '0'; an empty
                         // value leaves it false.
                         Offline = cValue.FirstOrDefault() == 0x30;
                         break;
-                    case (byte)GctSetting.OFFLINE_AUTHORIZATIONS:
+                    case (byte)GctHeartbeat.PENDING:
                         PendingTransactions = int.Parse(Encoding.ASCII.GetString(cValue));
                         break;
-                    case (byte)GctSetting.CELL_STRENGTH:
+                    case (byte)GctHeartbeat.RECEPTION:
                         CellularReception = cValue.Length > 0 ? int.Parse(Encoding.ASCII.GetString(cValue)) : 0;
                         break;
-                    case (byte)GctSetting.IPADDRESS:
+                    case (byte)GctHeartbeat.IPADDRESS:
                         IpAddress = Encoding.ASCII.GetString(cValue);
                         break;
                     default:

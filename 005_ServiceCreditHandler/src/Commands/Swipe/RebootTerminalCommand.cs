@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Service.Device.Helpers;
 using NLog;
-using Helpers = Service.Configuration.Helpers;
+using Helpers = Service.Device.Helpers;
 
 namespace Service.CreditHandler.Commands.Swipe
 {

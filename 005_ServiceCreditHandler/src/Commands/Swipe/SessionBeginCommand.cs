@@ -3,7 +3,7 @@ using System.Linq;
 using NLog;
 using Service.CreditHandler.Extensions.Swipe;
 using Service.Device.Helpers;
-using Helpers = Service.Configuration.Helpers;
+using Helpers = Service.Device.Helpers;
 
 namespace Service.CreditHandler.Commands.Swipe
 {

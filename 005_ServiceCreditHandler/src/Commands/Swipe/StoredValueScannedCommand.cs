@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Service.Device.Helpers;
 using System.Linq;
 using NLog;
-using Helpers = Service.Configuration.Helpers;
+using Helpers = Service.Device.Helpers;
 
 namespace Service.CreditHandler.Commands.Swipe
 {

@@ -28,6 +28,7 @@ namespace Service.CreditHandler.Commands.Swipe
         /// result as a sale outcome.
         /// </summary>
         SUCCESS = 1,
+        Success = SUCCESS,
         DECLINED = 2,
         CANCELLED = 3,
         TIMEOUT = 4,

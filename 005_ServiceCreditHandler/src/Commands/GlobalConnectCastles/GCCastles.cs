@@ -1,0 +1,28 @@
+namespace Service.CreditHandler.Commands.GlobalConnectCastles
+{
+    /// <summary>
+    /// Frame bytes of the GlobalConnect Castles protocol (ResetCommand writes them as literals).
+    /// </summary>
+    public static class GCCastles
+    {
+        public const byte STX = 0x02;
+        public const byte ETX = 0x03;
+    }
+
+    /// <summary>
+    /// The same frame bytes, under the name the settings commands use.
+    /// </summary>
+    public static class CommDeviceConstants
+    {
+        public const byte STX = GCCastles.STX;
+        public const byte ETX = GCCastles.ETX;
+    }
+
+    /// <summary>
+    /// Command bytes, ASCII like the set (0x35), get (0x36) and reset (0x37) commands.
+    /// </summary>
+    public enum GCCastlesTransactionCommand : byte
+    {
+        SALE = 0x31
+    }
+}

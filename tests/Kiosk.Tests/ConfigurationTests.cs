@@ -1,0 +1,64 @@
+using DataModel;
+using Service.Configuration;
+using Service.Configuration.Enums;
+using System;
+using System.IO;
+using Xunit;
+
+namespace Kiosk.Tests
+{
+    public class ConfigurationTests
+    {
+        private static readonly string File = Path.Combine(AppContext.BaseDirectory, "Config", "Configuration.xml");
+
+        [Fact]
+        public void StartLoadsDatabaseThenFileAndTheDatabaseWins()
+        {
+            var repository = TestDatabase.NewRepository();
+            repository.UpsertSetting(new Setting { Name = SettingNames.THEME, Value = "Navy" });
+
+            IConfigurationService configuration = new ConfigurationService("KIOSK1", repository);
+            configuration.LoadFromDB();
+            configuration.LoadFromFile(File);
+
+            Assert.Equal("Navy", configuration.GetValue(SettingNames.THEME));
+            Assert.Equal("http://127.0.0.1:5080/", configuration.GetValue(SettingNames.MIDDLEWARE_MIDDLEWAREURI));
+            Assert.Equal(creditHandlerClientTypes.DEMO, configuration.GetValue(SettingNames.CREDITHANDLER_CLIENT, creditHandlerClientTypes.None));
+            Assert.Equal(120, configuration.GetValue("SessionTimeout", 0));
+        }
+
+        [Fact]
+        public void TypedValuesAreReadBackAndAliasesSelectOneValue()
+        {
+            var repository = TestDatabase.NewRepository();
+            repository.UpsertSetting(new Setting { Name = SettingNames.CREDITHANDLER_OFFLINESALES, Value = "True" });
+            repository.UpsertSetting(new Setting { Name = SettingNames.TIEREDPRICING_TIEREDPRICINGFEE, Value = "0.25" });
+            repository.UpsertSetting(new Setting { Name = SettingNames.CREDITHANDLER_CLIENT, Value = "HeartlandHPS" });
+            repository.UpsertSetting(new Setting { Name = SettingNames.DEVICES_BARCODESCANNER, Value = "none" });
+
+            IConfigurationService configuration = new ConfigurationService("KIOSK1", repository);
+            configuration.LoadFromDB();
+
+            Assert.True(configuration.GetValue(SettingNames.CREDITHANDLER_OFFLINESALES, false));
+            Assert.Equal(0.25M, configuration.GetValue(SettingNames.TIEREDPRICING_TIEREDPRICINGFEE, decimal.Zero));
+            Assert.Equal(creditHandlerClientTypes.HEARTLAND, configuration.GetValue(SettingNames.CREDITHANDLER_CLIENT, creditHandlerClientTypes.DEMO));
+            Assert.Equal(barcodeScannerTypes.UNKNOWN, configuration.GetValue(SettingNames.DEVICES_BARCODESCANNER, barcodeScannerTypes.JADAK));
+        }
+
+        [Fact]
+        public void SavedSettingsAreReadByANewService()
+        {
+            var repository = TestDatabase.NewRepository();
+            IConfigurationService configuration = new ConfigurationService("KIOSK1", repository);
+            configuration.LoadFromFile(File);
+            configuration.SetValue(SettingNames.THEME, themeTypes.Navy);
+            configuration.SaveToDB();
+
+            IConfigurationService next = new ConfigurationService("KIOSK2", repository);
+            next.LoadFromDB();
+
+            Assert.Equal(themeTypes.Navy, next.GetValue(SettingNames.THEME, themeTypes.Default));
+            Assert.Equal("KIOSK1", next.GetValue(SettingNames.NAME));
+        }
+    }
+}
