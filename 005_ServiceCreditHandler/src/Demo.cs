@@ -34,6 +34,7 @@ namespace Service.CreditHandler
         private bool offlineCC;
         private bool isEmail;
         public bool isAddingNewCard;
+        public bool is400Error;
         public bool isNewCardAddedToAccount;
         public string ResultMessage;
         public string webToken;

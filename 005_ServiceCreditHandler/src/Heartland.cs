@@ -68,7 +68,7 @@ namespace Service.CreditHandler
                     transport.MaxReceivedMessageSize = int.MaxValue;
 
                     TextMessageEncodingBindingElement encoding = new TextMessageEncodingBindingElement();
-                    encoding.MessageVersion = MessageVersion.Soap12;
+                    encoding.MessageVersion = MessageVersion.CreateVersion(EnvelopeVersion.Soap12, AddressingVersion.None);
 
 
                     CustomBinding binding = new CustomBinding(encoding, transport);
@@ -955,7 +955,7 @@ namespace Service.CreditHandler
                     creditAccountVerify.Block1.CardData.Item = new CardDataTypeTrackData()
                     {
                         Value = cardData.Track2,
-                        method = cardData.Contactless ? CardDataTypeTrackDataMethod.Contactless : CardDataTypeTrackDataMethod.Swiped,
+                        method = cardData.Contactless ? CardDataTypeTrackDataMethod.proximity : CardDataTypeTrackDataMethod.swipe,
                         methodSpecified = true,
                     };
 
@@ -1034,7 +1034,7 @@ namespace Service.CreditHandler
                     creditSale.Block1.CardData.Item = new CardDataTypeTrackData()
                     {
                         Value = cardData.Track2,
-                        method = cardData.Contactless ? CardDataTypeTrackDataMethod.Contactless : CardDataTypeTrackDataMethod.Swiped,
+                        method = cardData.Contactless ? CardDataTypeTrackDataMethod.proximity : CardDataTypeTrackDataMethod.swipe,
                         methodSpecified = true,
                     };
 
@@ -1303,7 +1303,7 @@ namespace Service.CreditHandler
                     creditSale.Block1.CardData.Item = new CardDataTypeTrackData()
                     {
                         Value = cardData.Track2,
-                        method = cardData.Contactless ? CardDataTypeTrackDataMethod.Contactless : CardDataTypeTrackDataMethod.Swiped,
+                        method = cardData.Contactless ? CardDataTypeTrackDataMethod.proximity : CardDataTypeTrackDataMethod.swipe,
                         methodSpecified = true,
                     };
 

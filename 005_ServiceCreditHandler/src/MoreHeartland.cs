@@ -112,7 +112,7 @@ namespace Service.CreditHandler
                 };
                 MtomMessageEncodingBindingElement message = new MtomMessageEncodingBindingElement()
                 {
-                    MessageVersion = MessageVersion.Soap12
+                    MessageVersion = MessageVersion.CreateVersion(EnvelopeVersion.Soap12, AddressingVersion.None)
                 };
                 CustomBinding binding = new CustomBinding(message, transport);
 

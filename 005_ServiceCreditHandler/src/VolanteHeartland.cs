@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using NLog;
 using Service.Configuration;
 using Service.Configuration.Enums;
-using Service.CreditHandler.JSON;
 using Service.Device;
 using Service.Session;
 using System;
@@ -113,6 +112,16 @@ namespace Service.CreditHandler
         public void GetCardDataType(CardData cardData)
         {
             heartland.GetCardDataType(cardData);
+        }
+
+        public void CreditSale(TransactionData transaction)
+        {
+            heartland.CreditSale(transaction);
+        }
+
+        public void CreditReversal(TransactionData transaction)
+        {
+            heartland.CreditReversal(transaction);
         }
         #endregion Credit Card Functions
 

@@ -1,6 +1,7 @@
 namespace Service.Device
 {
     using Service.Configuration;
+    using Service.Configuration.Enums;
     using System;
     using System.Collections.Generic;
     using System.IO.Ports;

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Service.Configuration;
-using Service.Configuration.Config;
 using Service.Device.Helpers;
 using Service.Language;
 

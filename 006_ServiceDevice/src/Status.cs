@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Service.Configuration;
-using Service.Configuration.Config;
 using Service.Device.Helpers;
 
 

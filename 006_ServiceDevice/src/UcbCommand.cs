@@ -1,6 +1,5 @@
 using System.Threading;
 using Service.Configuration;
-using Service.Configuration.Config;
 using Service.Device.Helpers;
 
 namespace Service.Device

@@ -1,5 +1,4 @@
 using Service.Configuration;
-using Service.Configuration.Config;
 using Service.Device;
 using Service.Device.Helpers;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Service.Configuration;
-using Service.Configuration.Config;
 using Service.Device.Helpers;
 
 namespace Service.Device
@@ -95,7 +94,8 @@ namespace Service.Device
 
             // The port name is upper-cased before matching the system list, so "com3" is accepted
             // when the system reports "COM3"; the original spelling is kept for the port itself.
-            if (System.IO.Ports.SerialPort.GetPortNames().Contains(serialPort.ToUpper()))
+            // Off Windows a port is a device path, which GetPortNames may not list (e.g. a pty).
+            if (System.IO.Ports.SerialPort.GetPortNames().Contains(serialPort.ToUpper()) || System.IO.File.Exists(serialPort))
             {
                 comPort = serialPort;
                 this.serialPort = serialPort;

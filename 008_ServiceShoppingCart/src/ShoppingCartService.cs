@@ -168,9 +168,8 @@ namespace Service.ShoppingCart
                     item.Quantity++;
                     if (slotNum != 0)
                     {
-                        // The key is the new quantity. Add throws if that key already exists,
-                        // which can happen after a removal lowered the quantity while its slot
-                        // entry was kept.
+                        // The key is the new quantity. RemoveItem drops the removed unit's
+                        // entry, so the key is free.
                         item.SlotNumbers.Add(item.Quantity, slotNum);
                     }
                     // Assigning the same item back raises a Replace notification, so observers and
@@ -247,6 +246,8 @@ namespace Service.ShoppingCart
                     }
                     else
                     {
+                        // The last unit's slot entry goes with it, so the vend stays one slot per unit.
+                        item.SlotNumbers.Remove(item.Quantity);
                         item.Quantity--;
                         this.ShoppingCart[this.ShoppingCart.IndexOf(item)] = item;
                     }

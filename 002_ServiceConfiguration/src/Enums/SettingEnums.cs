@@ -117,8 +117,8 @@ public enum tieredPricingTypes
     Tiered = TIERED_FEE,
     TIERED_DISCOUNT,
     Flat = TIERED_DISCOUNT,
-    CASH_ONLY,
-    CASHLESS_ONLY,
+    CASH_ONLY = TIERED_DISCOUNT,
+    CASHLESS_ONLY = TIERED_FEE,
 }
 
 public enum tieredPricingFeeTypes

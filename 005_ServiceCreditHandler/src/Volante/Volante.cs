@@ -145,4 +145,37 @@ namespace Service.CreditHandler.Volante
         public responseError error { get; set; }
         public responseData data { get; set; }
     }
+
+    /// <summary>
+    /// The reply's status. A code of "0" means success; ToString is what the caller writes into the
+    /// transaction result.
+    /// </summary>
+    public class responseError
+    {
+        [XmlAttribute]
+        public string code { get; set; }
+        [XmlAttribute]
+        public string message { get; set; }
+
+        public override string ToString()
+        {
+            return string.Format("Volante error {0}: {1}", code, message);
+        }
+    }
+
+    /// <summary>
+    /// The reply's payload; each call fills the member of its own step.
+    /// </summary>
+    public class responseData
+    {
+        public attributeId session { get; set; }
+        public attributeValue customerId { get; set; }
+        public tableTransaction tableTransaction { get; set; }
+        public accountPayment accountPayment { get; set; }
+    }
+
+    public class accountPayment
+    {
+        public attributeValue transId { get; set; }
+    }
 }

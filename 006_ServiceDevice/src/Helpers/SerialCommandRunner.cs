@@ -42,6 +42,7 @@ namespace Service.Device.Helpers
         /// </summary>
         public void Start()
         {
+            serialPort.DataReceived -= SerialPort_DataReceived;
             serialPort.DataReceived += SerialPort_DataReceived;
             Task.Factory.StartNew(RunRunnerCommands, CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         }

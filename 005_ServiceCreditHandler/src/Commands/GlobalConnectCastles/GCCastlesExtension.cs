@@ -65,7 +65,7 @@ namespace Service.CreditHandler.Commands.GlobalConnectCastles
         /// <summary>
         /// Result codes are ASCII digits '1' to '5'; any other byte maps to ERROR.
         /// </summary>
-        public static GCCastlesTransactionResult GetResponseResult(byte resultByte)
+        public static GCCastlesTransactionResult GetResponseResult(this byte resultByte)
         {
             var result = GCCastlesTransactionResult.ERROR;
             switch (resultByte)
