@@ -6,7 +6,6 @@ using Service.Alert.Alerts;
 using Service.Configuration;
 using Service.CreditHandler;
 using Service.Device;
-using Service.Device.Abstractions.Fargo;
 using Service.Language;
 using Service.Session;
 using Service.ShoppingCart;

@@ -5,7 +5,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Service.Alert.Alerts;
 using Service.CreditHandler;
 using Service.Device;
-using Service.Device.Abstractions.Fargo;
 using Service.Language;
 using Service.Session;
 using Service.ShoppingCart;

@@ -71,11 +71,6 @@ namespace Service.TemperatureMonitor
             ServiceStarted?.Invoke(this, EventArgs.Empty);
         }
 
-        public void Stop()
-        {
-            cts?.Cancel();
-        }
-
         public Dictionary<int, decimal?> GetTemperatures()
         {
             var sensorBoard = deviceService.GetDevice<ISensorBoard>();

@@ -31,6 +31,7 @@ namespace DataModel.Repositories
         void RemoveAccountFingerprint(string accountId);
         List<Language> GetAllLanguages();
         void AddLanguages(List<Language> languages);
+        bool AddMessage(MessageTypes messageType, string recipient, string subject, string body = "", Sale sale = null, string dataFileGuid = "");
         List<Message> GetPendingMessages();
         List<Message> GetPendingEvents();
         void MarkPendingMessagesComplete(List<Message> messages);

@@ -1,0 +1,18 @@
+using System;
+
+namespace Service.Fingerprint
+{
+    public interface IFingerprintService
+    {
+        event EventHandler ServiceStarted;
+
+        void Start();
+
+        /// <summary>
+        /// The stored fingerprint that matches the scanned template (FingerprintData.Fmd), or null.
+        /// </summary>
+        FingerprintService.FingerprintHash IdentifyFingerprint(string fmd);
+
+        FingerprintService.FingerprintHash GetAccountFingerprint(string accountId);
+    }
+}
