@@ -1153,9 +1153,8 @@ namespace Service.CreditHandler
                 if (Int64.TryParse(transaction.TransactionId, out gatewayTxnId))
                 {
                     reverse.Block1 = new CreditReversalReqBlock1Type();
-                    // The gateway transaction id is sent in the ClientTxnId field, not in
-                    // GatewayTxnId.
-                    reverse.Block1.ClientTxnId = gatewayTxnId.ToString();
+                    reverse.Block1.GatewayTxnId = gatewayTxnId;
+                    reverse.Block1.GatewayTxnIdSpecified = true;
                 }
                 else
                 {

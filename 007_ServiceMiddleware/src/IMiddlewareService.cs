@@ -22,7 +22,6 @@ namespace Service.Middleware
         DateTime LastHeartbeat { get; }
 
         void Start();
-        void Stop();
         List<Product> UpdateProducts();
         void UpdateAdvertisements();
         bool UpdateMetadata();

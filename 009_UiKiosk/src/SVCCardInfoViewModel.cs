@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using CommunityToolkit.Mvvm.Messaging;
-using Ui.Kiosk.Messages;
 using Microsoft.Extensions.DependencyInjection;
 
 

@@ -303,7 +303,7 @@ namespace Ui.Kiosk
             // The activity comes from the current session context on every load. Its handlers are
             // attached here and detached in ViewUnloaded, so a view that loads again does not get
             // the same result twice.
-            storedValueActivity = sessionService.GetActivity<IStoredValueActivity>(withinCurrentContext: true);
+            storedValueActivity = sessionService.GetActivity<IStoredValueActivity>(switchFocus: true);
             storedValueActivity.GetInfoSuccess += StoredValueActivity_GetInfoSuccess;
             storedValueActivity.GetInfoFailure += StoredValueActivity_GetInfoFailure;
         }

@@ -14,7 +14,6 @@ using NLog;
 using Service.CreditHandler;
 using Service.Language;
 using Service.Session;
-using Ui.Kiosk.Commands;
 
 namespace Ui.Kiosk
 {

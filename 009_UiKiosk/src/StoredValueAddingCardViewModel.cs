@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Windows.Input;
-using Ui.Kiosk.Messages;
 using Microsoft.Extensions.DependencyInjection;
 using Service.Configuration;
 using Service.Configuration.Enums;

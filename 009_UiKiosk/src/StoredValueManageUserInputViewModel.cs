@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Windows.Input;
-using Ui.Kiosk.Messages;
 using CommunityToolkit.Mvvm.Messaging;
 using Service.Configuration;
 using Service.Session;

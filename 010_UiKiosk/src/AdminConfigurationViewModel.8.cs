@@ -6,7 +6,6 @@ using System.Windows;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using Ui.Kiosk.KeypadPopup;
 using Microsoft.Extensions.DependencyInjection;
 using Service.Configuration;
 using Service.Configuration.Enums;

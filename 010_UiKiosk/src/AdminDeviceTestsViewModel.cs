@@ -6,7 +6,6 @@ using NLog;
 using Service.CreditHandler;
 using Service.Device;
 using Service.Device.Helpers;
-using Service.TemperatureMonitor.Api.Response;
 using Service.UdpMessage;
 using System;
 using System.Collections.Generic;
@@ -33,7 +32,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using Service.Language;
 using System.Diagnostics.Eventing.Reader;
 using Service.CreditHandler.Commands.Swipe;
-using Ui.Kiosk.Resources;
 using Service.Session;
 using Service.Device.Enums;
 

@@ -10,12 +10,6 @@ namespace Ui.Kiosk
 {
     public partial class CheckoutProcessingVendingControl : UserControl
     {
-        internal System.Windows.Controls.Grid OutGrid;
-         internal System.Windows.Controls.Grid CanvasOut;
-        internal System.Windows.Controls.Canvas RingCanvas;
-        internal System.Windows.Shapes.Ellipse RingEllipse;
-        internal System.Windows.Controls.Border CircularBorder;
-        internal System.Windows.Controls.Grid RectangeleGrid;
         /// <summary>
         /// Read once per control. Only a resource whose string form is exactly "True" picks the
         /// ring, and a missing key picks the rectangle.

@@ -22,7 +22,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using static Lantaria.StateMachineConstants;
 using Brushes = System.Windows.Media.Brushes;
 using Image = System.Windows.Controls.Image;
 using ZXing;
@@ -484,7 +483,9 @@ namespace Ui.Kiosk
         {
             try
             {
-                BarcodeWriter barcode = new BarcodeWriter();
+                // The Bitmap writer is Windows-only in ZXing.Net; the pixel writer gives the same
+                // picture as raw pixels, which is saved as PNG below.
+                BarcodeWriterPixelData barcode = new BarcodeWriterPixelData();
                 barcode.Format = BarcodeFormat.QR_CODE;
                 barcode.Options.Height = 150;
                 barcode.Options.Width = 150;
@@ -499,11 +500,10 @@ namespace Ui.Kiosk
                 var BarcodeText = "https://receipts.example/?" + dTransaction.TransactionId;
                 var bitmap = barcode.Write(BarcodeText);
 
-                //Covert Bitmap to blob
-                ImageConverter converter = new ImageConverter();
-                var img = (byte[])converter.ConvertTo(bitmap, typeof(byte[]));
                 FileStream fs = new FileStream(fullPath, FileMode.Open, System.IO.FileAccess.Write);
-                fs.Write(img, 0, img.Length);
+                var png = new PngBitmapEncoder();
+                png.Frames.Add(BitmapFrame.Create(BitmapSource.Create(bitmap.Width, bitmap.Height, 96, 96, PixelFormats.Bgr32, null, bitmap.Pixels, bitmap.Width * 4)));
+                png.Save(fs);
                 fs.Close();
 
                 QRCode = fullPath ?? "";

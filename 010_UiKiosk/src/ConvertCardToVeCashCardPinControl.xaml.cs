@@ -7,12 +7,6 @@ namespace Ui.Kiosk
 {
     public partial class ConvertCardToVeCashCardPinControl : UserControl
     {
-        internal System.Windows.Controls.Grid OutGrid;
-        internal System.Windows.Controls.RowDefinition KeyBoard;
-        internal System.Windows.Controls.Grid CanvasOut;
-        internal System.Windows.Controls.Border CircularBorder;
-        internal Ui.Kiosk.NewTextBoxControl NewRegisterPin;
-        internal System.Windows.Controls.Grid RectangeleGrid;
         /// <summary>
         /// Only a resource value reading exactly "True" picks the circular layout, and a missing
         /// key picks the rectangle.

@@ -8,8 +8,6 @@ namespace Ui.Kiosk
 {
     public partial class ForgetPinControl : UserControl
     {
-        internal System.Windows.Controls.RowDefinition KeyBoard;
-        internal Ui.Kiosk.NewTextBoxControl EmailOrPhoneNumberEntry;
     
 
         public ForgetPinControl()

@@ -30,5 +30,6 @@ namespace Ui.Kiosk
         void RecoverPin(AccountInfo accountInfo);
         void AddingCardToAccount(TransactionData transaction);
         void SetTransaction(TransactionData transaction);
+        void RegisterMoreCard(TransactionData transaction);
     }
 }

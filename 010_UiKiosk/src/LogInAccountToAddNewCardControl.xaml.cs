@@ -11,10 +11,6 @@ namespace Ui.Kiosk
     /// </summary>
     public partial class LogInAccountToAddNewCardControl : UserControl
     {
-        internal System.Windows.Controls.RowDefinition KeyBoard;
-        internal System.Windows.Controls.ScrollViewer FormScrolViewer;
-        internal Ui.Kiosk.NewTextBoxControl EmailOrPhoneNumberEntry;
-        internal Ui.Kiosk.NewTextBoxControl NewRegisterPin;
 
         public int intEntry = 0;
 

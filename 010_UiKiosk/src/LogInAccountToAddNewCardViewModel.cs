@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Extensions.DependencyInjection;
-using Service.Alert.Alerts;
 using Service.CreditHandler;
 using Service.Device;
 using Service.Language;
@@ -16,10 +15,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Ui.Kiosk;
-using Ui.Kiosk.Views.AddNewStoreValueCard;
-using Ui.Kiosk.Views.ReloadStoreValueCard;
-using Ui.Kiosk.Views.TransactionHistoryReceipts;
-using Lantaria.ShoppingCart;
 using ZXing;
 
 namespace Ui.Kiosk

@@ -6,8 +6,6 @@ using System;
 using System.Linq;
 using System.Printing;
 using System.Windows.Input;
-using Ui.Kiosk.Messages;
-using Ui.Kiosk.ViewModels;
 
 namespace Ui.Kiosk
 {

@@ -16,7 +16,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using Ui.Kiosk.Messages;
 
 namespace Ui.Kiosk
 {
@@ -578,7 +577,7 @@ namespace Ui.Kiosk
                 // The item is added through the session's shopping activity, not through
                 // shoppingCartService. The main content then switches to the cart and the dialog
                 // is asked to show it.
-                sessionService.GetActivity<IShoppingActivity>().AddItem(SelectedProduct.Product, slotNumber: SlotNum);
+                sessionService.GetActivity<IShoppingActivity>().AddItem(SelectedProduct.Product, "", SlotNum);
                 WeakReferenceMessenger.Default.Send(new SwitchCurrentContentViewMessage() { UserControlType = typeof(ShoppingCartControl), Notification = "SwitchCurrentViewContent" });
                 WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = null, Notification = "ViewShoppingCart" });
             }
@@ -600,7 +599,7 @@ namespace Ui.Kiosk
             if (configurationService.GetValue(SettingNames.THEME, themeTypes.Snack) == themeTypes.GivingMachine
                 && configurationService.GetValue(SettingNames.TRANSACTIONFEE, decimal.Zero) > decimal.Zero)
             {
-                sessionService.GetActivity<IShoppingActivity>().AddItem(SelectedProduct.Product, slotNumber: SlotNum);
+                sessionService.GetActivity<IShoppingActivity>().AddItem(SelectedProduct.Product, "", SlotNum);
                 // The pricing view model is resolved from the container and filled in before the
                 // TieredPricing dialog is requested.
                 TieredPricingOptViewModel pricingControl = App.Current.Services.GetService<TieredPricingOptViewModel>();
@@ -612,7 +611,7 @@ namespace Ui.Kiosk
             }
             else
             {
-                sessionService.GetActivity<IShoppingActivity>().AddItem(SelectedProduct.Product, slotNumber: SlotNum);
+                sessionService.GetActivity<IShoppingActivity>().AddItem(SelectedProduct.Product, "", SlotNum);
                 WeakReferenceMessenger.Default.Send(new SwitchCurrentContentViewMessage() { UserControlType = typeof(ShoppingCartControl), Notification = "SwitchCurrentViewContent" });
                 WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(CheckoutControl), Notification = "Checkout" });
             }

@@ -7,7 +7,6 @@ using Service.CreditHandler;
 using Service.Language;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using Ui.Kiosk.Messages;
 
 namespace Ui.Kiosk
 {

@@ -7,6 +7,7 @@ using System;
 using NLog;
 using Service.ShoppingCart;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Service.Configuration;
 using Service.Configuration.Enums;
 using Microsoft.Extensions.DependencyInjection;
@@ -278,8 +279,6 @@ namespace Ui.Kiosk
         /// </summary>
         public void AddItem(Product product, string scannedBarcode, int slotNum)
         {
-            // The PIN state is read once from LogInViewModel on entry.
-            bool isAgeRestrictionPinSuccess = App.Current.Services.GetService<LogInViewModel>().isAgeRestrictionPinSuccess;
             sessionService.ActivityDetected(this, $"ShoppingActivity AddItem - Added item ({product?.Name} x 1) to Cart");
 
             // Check for TempLock - for scanned barcode products. TempLock is needed for vending logic so it can be un-disabled if UCB allows it.           
@@ -316,11 +315,11 @@ namespace Ui.Kiosk
                     // The prompt is shown unless the PIN override setting is off and the PIN has
                     // already succeeded. A missing setting reads as true, so showing the prompt is
                     // the default.
-                    if (configurationService.GetValue(SettingNames.AGERESTRICTION_PIN_OVERRIDE, true) || (!configurationService.GetValue(SettingNames.AGERESTRICTION_PIN_OVERRIDE, true) && !isAgeRestrictionPinSuccess))
+                    if (configurationService.GetValue(SettingNames.AGERESTRICTION_PIN_OVERRIDE, true) || (!configurationService.GetValue(SettingNames.AGERESTRICTION_PIN_OVERRIDE, true) && !IsAgeRestrictionPinSuccess()))
                     {
                         // The product, barcode and slot go to the age-restriction prompt instead
                         // of straight into the cart.
-                        App.Current.Services.GetService<ShoppingCartViewModel>().AgeRestriction(product, scannedBarcode, slotNum);
+                        ShowAgeRestriction(product, scannedBarcode, slotNum);
                     }
                     else
                     {
@@ -332,6 +331,19 @@ namespace Ui.Kiosk
                     shoppingCartService.AddItem(product, scannedBarcode, slotNum);
                 }
             }
+        }
+
+        // The screens are reached in methods of their own, so AddItem runs where no WPF is loaded.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static bool IsAgeRestrictionPinSuccess()
+        {
+            return App.Current.Services.GetService<LogInViewModel>().isAgeRestrictionPinSuccess;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ShowAgeRestriction(Product product, string scannedBarcode, int slotNum)
+        {
+            App.Current.Services.GetService<ShoppingCartViewModel>().AgeRestriction(product, scannedBarcode, slotNum);
         }
 
         /// <summary>

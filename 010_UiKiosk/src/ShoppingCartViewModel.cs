@@ -29,7 +29,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using Service.Configuration.Enums;
 using DataModel.Repositories;
-using DataModel.Enums;
 using DataModel;
 
 namespace Ui.Kiosk

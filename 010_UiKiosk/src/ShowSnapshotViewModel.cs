@@ -150,7 +150,7 @@ namespace Ui.Kiosk
 
             // Reads SnapshotGuid and CancelledSale, so both must be set before the view loads.
             // ViewUnloaded clears them afterwards.
-            equipmentRepository.AddMessage(MessageTypes.ShoppingCartCancelled, string.Empty, "ShoppingCartCancelled", messageGuid: SnapshotGuid, sale: CancelledSale);
+            equipmentRepository.AddMessage(MessageTypes.ShoppingCartCancelled, string.Empty, "ShoppingCartCancelled", dataFileGuid: SnapshotGuid, sale: CancelledSale);
         }
 
         private void ViewUnloaded()

@@ -580,6 +580,19 @@ namespace Ui.Kiosk
         }
 
         /// <summary>
+        /// Registers a new card (CardRegistration) with ELBENEX; the result comes back through
+        /// GetInfoSuccess or GetInfoFailure. Any other client does nothing.
+        /// </summary>
+        public void RegisterMoreCard(TransactionData transaction)
+        {
+            if (creditHandler.Client is ELBENEX)
+            {
+                SetTransaction(transaction);
+                ((ELBENEX)creditHandler.Client).MoreCardRegistation(Transaction);
+            }
+        }
+
+        /// <summary>
         /// Moves the listener from the old transaction to the new one, so only the current
         /// transaction raises the events. transaction must not be null.
         /// </summary>

@@ -6,7 +6,6 @@ using Service.Configuration;
 using Service.Configuration.Enums;
 using Service.Device;
 using Service.TemperatureMonitor;
-using Service.TemperatureMonitor.Interface;
 
 namespace Ui.Kiosk
 {

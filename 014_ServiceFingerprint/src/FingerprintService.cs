@@ -56,6 +56,16 @@ namespace Service.Fingerprint
             return ToHash(repository.GetAccountFingerprint(accountId));
         }
 
+        public void RegisterFingerprint(string accountId, string fmd, string tokenData)
+        {
+            repository.UpsertFingerprint(new DataModel.Fingerprint { AccountId = accountId, FmdData = fmd, TokenData = tokenData });
+        }
+
+        public void UnregisterFingerprint(string accountId)
+        {
+            repository.RemoveAccountFingerprint(accountId);
+        }
+
         private static FingerprintHash ToHash(DataModel.Fingerprint fingerprint)
         {
             return fingerprint == null ? null : new FingerprintHash { Id = fingerprint.Id, TokenData = fingerprint.TokenData };

@@ -14,5 +14,12 @@ namespace Service.Fingerprint
         FingerprintService.FingerprintHash IdentifyFingerprint(string fmd);
 
         FingerprintService.FingerprintHash GetAccountFingerprint(string accountId);
+
+        /// <summary>
+        /// Stores the enrolled template for the account with the payment token it stands for.
+        /// </summary>
+        void RegisterFingerprint(string accountId, string fmd, string tokenData);
+
+        void UnregisterFingerprint(string accountId);
     }
 }

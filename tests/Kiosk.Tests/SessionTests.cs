@@ -87,6 +87,8 @@ namespace Kiosk.Tests
             Assert.Equal(2, session.CurrentSessionCounter);
 
             Assert.True(timedOut.Wait(4000));
+            // The activities are reset right after the timeout event.
+            Assert.True(SpinWait.SpinUntil(() => idle.IsFocused, 2000));
             Assert.Equal(new[] { 1, 1 }, warnings);
             Assert.True(first.IsCompleted);
             Assert.True(idle.IsFocused);

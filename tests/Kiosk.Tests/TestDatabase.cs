@@ -2,6 +2,9 @@ using DataModel.Repositories;
 using System;
 using System.IO;
 
+// Serial, network and timer tests measure time: run the test classes one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Kiosk.Tests
 {
     /// <summary>

@@ -337,11 +337,12 @@ namespace DataModel.Repositories
                     // Stamps every bill not yet collected with the current local time as its
                     // collection time.
                     var bills = db.Bills.Where(x => x.CollectionDate == null).ToList();
+                    var collectionDate = DateTime.Now;
                     bills.ForEach(x =>
                     {
                         if (!x.CollectionDate.HasValue)
                         {
-                            x.CollectionDate = DateTime.Now;
+                            x.CollectionDate = collectionDate;
                         }
                     });
 
