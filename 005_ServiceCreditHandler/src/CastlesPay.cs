@@ -469,7 +469,7 @@ namespace Service.CreditHandler
 
                         // The dependent sale is saved before it is submitted so that its Id exists
                         // to be linked through ReloadTransactionId.
-                        creditHandlerService.SaveToDB(transaction.ReloadTransaction);
+                        transaction.ReloadTransaction.Id = creditHandlerService.SaveToDB(transaction.ReloadTransaction);
                         transaction.ReloadTransactionId = transaction.ReloadTransaction.Id;
                         // The reload takes on the dependent sale's Sale, so both records share one
                         // sale.

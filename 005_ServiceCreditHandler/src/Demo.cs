@@ -531,15 +531,14 @@ namespace Service.CreditHandler
         }
 
         /// <summary>
-        /// Simulated card sale that always succeeds. Status is set only after both saves, so the
-        /// stored records keep whatever status the transaction had before.
+        /// Simulated card sale that always succeeds.
         /// </summary>
         public void CreditSale(TransactionData transaction)
         {
             transaction.TransactionId = new DateTimeOffset(DateTime.Now).ToUnixTimeSeconds().ToString();
+            transaction.Status = CreditHandlerTransactionStatus.SUCCESS;
             this.creditHandlerService.SaveSalesToDB(transaction);
             this.creditHandlerService.SaveToDB(transaction);
-            transaction.Status = CreditHandlerTransactionStatus.SUCCESS;
         }
 
         /// <summary>
@@ -753,9 +752,8 @@ namespace Service.CreditHandler
                             {
                                 GetCardDataType(x);
                             });
-                            // The dependent sale reuses the parent's Id. It is saved as SUBMITTED
-                            // and then marked SUCCESS in memory, so the load below is sent in the
-                            // same call.
+                            // The dependent sale gets its own row. It is marked SUCCESS and saved,
+                            // so the load below is sent in the same call.
                             transaction.ReloadTransaction = new TransactionData()
                             {
                                 CardSwipes = transaction.CardSwipes.Where(x => x.CardType == Device.CardType.CreditSale).ToList(),
@@ -776,15 +774,14 @@ namespace Service.CreditHandler
                                 TransactionType = TransactionType.CreditSale,
                                 ReloadAmount = transaction.ReloadAmount,
                                 Offline = transaction.Offline,
-                                Id = transaction.Id
                             };
 
-                            this.creditHandlerService.SaveToDB(transaction.ReloadTransaction);
+                            transaction.ReloadTransaction.Status = CreditHandlerTransactionStatus.SUCCESS;
+                            transaction.ReloadTransaction.Id = this.creditHandlerService.SaveToDB(transaction.ReloadTransaction);
                             transaction.ReloadTransactionId = transaction.ReloadTransaction.Id;
                             // The parent takes over the dependent sale's Sale, so its totals match
                             // the reload amount.
                             transaction.Sale = transaction.ReloadTransaction.Sale;
-                            transaction.ReloadTransaction.Status = CreditHandlerTransactionStatus.SUCCESS;
                         }
                     }
 

@@ -552,10 +552,9 @@ namespace Service.CreditHandler
                                 TransactionType = TransactionType.SALE,
                                 ReloadAmount = transaction.ReloadAmount,
                                 Offline = transaction.Offline,
-                                Id = transaction.Id
                             };
 
-                            creditHandlerService.SaveToDB(transaction.ReloadTransaction);
+                            transaction.ReloadTransaction.Id = creditHandlerService.SaveToDB(transaction.ReloadTransaction);
 
                             transaction.ReloadTransactionId = transaction.ReloadTransaction.Id;
                             // The reload's Sale is replaced with the card-charge sale, so later

@@ -476,8 +476,7 @@ namespace Service.CreditHandler
                         {
                             transaction.CardSwipes.ForEach(x => GetCardDataType(x));
                             // The child sale carries only the credit card swipes and charges
-                            // exactly ReloadAmount as a single item. It also copies the parent's
-                            // Id, so both records share that Id when saved.
+                            // exactly ReloadAmount as a single item, in its own record.
                             transaction.ReloadTransaction = new TransactionData
                             {
                                 CardSwipes = transaction.CardSwipes.Where(x => x.CardType == CardType.CREDIT_CARD).ToList(),
@@ -502,12 +501,11 @@ namespace Service.CreditHandler
                                 TransactionType = TransactionType.CREDIT,
                                 ReloadAmount = transaction.ReloadAmount,
                                 Offline = false,
-                                Id = transaction.Id
                             };
                             // The child must be saved before its Id is copied back and before it
                             // is submitted, so the parent's ReloadTransactionId refers to the
                             // persisted record.
-                            creditHandlerService.SaveToDB(transaction.ReloadTransaction);
+                            transaction.ReloadTransaction.Id = creditHandlerService.SaveToDB(transaction.ReloadTransaction);
                             transaction.ReloadTransactionId = transaction.ReloadTransaction.Id;
                             // The parent's Sale is replaced by the child's reload sale, so any
                             // items the parent held before are no longer on it after this point.

@@ -136,9 +136,8 @@ namespace Service.CreditHandler
                         creditHandlerService.SaveToDB(transaction);
                     }
                     break;
-                case DataModel.TransactionType.Reload:
-                // Reload and Inquiry both run a balance inquiry, which sends an amount of zero. No
-                // value is added to the card on this path.
+                // A balance inquiry sends an amount of zero. OneCard has no reload, so a Reload
+                // falls to the unknown-type failure below.
                 case DataModel.TransactionType.Inquiry:
                     Inquiry(transaction);
                     break;

@@ -85,6 +85,8 @@ namespace Service.CreditHandler
                     Token = transaction.Token,
                     TransactionId = transaction.TransactionId,
                     TransactionId2 = transaction.TransactionId2,
+                    TransactionDate = transaction.TransactionDate,
+                    ReloadTransactionId = transaction.ReloadTransactionId,
                     Offline = transaction.Offline
                 };
 

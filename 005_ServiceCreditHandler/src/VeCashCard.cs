@@ -397,7 +397,7 @@ namespace Service.CreditHandler
                         if (transaction.CardSwipes.Where(x => x.CardType == CardType.Credit).Any())
                         {
                             transaction.CardSwipes.ForEach(x => GetCardDataType(x));
-                            // The child sale reuses the parent's Id and carries only the credit
+                            // The child sale has its own row and carries only the credit
                             // swipes. Its single item is priced at the full reload amount, for
                             // example 20.00 × 1 = 20.00.
                             transaction.ReloadTransaction = new TransactionData()
@@ -424,12 +424,11 @@ namespace Service.CreditHandler
                                 TransactionType = TransactionType.CreditSale,
                                 ReloadAmount = transaction.ReloadAmount,
                                 Offline = transaction.Offline,
-                                Id = transaction.Id
                             };
                             // The child is saved before submission so it has a stored record even
                             // if submission fails. The parent then points at it and takes over its
                             // Sale.
-                            creditHandlerService.SaveToDB(transaction.ReloadTransaction);
+                            transaction.ReloadTransaction.Id = creditHandlerService.SaveToDB(transaction.ReloadTransaction);
                             transaction.ReloadTransactionId = transaction.ReloadTransaction.Id;
                             transaction.Sale = transaction.ReloadTransaction.Sale;
                             //submit CC Transaction

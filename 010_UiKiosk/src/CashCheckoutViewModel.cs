@@ -10,6 +10,7 @@ using Service.ShoppingCart;
 using System;
 using System.Windows;
 using System.Windows.Input;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Ui.Kiosk
 {
@@ -213,6 +214,8 @@ namespace Ui.Kiosk
         {
             CashMessage = BalanceMessage = BalanceMessage1 = String.Empty;
             cashCheckoutActivity.BillInserted -= CashCheckoutActivity_BillInserted;
+            cashCheckoutActivity.CheckoutSuccess -= CashCheckoutActivity_CheckoutSuccess;
+            cashCheckoutActivity.CheckoutFailed -= CashCheckoutActivity_CheckoutFailed;
             ButtonColumnSpan = 2;
             CashWarningVisible = Visibility.Visible;
             CashPurchaseVisible = Visibility.Collapsed;
@@ -224,6 +227,8 @@ namespace Ui.Kiosk
             // depends on this line having run.
             cashCheckoutActivity = sessionService.GetActivity<ICashCheckoutActivity>(true);
             cashCheckoutActivity.BillInserted += CashCheckoutActivity_BillInserted;
+            cashCheckoutActivity.CheckoutSuccess += CashCheckoutActivity_CheckoutSuccess;
+            cashCheckoutActivity.CheckoutFailed += CashCheckoutActivity_CheckoutFailed;
             CashMessage = languageService.GetValue("CASH_MESSAGE");
             CashWarningMessage = languageService.GetValue("CASH_WARNING_MESSAGE");
             CashWarningTitle = languageService.GetValue("ATTENTION");
@@ -264,6 +269,20 @@ namespace Ui.Kiosk
                 ButtonColumnSpan = 1;
             }
         }
+        private void CashCheckoutActivity_CheckoutSuccess(object sender, TransactionData e)
+        {
+            Application.Current.Dispatcher.Invoke(() =>
+            {
+                App.Current.Services.GetService<CheckoutSuccessViewModel>().Transaction = e;
+                WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(CheckoutSuccessControl), DialogTimeout = new DialogTimeoutMessage { Timeout = 5000 }, Notification = "CheckoutSuccess" });
+            });
+        }
+
+        private void CashCheckoutActivity_CheckoutFailed(object sender, TransactionData e)
+        {
+            Application.Current.Dispatcher.Invoke(() => WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(CheckoutFailureControl), Notification = "CheckoutFailure" }));
+        }
+
         private void PayNow()
         {
             cashCheckoutActivity.Checkout();

@@ -210,6 +210,7 @@ namespace Ui.Kiosk
             temperatureMonitorService.ServiceStarted += TemperatureMonitorService_ServiceStarted;
             Task.Factory.StartNew(temperatureMonitorService.Start);
 
+            creditHandlerService.SetCreditHandlerClient(CreditHandlerClient.Factory(deviceService, creditHandlerService, configurationService, sessionService));
             creditHandlerService.ServiceStarted += CreditHandlerService_ServiceStarted;
             Task.Factory.StartNew(creditHandlerService.Start);
 
@@ -233,9 +234,6 @@ namespace Ui.Kiosk
             UCBMonitorService.ServiceStarted += UCBMonitorService_ServiceStarted;
             Task.Factory.StartNew(UCBMonitorService.Start);
 
-
-            //kiosk credit client were started here
-            creditHandlerService.SetCreditHandlerClient(CreditHandlerClient.Factory(deviceService, creditHandlerService, configurationService, sessionService));
 
             // The alert service's Start may not have finished when this alert is created.
             alertService.CreateNewAlert("ApplicationStartup", null);

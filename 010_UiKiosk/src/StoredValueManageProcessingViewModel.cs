@@ -193,13 +193,13 @@ namespace Ui.Kiosk
                 // new-account registration with the scanned barcode.
                 if ((this.creditHandlerService.Client as VeCashCard != null || this.creditHandlerService.Client as Demo != null) &&( e?.StoredValueInfo?.StoredValueTransactionType == StoredValueTransactionType.Registration))
                 {
-					App.Current.Services.GetService<IStoredValueActivity>().SetOffline();
+					this.storedValueActivity.SetOffline();
 					WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(NewAccountRegistrationControl), Notification = "NewAccount" });
 					App.Current.Services.GetService<NewAccountRegistrationViewModel>().BarcodeNumber = e.Barcode;
 				}
 				else if ((this.creditHandlerService.Client as VeCashCard != null || this.creditHandlerService.Client as Demo != null) && (e?.StoredValueInfo?.StoredValueTransactionType == StoredValueTransactionType.RecoverPin))
 				{
-					App.Current.Services.GetService<IStoredValueActivity>().SetOffline();
+					this.storedValueActivity.SetOffline();
 					WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(StoredValueExistingAccountControl), Notification = "StoredValueManageFailControl" });
 					StoredValueExistingAccountViewModel storedValueExistingAccountViewModel = App.Current.Services.GetService<StoredValueExistingAccountViewModel>();
 					e.StoredValueInfo = e.StoredValueInfo;

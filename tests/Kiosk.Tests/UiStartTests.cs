@@ -31,7 +31,6 @@ namespace Kiosk.Tests
         {
             IEquipmentRepository equipmentRepository = TestDatabase.NewRepository();
             equipmentRepository.UpsertProduct(new Product { Code = "W1", Name = "Water", Price = 1.25M, Category = "Drinks", Barcodes = "0123456789012, 555" });
-            equipmentRepository.UpsertSetting(new Setting { Name = SettingNames.CREDITHANDLER_CASHCARD_PREFIX, Value = "VE" });
 
             IConfigurationService configurationService = new ConfigurationService("TESTKIOSK", equipmentRepository);
             configurationService.LoadFromDB();

@@ -10,7 +10,6 @@ namespace DataModel
         Swiped = 2,
         Barcode = 3,
         Token = 4,
-        Fingerprint = 5,
         Manual = 6,
         StoredValue = 7,
         CONTACTLESS = 8,
@@ -28,6 +27,7 @@ namespace DataModel
         BARCODE = Barcode,
         CardBarcode = Barcode,
 
-        TOKEN = Token
+        TOKEN = Token,
+        Fingerprint = Token
     }
 }

@@ -14,7 +14,6 @@ namespace DataModel
         RedeemPromoCode = 5,
         RegisterToken = 6,
         UnregisterToken = 7,
-        VERIFY = 8,
         BATCHCLOSE = 9,
         Return = 10,
         Refund = 11,
@@ -42,6 +41,7 @@ namespace DataModel
         StoredValueQuery = Balance,
         StoredValueLookup = Balance,
         InfoRequest = Balance,
+        VERIFY = Balance,
 
         REVERSAL = Reversal,
         Reverse = Reversal,

@@ -150,6 +150,7 @@ namespace Ui.Kiosk
         private readonly IConfigurationService configurationService;
         private readonly ISessionService sessionService;
         private string pinEntry;
+        private string pinDigits = string.Empty;
         private Visibility pinErrorTextVisibility = Visibility.Collapsed;
 
         public bool isAgeRestrictionPinSuccess { get; set; }
@@ -174,10 +175,19 @@ namespace Ui.Kiosk
             PinErrorText = languageService.GetValue("PIN_WRONG_ENTERED");
             SignInText = languageService.GetValue("SIGNIN");
             CancelText = languageService.GetValue("CANCEL");
-            ViewLoadedCommand = new RelayCommand(() => WeakReferenceMessenger.Default.Register<KeyboardWindowMessage>(this, (r, m) => KeyboardEntry.Apply(this, m)));
+            ViewLoadedCommand = new RelayCommand(() => WeakReferenceMessenger.Default.Register<KeyboardWindowMessage>(this, (r, m) =>
+            {
+                // The PIN is shown masked; its digits are kept apart.
+                if (m.isKeyboardOpen && m.TextBoxName == nameof(PinEntry))
+                {
+                    pinDigits = m.AllUserEntry ?? string.Empty;
+                    PinEntry = string.IsNullOrEmpty(m.HideEntryForPasswords) ? m.AllUserEntry : m.HideEntryForPasswords;
+                }
+            }));
             ViewUnloadedCommand = new RelayCommand(() =>
             {
                 WeakReferenceMessenger.Default.Unregister<KeyboardWindowMessage>(this);
+                pinDigits = string.Empty;
                 PinEntry = string.Empty;
                 PinErrorTextVisibility = Visibility.Collapsed;
             });
@@ -187,7 +197,7 @@ namespace Ui.Kiosk
 
         private void LogIn()
         {
-            bool valid = PinEntry == configurationService.GetValue(SettingNames.AGERESTRICTION_PIN, 1234).ToString();
+            bool valid = pinDigits == configurationService.GetValue(SettingNames.AGERESTRICTION_PIN, 1234).ToString();
 
             if (AgeRestrictionLogin)
             {

@@ -88,6 +88,11 @@ namespace Ui.Kiosk
         {
             ShowDialog(new DialogWindowMessage { Notification = "CloseDialog" });
             AdminContent = m.UserControlType == null ? null : (UserControl)Activator.CreateInstance(m.UserControlType);
+            if (m.UserControlType == null)
+            {
+                // Logging out of the administration returns the kiosk to its idle screen.
+                sessionService.ResetActivities();
+            }
         }
 
         private void ExitOperatorMenu(OperatorMenuMessage m)
