@@ -902,7 +902,7 @@ namespace Service.CreditHandler
                     PaymentTypeId = transaction.TransactionMethod == TransactionMethod.Cash ? PaymentTypes.Cash : PaymentTypes.CreditCard
                 };
 
-                if (reload.PaymentTypeId == PaymentTypes.CreditCard)
+                if (reload.PaymentTypeId == PaymentTypes.CreditCard && transaction.ReloadTransactionId != 0)
                 {
                     var paymentTransaction = repository.GetReloadTransaction(transaction.ReloadTransactionId);
                     if (paymentTransaction != null)

@@ -486,8 +486,8 @@ namespace Service.CreditHandler
         private void NayaxTerminal_SessionBegin(object sender, EventArgs e)
         {
             // Runs on the terminal's thread. It releases the wait in CreditSale.
-            session.Set();
             sessionTimedOut = false;
+            session.Set();
         }
 
         private void NayaxTerminal_SaleTransactionCompleted(object sender, bool transactionResult)
@@ -495,8 +495,8 @@ namespace Service.CreditHandler
             // The result is stored here and the wait released. CreditSale reads it only after its
             // waits return.
             this.transactionResult = transactionResult;
-            terminal.Set();
             timedOut = false;
+            terminal.Set();
         }
 
         public bool HasPromotionCodes()

@@ -10,7 +10,7 @@ namespace Service.Device
     /// Used when no Castles terminal is configured or it fails to start. Answers each submitted
     /// command in-process as the terminal would, handing its reply frames to the command's
     /// SetResponse the way SerialCommandRunner hands on a real terminal's bytes: the Swipe
-    /// protocol (STX 02 03 … ETX LRC after an ACK) and the GlobalConnect one (STX result … ETX LRC).
+    /// protocol (an ACK, then STX 03 02 … ETX LRC) and the GlobalConnect one (STX result … ETX LRC).
     /// A sale is approved for the amount sent, declined above MaxAmount; a zero sale (clearing the
     /// swipe) is answered as cancelled. Runner commands wait for a card and are only logged.
     /// </summary>
@@ -42,6 +42,9 @@ namespace Service.Device
 
         public int PendingTransactions { get; set; }
 
+        /// <summary>
+        /// The most a sale may be, as the session limit a Swipe heartbeat reports.
+        /// </summary>
         public decimal MaxAmount { get; set; } = 99.99M;
 
         public decimal LastSaleAmount { get; private set; }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Service.Configuration;
 using Service.Configuration.Enums;
 using Service.Device.Helpers;
@@ -7,12 +8,14 @@ namespace Service.Device
 {
     /// <summary>
     /// Returned by UCB.Factory when no port is configured or building VEUcb throws. Every member
-    /// does nothing: Status is always true, the getters return null or 0, and CommandComplete is
-    /// never raised.
+    /// does nothing but keep the commands submitted: Status is always true, the getters return
+    /// null or 0, and CommandComplete is never raised.
     /// </summary>
     public class MockUcb : DeviceAbstract, IUcb
     {
         public bool Etx { get; set; }
+        /// <summary>The commands submitted (e.g. the vends), in order.</summary>
+        public List<iSerialCommand> Submitted { get; } = new List<iSerialCommand>();
 
         public event EventHandler<bool> CommandComplete;
 
@@ -32,7 +35,7 @@ namespace Service.Device
         #region iSerial Implementation
 
         public void SubmitCommand(iSerialCommand command)
-        { }
+        { Submitted.Add(command); }
 
         public void Initialize()
         { }

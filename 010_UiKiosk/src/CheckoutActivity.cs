@@ -293,7 +293,8 @@ namespace Ui.Kiosk
         public void Checkout()
         {
             listenerRegister.Reset();
-            listenerTimeout = true;
+            // A listener already attached (the checkout screen hosts the processing screen) needs no wait.
+            listenerTimeout = checkoutSuccess == null;
             canCheckout = false;
             sessionService.ActivityDetected(this, "Checkout"); // Designed to delay the end of the session on successful transaction
 
@@ -311,7 +312,7 @@ namespace Ui.Kiosk
             Transaction.PropertyChanged += Transaction_PropertyChanged;
 
             // Give listeners n-seconds to respond to event registration request
-            listenerRegister.WaitOne(10000);
+            if (listenerTimeout) listenerRegister.WaitOne(10000);
             if (listenerTimeout)
             {
                 logger.Error("Listener timed out, nothing was registered to consume result of transaction in alloted 10 seconds");

@@ -282,7 +282,6 @@ namespace Ui.Kiosk
                     {
                         if (creditHandlerService.PurchaseOffline(checkoutActivity.Transaction))
                         {
-                            checkoutActivity.SetOffline();
                             var vm = App.Current.Services.GetService<CheckoutSuccessViewModel>();
                             vm.Transaction = checkoutActivity.Transaction;
                             sessionService.Complete(sessionService.GetActivity<IShoppingActivity>(false), null);

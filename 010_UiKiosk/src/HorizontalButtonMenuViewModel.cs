@@ -193,6 +193,12 @@ public class HorizontalButtonMenuViewModel : ObservableObject
         }
 
         ShoppingCartButtonVisibility();
+        // The cart screen hides the view-cart button while it is shown and gives it back when it closes.
+        WeakReferenceMessenger.Default.Register<ViewCartButtonVisible>(this, (r, m) =>
+        {
+            if (m.Visible) ShoppingCartButtonVisibility();
+            else ViewCartButtonSmall = ViewCartButtonLarge = Visibility.Hidden;
+        });
 
         shoppingCartService.ShoppingCart.CollectionChanged += ShoppingCart_CollectionChanged;
     }
@@ -320,6 +326,7 @@ public class HorizontalButtonMenuViewModel : ObservableObject
     private void Unloaded()
     {
         WeakReferenceMessenger.Default.Unregister<ChangeLanguageMessage>(this);
+        WeakReferenceMessenger.Default.Unregister<ViewCartButtonVisible>(this);
         shoppingCartService.ShoppingCart.CollectionChanged -= ShoppingCart_CollectionChanged;
     }
     private void ViewCart()

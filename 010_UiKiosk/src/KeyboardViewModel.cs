@@ -52,6 +52,11 @@ namespace Ui.Kiosk
         /// 'hidden numpad' button id will contain keyboard number button
         /// </summary>
         private Visibility numberForABCKeyboardVisibility;
+        private Visibility keyboardBarVisibility;
+        /// <summary>
+        /// The whole keyboard; a form hides it while a PIN is shown in plain text (SwitchKeyboardBarVisibility).
+        /// </summary>
+        public Visibility KeyboardBarVisibility { get => keyboardBarVisibility; set => SetProperty(ref keyboardBarVisibility, value); }
         /// <summary>
         /// keep user entry records
         /// </summary>
@@ -395,6 +400,7 @@ namespace Ui.Kiosk
             {
                 KeyboardMessage(m);
             });
+            WeakReferenceMessenger.Default.Register<SwitchKeyboardBarVisibility>(this, (r, m) => KeyboardBarVisibility = m.IsVisible ? Visibility.Visible : Visibility.Collapsed);
 
             HideEntryForPasswords = string.Empty;
 
@@ -453,6 +459,8 @@ namespace Ui.Kiosk
             // longer reach KeyboardMessage. Suggestion state is cleared so the next opening starts
             // without it.
             WeakReferenceMessenger.Default.Unregister<KeyboardWindowMessage>(this);
+            WeakReferenceMessenger.Default.Unregister<SwitchKeyboardBarVisibility>(this);
+            KeyboardBarVisibility = Visibility.Visible;
             isSuggestEmailOn = false;
             isSuggestedEmailClicked = false;
             UserEntry = string.Empty;
@@ -476,6 +484,8 @@ namespace Ui.Kiosk
             TextBoxName = m.TextBoxName;
             InputScope = m.InputScope;
             ShowKeyboard(InputScope);
+            // A form that hid the keyboard reopens it by sending its entry again.
+            if (m.isKeyboardOpen) KeyboardBarVisibility = Visibility.Visible;
         }
 
         /// <summary>

@@ -100,8 +100,7 @@ namespace Ui.Kiosk
                 var castles = (CastlesPay)creditHandler.Client;
                 castles.CardSwiped += MagneticStripeReader_MagstripeScanned;
             }
-
-            if(creditHandler.Client is iCreditHandlerSwipe)
+            else if(creditHandler.Client is iCreditHandlerSwipe)
             {
                 ((iCreditHandlerSwipe)creditHandler.Client).CardSwiped += MagneticStripeReader_MagstripeScanned;
             }

@@ -1757,7 +1757,7 @@ namespace Ui.Kiosk
                 }
             });
             ts.Start();
-            WeakReferenceMessenger.Default.Send(typeof(ShoppingCartControl), "SwitchViewContent");
+            WeakReferenceMessenger.Default.Send(new SwitchCurrentContentViewMessage { UserControlType = typeof(ShoppingCartControl), Notification = "SwitchCurrentViewContent" });
             ClearSelection();
         }
 

@@ -106,7 +106,6 @@ namespace Ui.Kiosk
             if (transaction.Status == CreditHandlerTransactionStatus.Success)
             {
                 transaction.PropertyChanged -= Transaction_PropertyChanged;
-                creditHandler.SaveReloadToDB(transaction);
                 ReloadSuccess?.Invoke(this, transaction);
             }
             else if (transaction.Status == CreditHandlerTransactionStatus.Failure)

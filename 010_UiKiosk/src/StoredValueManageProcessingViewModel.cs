@@ -107,6 +107,7 @@ namespace Ui.Kiosk
 						RecoverPin(this.transaction.StoredValueInfo);
 						break;
 					case StoredValueTransactionType.Balance:
+					case StoredValueTransactionType.AddCardToAccount:
 
 						this.ProcessingMsg = this.languageService.GetValue("PROCESSING");
 						LogginingAccount(this.transaction.StoredValueInfo,false);

@@ -39,7 +39,10 @@ namespace PaymentHosts
         /// <summary>Listens on 127.0.0.1:port (a free port when 0).</summary>
         public PaymentHost Start(int port = 0)
         {
-            _ = Https ? Certificate : null;
+            if (Https)
+            {
+                _ = Certificate;
+            }
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Url = $"{(Https ? "https" : "http")}://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/";
@@ -56,17 +59,20 @@ namespace PaymentHosts
         }
 
         /// <summary>
-        /// A self-signed certificate for 127.0.0.1 and localhost, kept as PaymentHosts.pfx (and its
-        /// public part PaymentHosts.crt, to be trusted by the machine running the kiosk) in the
-        /// working directory.
+        /// A self-signed certificate for 127.0.0.1 and localhost, kept beside the program as
+        /// PaymentHosts.pfx, with its public part in <see cref="CertificateFile"/> for the machine
+        /// running the kiosk to trust.
         /// </summary>
+        public static string CertificateFile => Path.Combine(AppContext.BaseDirectory, "PaymentHosts.crt");
+
         public static X509Certificate2 Certificate
         {
             get
             {
                 if (certificate == null)
                 {
-                    if (!File.Exists("PaymentHosts.pfx"))
+                    string pfx = Path.ChangeExtension(CertificateFile, ".pfx");
+                    if (!File.Exists(pfx))
                     {
                         using var key = RSA.Create(2048);
                         var request = new CertificateRequest("CN=127.0.0.1", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
@@ -75,10 +81,10 @@ namespace PaymentHosts
                         names.AddDnsName("localhost");
                         request.CertificateExtensions.Add(names.Build());
                         using var created = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(5));
-                        File.WriteAllBytes("PaymentHosts.pfx", created.Export(X509ContentType.Pfx));
-                        File.WriteAllText("PaymentHosts.crt", created.ExportCertificatePem());
+                        File.WriteAllBytes(pfx, created.Export(X509ContentType.Pfx));
+                        File.WriteAllText(CertificateFile, created.ExportCertificatePem());
                     }
-                    certificate = X509CertificateLoader.LoadPkcs12FromFile("PaymentHosts.pfx", null);
+                    certificate = X509CertificateLoader.LoadPkcs12FromFile(pfx, null);
                 }
                 return certificate;
             }
@@ -97,32 +103,33 @@ namespace PaymentHosts
                         ssl.AuthenticateAsServer(new SslServerAuthenticationOptions { ServerCertificate = Certificate, ClientCertificateRequired = false });
                         stream = ssl;
                     }
-                    string line;
-                    while (!string.IsNullOrEmpty(line = ReadLine(stream)))
+                    string[] start = ReadLine(stream)?.Split(' ');
+                    if (start == null)
                     {
-                        string[] start = line.Split(' ');
-                        var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                        string header;
-                        while (!string.IsNullOrEmpty(header = ReadLine(stream)))
-                        {
-                            int colon = header.IndexOf(':');
-                            headers[header.Substring(0, colon).Trim()] = header.Substring(colon + 1).Trim();
-                        }
-                        if (headers.TryGetValue("Expect", out string expect) && expect.Contains("100"))
-                        {
-                            Write(stream, "HTTP/1.1 100 Continue\r\n\r\n");
-                        }
-                        string body = Encoding.UTF8.GetString(ReadBody(stream, headers));
-                        lock (Requests) Requests.Add(body);
-
-                        Reply reply;
-                        try { reply = Answer(new HostRequest(start[0], WebUtility.UrlDecode(start[1]), headers, body)); }
-                        catch (Exception ex) { reply = new Reply(500, "text/plain", ex.Message); }
-                        byte[] content = Encoding.UTF8.GetBytes(reply.Body ?? "");
-                        Write(stream, $"HTTP/1.1 {reply.Status} {(HttpStatusCode)reply.Status}\r\nContent-Type: {reply.ContentType}; charset=utf-8\r\nContent-Length: {content.Length}\r\n\r\n");
-                        stream.Write(content);
-                        stream.Flush();
+                        return;
                     }
+                    var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    string header;
+                    while (!string.IsNullOrEmpty(header = ReadLine(stream)))
+                    {
+                        int colon = header.IndexOf(':');
+                        headers[header.Substring(0, colon).Trim()] = header.Substring(colon + 1).Trim();
+                    }
+                    if (headers.TryGetValue("Expect", out string expect) && expect.Contains("100"))
+                    {
+                        Write(stream, "HTTP/1.1 100 Continue\r\n\r\n");
+                    }
+                    string body = Encoding.UTF8.GetString(ReadBody(stream, headers));
+                    lock (Requests) Requests.Add(body);
+
+                    Reply reply;
+                    try { reply = Answer(new HostRequest(start[0], WebUtility.UrlDecode(start[1]), headers, body)); }
+                    catch (Exception ex) { reply = new Reply(500, "text/plain", ex.Message); }
+                    byte[] content = Encoding.UTF8.GetBytes(reply.Body ?? "");
+                    // One request a connection, so nothing is left waiting on an idle client.
+                    Write(stream, $"HTTP/1.1 {reply.Status} {(HttpStatusCode)reply.Status}\r\nContent-Type: {reply.ContentType}; charset=utf-8\r\nContent-Length: {content.Length}\r\nConnection: close\r\n\r\n");
+                    stream.Write(content);
+                    stream.Flush();
                 }
                 catch (IOException) { }
                 catch (ObjectDisposedException) { }

@@ -11,11 +11,16 @@ PaymentHost[] hosts =
     new UsConnectHost(),
     new VolanteHost(),
     new OhipHost(),
+    new EPortConnectHost(),
+    new CardManagementHost(),
+    new VeCashHost(),
+    new OneCardHost(),
+    new NayaxLynxHost(),
 };
 foreach (PaymentHost host in hosts)
 {
     host.Start(port++);
     Console.WriteLine($"{host.Name,-32} {host.Url}");
 }
-Console.WriteLine("HTTPS hosts use PaymentHosts.crt (working directory); Ctrl+C stops.");
+Console.WriteLine($"The HTTPS hosts' certificate: {PaymentHost.CertificateFile}. Ctrl+C stops.");
 Thread.Sleep(Timeout.Infinite);

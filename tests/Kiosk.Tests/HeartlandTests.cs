@@ -1,20 +1,19 @@
 using DataModel;
+using DataModel.Repositories;
+using PaymentHosts;
 using Service.Configuration;
 using Service.Configuration.Enums;
 using Service.CreditHandler;
 using Service.CreditHandler.HeartlandPortico;
 using Service.Device;
+using Service.Session;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
-using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using System.Text;
-using System.Text.RegularExpressions;
-using System.Threading.Tasks;
+using System.Threading;
 using System.Xml.Serialization;
 using Xunit;
 
@@ -35,12 +34,53 @@ namespace Kiosk.Tests
             return (configuration, new CreditHandlerService(null, configuration, repository));
         }
 
+        /// <summary>
+        /// The credit handler as the start builds it (settings from the database, then the shipped
+        /// file), running the factory's client for CreditHandler.Client = client.
+        /// </summary>
+        private static (CreditHandlerService, IEquipmentRepository) StartCreditHandler(string client, params (string Name, string Value)[] settings)
+        {
+            var repository = TestDatabase.NewRepository();
+            repository.UpsertSetting(new Setting { Name = SettingNames.CREDITHANDLER_CLIENT, Value = client });
+            foreach (var (name, value) in settings)
+            {
+                repository.UpsertSetting(new Setting { Name = name, Value = value });
+            }
+            var configuration = new ConfigurationService("KIOSK1", repository);
+            configuration.LoadFromDB();
+            configuration.LoadFromFile("Config/Configuration.xml");
+            var devices = new DeviceService();
+            var service = new CreditHandlerService(devices, configuration, repository);
+            service.SetCreditHandlerClient(CreditHandlerClient.Factory(devices, service, configuration, new SessionService(configuration)));
+            service.Start();
+            return (service, repository);
+        }
+
+        /// <summary>
+        /// Submits as the UI does and waits until the transaction's row holds its final status
+        /// (clients save it last, after the sale or reload rows).
+        /// </summary>
+        private static TransactionData Submit(CreditHandlerService service, IEquipmentRepository repository, TransactionData transaction)
+        {
+            service.SubmitTransaction(transaction);
+            var clock = Stopwatch.StartNew();
+            while (!(Enum.TryParse(repository.GetReloadTransaction(transaction.Id)?.Status, out CreditHandlerTransactionStatus saved) && saved is CreditHandlerTransactionStatus.SUCCESS or CreditHandlerTransactionStatus.FAILURE)
+                && clock.Elapsed.TotalSeconds < 10)
+            {
+                Thread.Sleep(50);
+            }
+            service.Stop();
+            return transaction;
+        }
+
         private static Sale NewSale() => new Sale
         {
             TransactionDate = DateTime.Now,
             PaymentTypeId = PaymentTypes.CreditCard,
             SaleItems = new List<SaleItem> { new SaleItem { ProductCode = "A1", ProductName = "Water", Price = 2.50M, Quantity = 2 } }
         };
+
+        private static TransactionData BarcodeSale(string barcode) => new TransactionData { TransactionType = TransactionType.Sale, TransactionMethod = TransactionMethod.Barcode, Barcode = barcode, Sale = NewSale() };
 
         [Fact]
         public void CardSaleIsWrittenAsAPorticoCreditSale()
@@ -71,116 +111,153 @@ namespace Kiosk.Tests
         [Fact]
         public void GatewayApprovalIsReadAsApproved()
         {
-            const string approval = "<PosResponse xmlns=\"http://Hps.Exchange.PosGateway\"><Ver1.0><Header><GatewayTxnId>1234567</GatewayTxnId><GatewayRspCode>0</GatewayRspCode><GatewayRspMsg>Success</GatewayRspMsg></Header>"
-                + "<Transaction><CreditSale><RspCode>00</RspCode><RspText>APPROVAL</RspText><AuthCode>12345A</AuthCode><CardType>Visa</CardType></CreditSale></Transaction></Ver1.0></PosResponse>";
-            using var gateway = new LocalHost((path, body) => "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\"><s:Body>" + approval + "</s:Body></s:Envelope>", "application/soap+xml; charset=utf-8");
-
-            // Heartland's own SOAP encoding, carried over plain HTTP to the local gateway.
+            // Heartland's client speaks only HTTPS, which no test here can trust: its own SOAP
+            // encoding is carried over plain HTTP to the gateway stand-in.
+            using var gateway = new PorticoHost { Https = false };
+            gateway.Start();
             var (configuration, service) = NewServices((SettingNames.CREDITHANDLER_HEARTLAND_URI, "https://127.0.0.1/"));
             var encoding = new Heartland(configuration, service).GetClient().Endpoint.Binding.CreateBindingElements().Find<TextMessageEncodingBindingElement>();
             var client = new PosGatewayInterfaceClient(new CustomBinding(encoding, new HttpTransportBindingElement()), new EndpointAddress(gateway.Url));
+            var sale = new PosCreditSaleReqType { Block1 = new CreditSaleReqBlock1Type { Amt = 5.00M, CardData = new CardDataType { Item = new CardDataTypeTrackData { Value = "TRACK" } } } };
             var request = new PosRequest
             {
                 Ver10 = new PosRequestVer10
                 {
                     Header = new PosRequestVer10Header { DeviceId = 1, ClientTxnId = "42" },
-                    Transaction = new PosRequestVer10Transaction { ItemElementName = ItemChoiceType1.CreditSale, Item = new PosCreditSaleReqType { Block1 = new CreditSaleReqBlock1Type { Amt = 5.00M } } }
+                    Transaction = new PosRequestVer10Transaction { ItemElementName = ItemChoiceType1.CreditSale, Item = sale }
                 }
             };
 
             PosResponse response = client.DoTransaction(request);
 
-            Assert.Contains("<CreditSale><Block1><Amt>5.00</Amt>", gateway.Requests.Single());
             Assert.Equal(0, response.Ver10.Header.GatewayRspCode);
-            Assert.Equal(1234567, response.Ver10.Header.GatewayTxnId);
+            Assert.Equal(5.00M, gateway.Sales[response.Ver10.Header.GatewayTxnId]);
             Assert.Equal(ItemChoiceType2.CreditSale, response.Ver10.Transaction.ItemElementName);
             Assert.Equal("00", ((AuthRspStatusType)response.Ver10.Transaction.Item).RspCode);
         }
 
         [Fact]
-        public void RoomChargeIsPostedToTheGuestsReservation()
+        public void Heartland_StoredValueSale_IsChargedToTheUsConnectAccount()
         {
-            using var ohip = new LocalHost((path, body) =>
-                path == "/oauth/v1/tokens" ? "{\"access_token\":\"TOKEN1\"}" :
-                path == "/rsv/v1/hotels/H1/reservations?searchType=InHouse&roomId=203&surname=Smith" ? "{\"reservations\":{\"reservationInfo\":[{\"reservationIdList\":[{\"id\":\"RSV9\",\"type\":\"Reservation\"}]}]}}" :
-                path == "/csh/v1/hotels/H1/reservations/RSV9/charges" ? "{}" : null, "application/json");
-            var (configuration, service) = NewServices((SettingNames.CREDITHANDLER_OHIP_URL, ohip.Url), (SettingNames.CREDITHANDLER_OHIP_HOTELID, "H1"), (SettingNames.CREDITHANDLER_OHIP_TRANSACTIONCODE, "2000"));
-            var opera = new OperaHeartland(service, new Heartland(configuration, service), configuration);
-            var transaction = new TransactionData { StoredValueInfo = new AccountInfo { SearchEntry = "203", LastName = "Smith" } };
+            using var usConnect = new UsConnectHost();
+            usConnect.Start();
+            var (service, repository) = StartCreditHandler("HEARTLAND", (SettingNames.CREDITHANDLER_HEARTLAND_USCONNECTURI, usConnect.Url));
 
-            opera.ReservationLookup(transaction);
-            Assert.Equal(CreditHandlerTransactionStatus.Pending, transaction.Status);
-            Assert.Equal(StoredValueTransactionType.RoomCharge, transaction.StoredValueInfo.StoredValueTransactionType);
-
-            // The checkout then submits the cart on the same transaction.
-            transaction.Sale = NewSale();
-            opera.ProcessTransaction(transaction);
+            var transaction = Submit(service, repository, BarcodeSale("10000000000001"));
 
             Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, transaction.Status);
-            Assert.NotEqual(StoredValueTransactionType.RoomCharge, transaction.StoredValueInfo.StoredValueTransactionType);
-            string charge = ohip.Requests.Last();
-            Assert.Contains("\"reservationId\":{\"id\":\"RSV9\"", charge);
-            Assert.Contains("\"transactionCode\":\"2000\",\"price\":{\"amount\":" + transaction.GetGrandTotal(), charge);
+            Assert.Equal(20.00M - transaction.GetGrandTotal(), usConnect.Balances["10000000000001"]);
+            Assert.Equal(transaction.StoredValueInfo.Balance, usConnect.Balances["10000000000001"]);
+            Assert.Equal(transaction.TransactionId, Assert.Single(repository.GetAllPendingSales()).TransactionId);
         }
 
         [Fact]
-        public void HouseAccountIsChargedThroughTheVolanteChain()
+        public void Heartland_StoredValueSaleAboveTheBalance_IsDeclined()
         {
-            var data = new Dictionary<string, string>
-            {
-                ["login"] = "<session id=\"S1\" />",
-                ["CRM.getCustomerSummary"] = "<customerId value=\"C7\" />",
-                ["POSTransaction.createTableTransaction"] = "<tableTransaction id=\"T9\" />",
-                ["CRM.processAccountPayment"] = "<accountPayment><transId value=\"P55\" /></accountPayment>"
-            };
-            using var volante = new LocalHost((path, body) =>
-                "<response><error code=\"0\" /><data>" + data.GetValueOrDefault(Regex.Match(body, "apiName=\"([^\"]+)\"").Groups[1].Value) + "</data></response>", "application/xml");
-            var (configuration, service) = NewServices((SettingNames.CREDITHANDLER_VOLANTE_URL, volante.Url), (SettingNames.CREDITHANDLER_VOLANTE_PREFIX, "VOL"));
-            var transaction = new TransactionData { TransactionType = TransactionType.Credit, TransactionMethod = TransactionMethod.Barcode, Barcode = "VOL123", Sale = NewSale() };
+            using var usConnect = new UsConnectHost();
+            usConnect.Start();
+            usConnect.Balances["10000000000001"] = 1.00M;
+            var (service, repository) = StartCreditHandler("HEARTLAND", (SettingNames.CREDITHANDLER_HEARTLAND_USCONNECTURI, usConnect.Url));
 
-            new VolanteHeartland(service, new Heartland(configuration, service), configuration).ProcessTransaction(transaction);
+            var transaction = Submit(service, repository, BarcodeSale("10000000000001"));
 
-            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, transaction.Status);
-            Assert.Equal("P55", transaction.TransactionId);
-            Assert.Equal(6, volante.Requests.Count);
-            Assert.Contains("<session id=\"S1\" /><customerId value=\"C7\" /><tableTransId value=\"T9\" /><transId value=\"T9\" /><amount value=\"" + transaction.GetGrandTotal().ToString("0.00") + "\" />", volante.Requests.Last());
+            Assert.Equal(CreditHandlerTransactionStatus.Declined, transaction.Status);
+            Assert.True(transaction.InsufficientFunds);
+            Assert.Empty(repository.GetAllPendingSales());
         }
 
-        /// <summary>
-        /// An HTTP host on 127.0.0.1 that answers each request with reply(path, body), or 404 for
-        /// null, and keeps the request bodies.
-        /// </summary>
-        private sealed class LocalHost : IDisposable
+        [Fact]
+        public void Heartland_CashReload_IsAddedToTheUsConnectAccount()
         {
-            private readonly HttpListener listener = new HttpListener();
-            public List<string> Requests { get; } = new List<string>();
-            public string Url { get; }
+            using var usConnect = new UsConnectHost();
+            usConnect.Start();
+            var (service, repository) = StartCreditHandler("HEARTLAND", (SettingNames.CREDITHANDLER_HEARTLAND_USCONNECTURI, usConnect.Url));
+            var reload = new TransactionData { TransactionType = TransactionType.Reload, TransactionMethod = TransactionMethod.Cash, Barcode = "10000000000001", ReloadAmount = 10.00M };
 
-            public LocalHost(Func<string, string, string> reply, string contentType)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                Url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-                probe.Stop();
-                listener.Prefixes.Add(Url);
-                listener.Start();
-                Task.Run(() =>
-                {
-                    while (listener.IsListening)
-                    {
-                        var context = listener.GetContext();
-                        string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-                        lock (Requests) Requests.Add(body);
-                        string answer = reply(context.Request.Url.PathAndQuery, body);
-                        context.Response.StatusCode = answer == null ? 404 : 200;
-                        context.Response.ContentType = contentType;
-                        context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(answer ?? ""));
-                        context.Response.Close();
-                    }
-                });
-            }
+            Submit(service, repository, reload);
 
-            public void Dispose() => listener.Close();
+            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, reload.Status);
+            Assert.Equal(30.00M, usConnect.Balances["10000000000001"]);
+            Assert.Equal(30.00M, reload.StoredValueInfo.Balance);
+            Assert.Equal(10.00M, Assert.Single(repository.GetPendingReloads()).ReloadAmount);
+        }
+
+        [Fact]
+        public void Heartland_BalanceInquiry_ReadsTheUsConnectAccount()
+        {
+            using var usConnect = new UsConnectHost();
+            usConnect.Start();
+            usConnect.Balances["10000000000001"] = 7.25M;
+            var (service, repository) = StartCreditHandler("HEARTLAND", (SettingNames.CREDITHANDLER_HEARTLAND_USCONNECTURI, usConnect.Url));
+
+            var inquiry = Submit(service, repository, new TransactionData { TransactionType = TransactionType.InfoRequest, TransactionMethod = TransactionMethod.Barcode, Barcode = "10000000000001" });
+
+            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, inquiry.Status);
+            Assert.Equal(7.25M, inquiry.StoredValueInfo.Balance);
+        }
+
+        [Fact]
+        public void VolanteHeartland_HouseAccountSale_IsPaidThroughTheVolanteChain()
+        {
+            using var volante = new VolanteHost();
+            volante.Start();
+            var (service, repository) = StartCreditHandler("VOLANTEHEARTLAND", (SettingNames.CREDITHANDLER_VOLANTE_URL, volante.Url), (SettingNames.CREDITHANDLER_VOLANTE_PREFIX, "VOL"));
+
+            var transaction = Submit(service, repository, BarcodeSale("VOL1001"));
+
+            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, transaction.Status);
+            Assert.Equal(50.00M - transaction.GetGrandTotal(), volante.Balances["VOL1001"]);
+            Assert.Equal(transaction.TransactionId, Assert.Single(repository.GetAllPendingSales()).TransactionId);
+        }
+
+        [Fact]
+        public void VolanteHeartland_SaleAboveTheBalance_IsDeclined()
+        {
+            using var volante = new VolanteHost();
+            volante.Start();
+            volante.Balances["VOL1001"] = 1.00M;
+            var (service, repository) = StartCreditHandler("VOLANTEHEARTLAND", (SettingNames.CREDITHANDLER_VOLANTE_URL, volante.Url), (SettingNames.CREDITHANDLER_VOLANTE_PREFIX, "VOL"));
+
+            var transaction = Submit(service, repository, BarcodeSale("VOL1001"));
+
+            Assert.Equal(CreditHandlerTransactionStatus.Declined, transaction.Status);
+            Assert.Equal(1.00M, volante.Balances["VOL1001"]);
+            Assert.Empty(repository.GetAllPendingSales());
+        }
+
+        [Fact]
+        public void OperaHeartland_RoomCharge_IsPostedToTheGuestsReservation()
+        {
+            using var ohip = new OhipHost();
+            ohip.Start();
+            var (service, repository) = StartCreditHandler("OPERAHEARTLAND", (SettingNames.CREDITHANDLER_OHIP_URL, ohip.Url), (SettingNames.CREDITHANDLER_OHIP_HOTELID, "H1"), (SettingNames.CREDITHANDLER_OHIP_TRANSACTIONCODE, "2000"));
+            var transaction = new TransactionData { StoredValueInfo = new AccountInfo { SearchEntry = "203", LastName = "Smith" } };
+
+            // As the checkout does: the reservation first, then the cart on the same transaction.
+            ((OperaHeartland)service.Client).ReservationLookup(transaction);
+            Assert.Equal(CreditHandlerTransactionStatus.Pending, transaction.Status);
+            transaction.TransactionType = TransactionType.Sale;
+            transaction.Sale = NewSale();
+            Submit(service, repository, transaction);
+
+            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, transaction.Status);
+            Assert.Equal(transaction.GetGrandTotal(), Assert.Single(ohip.Charges["RSV9"]));
+            Assert.Equal(transaction.TransactionId, Assert.Single(repository.GetAllPendingSales()).TransactionId);
+        }
+
+        [Fact]
+        public void OperaHeartland_GuestNotInHouse_IsDeclined()
+        {
+            using var ohip = new OhipHost();
+            ohip.Start();
+            var (service, _) = StartCreditHandler("OPERAHEARTLAND", (SettingNames.CREDITHANDLER_OHIP_URL, ohip.Url), (SettingNames.CREDITHANDLER_OHIP_HOTELID, "H1"));
+            var transaction = new TransactionData { StoredValueInfo = new AccountInfo { SearchEntry = "204", LastName = "Smith" } };
+
+            ((OperaHeartland)service.Client).ReservationLookup(transaction);
+            service.Stop();
+
+            Assert.Equal(CreditHandlerTransactionStatus.Declined, transaction.Status);
+            Assert.Equal("Reservation not found", transaction.Message);
         }
     }
 }

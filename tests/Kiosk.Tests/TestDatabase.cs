@@ -1,6 +1,8 @@
 using DataModel.Repositories;
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
 
 // Serial, network and timer tests measure time: run the test classes one after another.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -12,6 +14,13 @@ namespace Kiosk.Tests
     /// </summary>
     public static class TestDatabase
     {
+        /// <summary>
+        /// The services started by earlier tests keep pool threads busy; timed tests (serial
+        /// replies, timeouts) need a free pool thread at once.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void MorePoolThreads() => ThreadPool.SetMinThreads(64, 64);
+
         public static EquipmentRepositorySqlite NewRepository()
         {
             string file = Path.Combine(Path.GetTempPath(), "kiosk-tests", Guid.NewGuid().ToString("N"), "EquipmentDB.sqlite");
