@@ -11,8 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.ServiceModel;
-using System.ServiceModel.Channels;
 using System.Threading;
 using System.Xml.Serialization;
 using Xunit;
@@ -50,6 +48,7 @@ namespace Kiosk.Tests
             configuration.LoadFromDB();
             configuration.LoadFromFile("Config/Configuration.xml");
             var devices = new DeviceService();
+            devices.AddDevice(MagneticStripeReader.Factory(configuration, devices, null));
             var service = new CreditHandlerService(devices, configuration, repository);
             service.SetCreditHandlerClient(CreditHandlerClient.Factory(devices, service, configuration, new SessionService(configuration)));
             service.Start();
@@ -62,6 +61,7 @@ namespace Kiosk.Tests
         /// </summary>
         private static TransactionData Submit(CreditHandlerService service, IEquipmentRepository repository, TransactionData transaction)
         {
+            transaction.CardSwipes.ForEach(x => service.GetCardDataType(x));
             service.SubmitTransaction(transaction);
             var clock = Stopwatch.StartNew();
             while (!(Enum.TryParse(repository.GetReloadTransaction(transaction.Id)?.Status, out CreditHandlerTransactionStatus saved) && saved is CreditHandlerTransactionStatus.SUCCESS or CreditHandlerTransactionStatus.FAILURE)
@@ -108,32 +108,41 @@ namespace Kiosk.Tests
             Assert.Equal(CreditHandlerTransactionStatus.FAILURE, transaction.Status);
         }
 
-        [Fact]
-        public void GatewayApprovalIsReadAsApproved()
+        private static TransactionData SwipedSale(string track2, string masked) => new TransactionData
         {
-            // Heartland's client speaks only HTTPS, which no test here can trust: its own SOAP
-            // encoding is carried over plain HTTP to the gateway stand-in.
-            using var gateway = new PorticoHost { Https = false };
-            gateway.Start();
-            var (configuration, service) = NewServices((SettingNames.CREDITHANDLER_HEARTLAND_URI, "https://127.0.0.1/"));
-            var encoding = new Heartland(configuration, service).GetClient().Endpoint.Binding.CreateBindingElements().Find<TextMessageEncodingBindingElement>();
-            var client = new PosGatewayInterfaceClient(new CustomBinding(encoding, new HttpTransportBindingElement()), new EndpointAddress(gateway.Url));
-            var sale = new PosCreditSaleReqType { Block1 = new CreditSaleReqBlock1Type { Amt = 5.00M, CardData = new CardDataType { Item = new CardDataTypeTrackData { Value = "TRACK" } } } };
-            var request = new PosRequest
-            {
-                Ver10 = new PosRequestVer10
-                {
-                    Header = new PosRequestVer10Header { DeviceId = 1, ClientTxnId = "42" },
-                    Transaction = new PosRequestVer10Transaction { ItemElementName = ItemChoiceType1.CreditSale, Item = sale }
-                }
-            };
+            TransactionType = TransactionType.Sale,
+            TransactionMethod = TransactionMethod.Swiped,
+            Sale = NewSale(),
+            CardSwipes = { new CardData { Track2 = track2, Track2Masked = masked, KeySerialNumber = "FFFF0001" } }
+        };
 
-            PosResponse response = client.DoTransaction(request);
+        [Fact]
+        public void Heartland_CardSale_IsApprovedByThePorticoGatewayForTheTotal()
+        {
+            using var hosts = new PaymentHostScope();
+            var portico = hosts.Start(new PorticoHost());
+            var (service, repository) = StartCreditHandler("HEARTLAND", (SettingNames.CREDITHANDLER_HEARTLAND_URI, portico.Url));
 
-            Assert.Equal(0, response.Ver10.Header.GatewayRspCode);
-            Assert.Equal(5.00M, gateway.Sales[response.Ver10.Header.GatewayTxnId]);
-            Assert.Equal(ItemChoiceType2.CreditSale, response.Ver10.Transaction.ItemElementName);
-            Assert.Equal("00", ((AuthRspStatusType)response.Ver10.Transaction.Item).RspCode);
+            var sale = Submit(service, repository, SwipedSale("ENCRYPTEDTRACK", ";401200******0016=2512?"));
+
+            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, sale.Status);
+            Assert.Equal(sale.GetGrandTotal(), portico.Sales[long.Parse(sale.TransactionId)]);
+            Assert.Equal(sale.TransactionId, Assert.Single(repository.GetAllPendingSales()).TransactionId);
+        }
+
+        [Fact]
+        public void Heartland_CardTheGatewayDeclines_Fails()
+        {
+            using var hosts = new PaymentHostScope();
+            var portico = hosts.Start(new PorticoHost());
+            var (service, repository) = StartCreditHandler("HEARTLAND", (SettingNames.CREDITHANDLER_HEARTLAND_URI, portico.Url));
+
+            var sale = Submit(service, repository, SwipedSale("", ";401200******0016=2512?"));
+
+            Assert.Equal(CreditHandlerTransactionStatus.Declined, sale.Status);
+            Assert.Single(portico.Requests);
+            Assert.Empty(portico.Sales);
+            Assert.Empty(repository.GetAllPendingSales());
         }
 
         [Fact]
@@ -194,6 +203,113 @@ namespace Kiosk.Tests
 
             Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, inquiry.Status);
             Assert.Equal(7.25M, inquiry.StoredValueInfo.Balance);
+        }
+
+        // MoreHeartland: MORE cards on ePort Connect, credit cards on the Portico gateway.
+
+        private const string MoreCardTrack = "7B2E00A9F1";
+
+        private static (CreditHandlerService, IEquipmentRepository) StartMoreHeartland(PaymentHostScope hosts, out EPortConnectHost ePort, out PorticoHost portico)
+        {
+            ePort = hosts.Start(new EPortConnectHost());
+            portico = hosts.Start(new PorticoHost());
+            return StartCreditHandler("MOREHEARTLAND",
+                (SettingNames.CREDITHANDLER_HEARTLAND_URI, portico.Url),
+                (SettingNames.CREDITHANDLER_ELBENEX_CARDSWIPE_PROXIMITY_URI, ePort.Url + "ec2"),
+                (SettingNames.CREDITHANDLER_ELBENEX_CARDSWIPE_PROXIMITY_USERNAME, "kiosk1"),
+                (SettingNames.CREDITHANDLER_ELBENEX_CARDSWIPE_PROXIMITY_PASSWORD, "secret"),
+                (SettingNames.CREDITHANDLER_ELBENEX_CARDSWIPE_PROXIMITY_SERIALNUMBER, "K3MT0001"),
+                (SettingNames.CREDITHANDLER_ELBENEX_CARDSWIPE_PROXIMITY_TOKEN, PaymentHost.Certificate.ExportCertificatePem()));
+        }
+
+        [Fact]
+        public void MoreHeartland_MoreCardSale_IsChargedOnEPortConnect()
+        {
+            using var hosts = new PaymentHostScope();
+            var (service, repository) = StartMoreHeartland(hosts, out var ePort, out var portico);
+            var card = ePort.AddCard(MoreCardTrack, 2000);
+
+            var sale = Submit(service, repository, SwipedSale(MoreCardTrack, ";639621******4321=2512?"));
+
+            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, sale.Status);
+            Assert.Equal(sale.GetGrandTotal() * 100, Assert.Single(ePort.Charges));
+            Assert.Equal(2000 - Assert.Single(ePort.Charges), card.Balance);
+            Assert.Equal(card.Balance / 100M, sale.StoredValueInfo.Balance);
+            Assert.Empty(portico.Sales);
+            Assert.Equal(sale.TransactionId, Assert.Single(repository.GetAllPendingSales()).TransactionId);
+        }
+
+        [Fact]
+        public void MoreHeartland_MoreCardWithTooLowBalance_IsDeclined()
+        {
+            using var hosts = new PaymentHostScope();
+            var (service, repository) = StartMoreHeartland(hosts, out var ePort, out _);
+            ePort.AddCard(MoreCardTrack, 100);
+
+            var sale = Submit(service, repository, SwipedSale(MoreCardTrack, ";639621******4321=2512?"));
+
+            Assert.Equal(CreditHandlerTransactionStatus.Declined, sale.Status);
+            Assert.True(sale.InsufficientFunds);
+            Assert.Empty(repository.GetAllPendingSales());
+        }
+
+        [Fact]
+        public void MoreHeartland_CreditCardSale_IsApprovedByThePorticoGateway()
+        {
+            using var hosts = new PaymentHostScope();
+            var (service, repository) = StartMoreHeartland(hosts, out var ePort, out var portico);
+
+            var sale = Submit(service, repository, SwipedSale("ENCRYPTEDTRACK", ";401200******0016=2512?"));
+
+            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, sale.Status);
+            Assert.Equal(sale.GetGrandTotal(), portico.Sales[long.Parse(sale.TransactionId)]);
+            Assert.Empty(ePort.Charges);
+            Assert.Equal(sale.TransactionId, Assert.Single(repository.GetAllPendingSales()).TransactionId);
+        }
+
+        [Fact]
+        public void MoreHeartland_BalanceInquiry_ReadsTheMoreCard()
+        {
+            using var hosts = new PaymentHostScope();
+            var (service, repository) = StartMoreHeartland(hosts, out var ePort, out _);
+            var card = ePort.AddCard(MoreCardTrack, 1250);
+
+            var inquiry = Submit(service, repository, new TransactionData
+            {
+                TransactionType = TransactionType.InfoRequest,
+                TransactionMethod = TransactionMethod.Swiped,
+                CardSwipes = { new CardData { Track2 = MoreCardTrack, Track2Masked = ";639621******4321=2512?" } }
+            });
+
+            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, inquiry.Status);
+            Assert.Equal(12.50M, inquiry.StoredValueInfo.Balance);
+            Assert.Equal((card.CardId.ToString(), card.ConsumerId.ToString()), (inquiry.StoredValueInfo.AccountId, inquiry.StoredValueInfo.Attributes["consumerId"]));
+        }
+
+        [Fact]
+        public void MoreHeartland_CardReload_ChargesTheCreditCardThenFundsTheMoreCard()
+        {
+            using var hosts = new PaymentHostScope();
+            var (service, repository) = StartMoreHeartland(hosts, out var ePort, out var portico);
+            var card = ePort.AddCard(MoreCardTrack, 1000);
+            // The account as the balance inquiry before it leaves it.
+            var account = new AccountInfo { AccountId = card.CardId.ToString(), Balance = 10M };
+            account.Attributes["consumerId"] = card.ConsumerId.ToString();
+
+            var reload = Submit(service, repository, new TransactionData
+            {
+                TransactionType = TransactionType.Reload,
+                TransactionMethod = TransactionMethod.Swiped,
+                ReloadAmount = 20M,
+                StoredValueInfo = account,
+                CardSwipes = { new CardData { Track2 = "ENCRYPTEDTRACK", Track2Masked = ";401200******0016=2512?" } }
+            });
+
+            Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, reload.Status);
+            Assert.Equal(20M, Assert.Single(portico.Sales.Values));
+            Assert.Equal(3000L, card.Balance);
+            Assert.Equal(30.00M, reload.StoredValueInfo.Balance);
+            Assert.Equal(20M, Assert.Single(repository.GetPendingReloads()).ReloadAmount);
         }
 
         [Fact]

@@ -9,7 +9,6 @@ using Service.Session;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using Xunit;
 
@@ -21,39 +20,16 @@ namespace Kiosk.Tests
     /// </summary>
     public class PaymentHostsTests : IDisposable
     {
-        private readonly List<IDisposable> hosts = new List<IDisposable>();
+        private readonly PaymentHostScope hosts = new PaymentHostScope();
         private CreditHandlerService service;
         private EquipmentRepositorySqlite repository;
         private DeviceService devices;
         private ConfigurationService configuration;
-        private bool trusted;
 
         public void Dispose()
         {
             service?.Stop();
-            hosts.ForEach(x => x.Dispose());
-            if (trusted)
-            {
-                using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-                store.Open(OpenFlags.ReadWrite);
-                store.Remove(X509CertificateLoader.LoadCertificate(PaymentHost.Certificate.RawData));
-            }
-        }
-
-        private T Host<T>(T host) where T : PaymentHost
-        {
-            if (host.Https && !trusted)
-            {
-                // The ELBENEX clients speak only HTTPS and check the host's certificate as ever:
-                // the user's trusted roots hold the stand-ins' certificate for the test's length.
-                using var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-                store.Open(OpenFlags.ReadWrite);
-                store.Add(X509CertificateLoader.LoadCertificate(PaymentHost.Certificate.RawData));
-                trusted = true;
-            }
-            hosts.Add(host);
-            host.Start();
-            return host;
+            hosts.Dispose();
         }
 
         /// <summary>
@@ -140,8 +116,8 @@ namespace Kiosk.Tests
 
         private (EPortConnectHost, CardManagementHost) StartElbenex()
         {
-            var ePort = Host(new EPortConnectHost());
-            var cards = Host(new CardManagementHost());
+            var ePort = hosts.Start(new EPortConnectHost());
+            var cards = hosts.Start(new CardManagementHost());
             string certificate = PaymentHost.Certificate.ExportCertificatePem();
             StartKiosk("ELBENEX",
                 (SettingNames.CREDITHANDLER_ELBENEX_CARDSWIPE_PROXIMITY_URI, ePort.Url + "ec2"),
@@ -232,7 +208,7 @@ namespace Kiosk.Tests
 
         private VeCashHost StartVeCash()
         {
-            var veCash = Host(new VeCashHost());
+            var veCash = hosts.Start(new VeCashHost());
             StartKiosk("VECASHCARD",
                 (SettingNames.CREDITHANDLER_CASHCARD_URI, veCash.Url.TrimEnd('/')),
                 (SettingNames.CREDITHANDLER_CASHCARD_PREFIX, "VE"),
@@ -322,7 +298,7 @@ namespace Kiosk.Tests
 
         private OneCardHost StartOneCard(decimal balance)
         {
-            var oneCard = Host(new OneCardHost());
+            var oneCard = hosts.Start(new OneCardHost());
             oneCard.Balances[OneCardTrack] = balance;
             StartKiosk("ONECARD",
                 (SettingNames.CREDITHANDLER_ONECARD_URL, oneCard.Url),
@@ -377,7 +353,7 @@ namespace Kiosk.Tests
 
         private NayaxLynxHost StartNayax()
         {
-            var lynx = Host(new NayaxLynxHost());
+            var lynx = hosts.Start(new NayaxLynxHost());
             StartKiosk("NAYAX",
                 (SettingNames.CREDITHANDLER_NAYAXLYNX_URL, lynx.Url),
                 (SettingNames.CREDITHANDLER_NAYAXLYNX_USERNAME, "kiosk1"),
