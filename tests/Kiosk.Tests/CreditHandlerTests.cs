@@ -54,16 +54,6 @@ namespace Kiosk.Tests
             public void Dispose() => CreditHandler?.Stop();
         }
 
-        private static void WaitFor(Func<bool> condition)
-        {
-            var until = DateTime.Now.AddSeconds(10);
-            while (!condition() && DateTime.Now < until)
-            {
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
-        }
-
         private static Sale Cart(PaymentTypes paymentType) => new Sale
         {
             TransactionDate = DateTime.Now,
@@ -107,9 +97,9 @@ namespace Kiosk.Tests
 
             var statuses = Checkout(kiosk, transaction);
 
-            WaitFor(() => statuses.Contains(CreditHandlerTransactionStatus.Pending) && kiosk.Repository.GetAllPendingSales().Count == 1);
+            TestDatabase.WaitUntil(() => statuses.Contains(CreditHandlerTransactionStatus.Pending) && kiosk.Repository.GetAllPendingSales().Count == 1);
             Assert.Equal(2, kiosk.Repository.GetAllPendingSales()[0].SaleItems.Count);
-            WaitFor(() => kiosk.Repository.GetTransaction(transaction.Id).Status == CreditHandlerTransactionStatus.SUCCESS.ToString());
+            TestDatabase.WaitUntil(() => kiosk.Repository.GetTransaction(transaction.Id).Status == CreditHandlerTransactionStatus.SUCCESS.ToString());
         }
 
         [Fact]
@@ -120,7 +110,7 @@ namespace Kiosk.Tests
             // A stored-value card Demo does not know has no funds.
             var statuses = Checkout(kiosk, Barcode("21200012345678"));
 
-            WaitFor(() => statuses.Contains(CreditHandlerTransactionStatus.Declined));
+            TestDatabase.WaitUntil(() => statuses.Contains(CreditHandlerTransactionStatus.Declined));
             Assert.Empty(kiosk.Repository.GetAllPendingSales());
         }
 
@@ -134,7 +124,7 @@ namespace Kiosk.Tests
             var storedValueCard = new CardData { Track2Masked = ";6277221234567890=2512?" };
 
             account.MagneticStripeReader_MagstripeScanned(this, storedValueCard);
-            WaitFor(() => balances.Count == 1);
+            TestDatabase.WaitUntil(() => balances.Count == 1);
 
             var reload = new StoredValueCreditReloadActivity(kiosk.Session, kiosk.Devices, kiosk.CreditHandler);
             var reloaded = false;
@@ -142,10 +132,10 @@ namespace Kiosk.Tests
             reload.BeginReload(account.Transaction, 20M);
             reload.Focus();
             ((MockMagneticStripeReader)kiosk.Devices.GetDevice<IMagneticStripeReader>()).OnMagstripeScanned();
-            WaitFor(() => reloaded);
+            TestDatabase.WaitUntil(() => reloaded);
 
             account.MagneticStripeReader_MagstripeScanned(this, new CardData { Track2Masked = storedValueCard.Track2Masked });
-            WaitFor(() => balances.Count == 2);
+            TestDatabase.WaitUntil(() => balances.Count == 2);
             Assert.Equal(new[] { 0M, 20M }, balances);
         }
 
@@ -159,7 +149,7 @@ namespace Kiosk.Tests
 
             ((MockMagneticStripeReader)kiosk.Devices.GetDevice<IMagneticStripeReader>()).OnMagstripeScanned();
 
-            WaitFor(() => reload.Transaction.ReloadTransactionId != 0);
+            TestDatabase.WaitUntil(() => reload.Transaction.ReloadTransactionId != 0);
             var parent = kiosk.Repository.GetTransaction(reload.Transaction.Id);
             var payment = kiosk.Repository.GetTransaction(reload.Transaction.ReloadTransactionId);
             Assert.Equal(TransactionType.Reload.ToString(), parent.TransactionType);
@@ -174,7 +164,7 @@ namespace Kiosk.Tests
             var transaction = Barcode("VE0000000001");
 
             Checkout(kiosk, transaction);
-            WaitFor(() => kiosk.Repository.GetTransaction(transaction.Id)?.NumberOfAttempts == 1);
+            TestDatabase.WaitUntil(() => kiosk.Repository.GetTransaction(transaction.Id)?.NumberOfAttempts == 1);
             // The processing screen times out: the sale goes offline as the view model sends it.
             Assert.True(kiosk.CreditHandler.CanRunOffline(transaction));
             Assert.True(kiosk.CreditHandler.PurchaseOffline(transaction));
@@ -183,7 +173,7 @@ namespace Kiosk.Tests
 
             Assert.Equal(transaction.Id, Assert.Single(kiosk.Repository.GetOfflineSales()).Id);
             kiosk.Start();
-            WaitFor(() => kiosk.Repository.GetTransaction(transaction.Id).NumberOfAttempts == 2);
+            TestDatabase.WaitUntil(() => kiosk.Repository.GetTransaction(transaction.Id).NumberOfAttempts == 2);
         }
 
         [Theory]
@@ -201,7 +191,7 @@ namespace Kiosk.Tests
 
             kiosk.Start();
 
-            WaitFor(() => kiosk.Repository.GetTransaction(id).Status == CreditHandlerTransactionStatus.FAILURE.ToString());
+            TestDatabase.WaitUntil(() => kiosk.Repository.GetTransaction(id).Status == CreditHandlerTransactionStatus.FAILURE.ToString());
             Assert.Equal(attempts, kiosk.Repository.GetTransaction(id).NumberOfAttempts);
         }
 

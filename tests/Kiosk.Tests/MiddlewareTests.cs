@@ -69,12 +69,6 @@ namespace Kiosk.Tests
             return service;
         }
 
-        private static void WaitUntil(Func<bool> condition)
-        {
-            for (int i = 0; i < 150 && !condition(); i++) Thread.Sleep(100);
-            Assert.True(condition());
-        }
-
         [Fact]
         public void ProvisioningWithNoApiKeyStoresTheKeyAndNameTheBackOfficeGives()
         {
@@ -83,7 +77,7 @@ namespace Kiosk.Tests
             service.SoftReboot += (s, e) => softReboot = true;
             service.Start();
 
-            WaitUntil(() => softReboot);
+            TestDatabase.WaitUntil(() => softReboot);
             var stored = repository.GetAllSettings();
             Assert.Equal(backOffice.ApiKey, stored.Single(x => x.Name == SettingNames.MIDDLEWARE_MIDDLEWAREAPIKEY).Value);
             Assert.Equal("KIOSK-STUB-1", stored.Single(x => x.Name == SettingNames.NAME).Value);
@@ -99,7 +93,7 @@ namespace Kiosk.Tests
             service.ProductUpdate += (s, e) => productUpdate = true;
             service.Start();
 
-            WaitUntil(() => productUpdate);
+            TestDatabase.WaitUntil(() => productUpdate);
             Assert.Equal(new[] { "A1", "B2" }, repository.GetProducts().Select(x => x.Code).OrderBy(x => x));
             Assert.Equal("0123456789012", repository.GetProduct("A1").Barcodes);
             var pending = repository.GetPlanogramSlots(false);
@@ -129,7 +123,7 @@ namespace Kiosk.Tests
             Assert.Single(repository.GetAllPendingSales());
             service.Start();
 
-            WaitUntil(() => !repository.GetAllPendingSales().Any());
+            TestDatabase.WaitUntil(() => !repository.GetAllPendingSales().Any());
             var sale = backOffice.Get("sales").Single();
             Assert.Equal("T100", (string)sale["TransactionId"]);
             Assert.Equal(4.25M, (decimal)sale["GrandTotal"]);
@@ -164,9 +158,9 @@ namespace Kiosk.Tests
             backOffice.Commands.Enqueue("DataSync");
             service.Start();
 
-            WaitUntil(() => repository.GetProducts().Count == 2);
+            TestDatabase.WaitUntil(() => repository.GetProducts().Count == 2);
             Assert.Equal(configuration.GetValue(SettingNames.NAME), (string)backOffice.Get("heartbeat").First()["Name"]);
-            WaitUntil(() => service.LastHeartbeat > DateTime.MinValue);
+            TestDatabase.WaitUntil(() => service.LastHeartbeat > DateTime.MinValue);
         }
 
         [Fact]
@@ -175,7 +169,7 @@ namespace Kiosk.Tests
             NewService("not-the-key", SettingNames.MIDDLEWARE_MIDDLEWARESENDHEARTBEAT, "1");
             service.Start();
 
-            WaitUntil(() => service.Unauthorized);
+            TestDatabase.WaitUntil(() => service.Unauthorized);
             Assert.True(service.cts.IsCancellationRequested);
         }
 
@@ -186,7 +180,7 @@ namespace Kiosk.Tests
             creditHandlerService.SaveReloadToDB(new TransactionData { TransactionId = "R7", TransactionDate = DateTime.Now, ReloadAmount = 20M, TransactionMethod = TransactionMethod.Cash });
             service.Start();
 
-            WaitUntil(() => !repository.GetPendingReloads().Any());
+            TestDatabase.WaitUntil(() => !repository.GetPendingReloads().Any());
             var reload = backOffice.Get("reloads").Single();
             Assert.Equal("R7", (string)reload["TransactionId"]);
             Assert.Equal(20M, (decimal)reload["ReloadAmount"]);
@@ -201,7 +195,7 @@ namespace Kiosk.Tests
             service.PostCollection();
             service.Start();
 
-            WaitUntil(() => !repository.GetPendingCollections().Any());
+            TestDatabase.WaitUntil(() => !repository.GetPendingCollections().Any());
             var denominations = backOffice.Get("cash").Single()["Denominations"];
             Assert.Equal(2, (int)denominations.Single(x => (int)x["Denomination"] == 5)["Quantity"]);
             Assert.Equal(1, (int)denominations.Single(x => (int)x["Denomination"] == 20)["Quantity"]);
@@ -215,10 +209,10 @@ namespace Kiosk.Tests
             service.AdvertisementUpdate += (s, e) => advertisementUpdate = true;
             service.Start();
 
-            WaitUntil(() => advertisementUpdate);
+            TestDatabase.WaitUntil(() => advertisementUpdate);
             var advertisement = repository.GetAdvertisements().Single();
             Assert.Equal("Stay hydrated", advertisement.Title);
-            WaitUntil(() => repository.GetDataFile(advertisement.DataFileGuid)?.Data?.Length > 0);
+            TestDatabase.WaitUntil(() => repository.GetDataFile(advertisement.DataFileGuid)?.Data?.Length > 0);
         }
 
         [Fact]
@@ -229,7 +223,7 @@ namespace Kiosk.Tests
             service.PromotionUpdate += (s, e) => promotionUpdate = true;
             service.Start();
 
-            WaitUntil(() => promotionUpdate);
+            TestDatabase.WaitUntil(() => promotionUpdate);
             var promotion = repository.GetPromos().Single();
             Assert.Equal(501, promotion.PromotionCode);
             Assert.Equal(PromotionTypes.XYoffY, promotion.PromotionTypeId);
@@ -242,7 +236,7 @@ namespace Kiosk.Tests
             NewService(backOffice.ApiKey);
             service.Start();
 
-            WaitUntil(() => backOffice.Get("metadata").Any());
+            TestDatabase.WaitUntil(() => backOffice.Get("metadata").Any());
             Assert.Equal(Common.SerialNumber.GetMacAddress(), (string)backOffice.Get("metadata").Single()["Tag"]);
         }
     }

@@ -40,19 +40,13 @@ namespace Kiosk.Tests
             return (new TemperatureMonitorService(deviceService, configuration, repository), repository, board);
         }
 
-        private static void WaitUntil(Func<bool> condition)
-        {
-            for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(100);
-            Assert.True(condition());
-        }
-
         [Fact]
         public void ZoneAboveItsMaxForItsShutdownTimeLocksItsAreaAndResetUnlocks()
         {
             var (monitor, repository, board) = NewMonitor("0");
             monitor.Start();
 
-            WaitUntil(() => repository.GetProduct("A1").TempLock);
+            TestDatabase.WaitUntil(() => repository.GetProduct("A1").TempLock);
             Assert.False(repository.GetProduct("B2").TempLock);
             Assert.True(monitor.TemperatureMonitors.Single(x => x.Id == 1).Locked);
             Assert.Equal(44M, monitor.GetTemperatures()[1]);
@@ -69,12 +63,12 @@ namespace Kiosk.Tests
             var (monitor, repository, board) = NewMonitor("5");
             monitor.Start();
 
-            WaitUntil(() => monitor.CountDownForLockout[1] != null);
+            TestDatabase.WaitUntil(() => monitor.CountDownForLockout[1] != null);
             Assert.InRange(monitor.CountDownForLockout[1].Value, TimeSpan.FromMinutes(4), TimeSpan.FromMinutes(5));
             Assert.False(repository.GetProduct("A1").TempLock);
 
             board.Readings[1] = 40M;
-            WaitUntil(() => monitor.CountDownForLockout[1] == null);
+            TestDatabase.WaitUntil(() => monitor.CountDownForLockout[1] == null);
             Assert.False(monitor.TemperatureMonitors.Single(x => x.Id == 1).Locked);
         }
 
@@ -83,7 +77,7 @@ namespace Kiosk.Tests
         {
             var (monitor, repository, board) = NewMonitor("0");
             monitor.Start();
-            WaitUntil(() => repository.GetProduct("A1").TempLock);
+            TestDatabase.WaitUntil(() => repository.GetProduct("A1").TempLock);
 
             // The middleware's product sync writes products back with TempLock false.
             repository.UpsertProduct(new Product { Code = "A1", Name = "Water", Area = "Cooler" });

@@ -58,21 +58,11 @@ namespace Kiosk.Tests
             }
         };
 
-        private static void WaitFor(Func<bool> done)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!done() && watch.Elapsed < TimeSpan.FromSeconds(15))
-            {
-                Thread.Sleep(50);
-            }
-            Assert.True(done());
-        }
-
         private static void WaitForEnd(Kiosk kiosk, TransactionData transaction)
         {
-            WaitFor(() => transaction.Status == CreditHandlerTransactionStatus.SUCCESS || transaction.Status == CreditHandlerTransactionStatus.FAILURE);
+            TestDatabase.WaitUntil(() => transaction.Status == CreditHandlerTransactionStatus.SUCCESS || transaction.Status == CreditHandlerTransactionStatus.FAILURE);
             // The client sets the status, then saves the sale or reload and, last, the transaction.
-            WaitFor(() => kiosk.Repository.GetTransaction(transaction.Id)?.Status == transaction.Status.ToString());
+            TestDatabase.WaitUntil(() => kiosk.Repository.GetTransaction(transaction.Id)?.Status == transaction.Status.ToString());
         }
 
         private static void AssertApprovedAndSaved(Kiosk kiosk, TransactionData transaction)
@@ -122,7 +112,7 @@ namespace Kiosk.Tests
             AssertApprovedAndSaved(kiosk, transaction);
             Assert.StartsWith("MOCK", transaction.TransactionId);
             // The settings read at start gave the terminal's serial number.
-            WaitFor(() => kiosk.Terminal.SerialNumber == "12345678");
+            TestDatabase.WaitUntil(() => kiosk.Terminal.SerialNumber == "12345678");
         }
 
         [Fact]
@@ -239,7 +229,7 @@ namespace Kiosk.Tests
 
             kiosk.Service.SubmitTransaction(transaction);
 
-            WaitFor(() => transaction.Status == CreditHandlerTransactionStatus.SUCCESS);
+            TestDatabase.WaitUntil(() => transaction.Status == CreditHandlerTransactionStatus.SUCCESS);
         }
     }
 }

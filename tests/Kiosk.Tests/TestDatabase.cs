@@ -26,5 +26,19 @@ namespace Kiosk.Tests
             string file = Path.Combine(Path.GetTempPath(), "kiosk-tests", Guid.NewGuid().ToString("N"), "EquipmentDB.sqlite");
             return new EquipmentRepositorySqlite("Data Source=" + file);
         }
+
+        /// <summary>
+        /// Waits up to 15 s for work done on the services' own threads; fails the test if the
+        /// condition never holds.
+        /// </summary>
+        public static void WaitUntil(Func<bool> condition)
+        {
+            var until = DateTime.Now.AddSeconds(15);
+            while (!condition() && DateTime.Now < until)
+            {
+                Thread.Sleep(50);
+            }
+            Xunit.Assert.True(condition());
+        }
     }
 }

@@ -76,12 +76,6 @@ namespace Kiosk.Tests
         }
 
         /// <summary>What the screen shows first may be saved a moment later, on the credit handler's thread.</summary>
-        private static void WaitUntil(Func<bool> condition)
-        {
-            for (int i = 0; i < 100 && !condition(); i++) Thread.Sleep(100);
-            Assert.True(condition());
-        }
-
         [Fact]
         public void CardCheckout_VendsEachSlot_SaleWaitsForUpload_ReceiptIsQueued()
         {
@@ -92,7 +86,7 @@ namespace Kiosk.Tests
 
             Assert.True(success);
             Assert.Equal(new[] { 11, 12 }, Vended(kiosk));
-            WaitUntil(() => kiosk.Repository.GetAllPendingSales().Count == 1 && kiosk.Idle.IsFocused);
+            TestDatabase.WaitUntil(() => kiosk.Repository.GetAllPendingSales().Count == 1 && kiosk.Idle.IsFocused);
             Assert.Equal(3.75M, kiosk.Repository.GetAllPendingSales().Single().GrandTotal);
             // The receipt screen (ReceiptEmailViewModel.Send) queues the receipt of the sale the success screen shows.
             Assert.True(kiosk.Repository.AddMessage(MessageTypes.Email, "pat@example.com", sale.TransactionId, "", sale.Sale, ""));
@@ -177,7 +171,7 @@ namespace Kiosk.Tests
 
             Assert.Equal(35M, byCard.StoredValueInfo.Balance);
             Assert.Equal(35M, veCash.Holders.Single(x => x.Tokens.Contains("VE0001")).Balance);
-            WaitUntil(() => kiosk.Repository.GetPendingReloads().Count == 2);
+            TestDatabase.WaitUntil(() => kiosk.Repository.GetPendingReloads().Count == 2);
             Assert.Equal(new[] { (5M, PaymentTypes.Cash), (10M, PaymentTypes.CreditCard) }, kiosk.Repository.GetPendingReloads().Select(x => (x.ReloadAmount, x.PaymentTypeId)));
         }
 
@@ -230,7 +224,7 @@ namespace Kiosk.Tests
 
             Assert.True(menu.IsFocused);
             Assert.Equal(new[] { "A1", "B2" }, kiosk.Repository.GetProducts().Select(x => x.Code).OrderBy(x => x));
-            WaitUntil(() => backOffice.Get("cash").Any());
+            TestDatabase.WaitUntil(() => backOffice.Get("cash").Any());
             Assert.Equal(5, (int)backOffice.Get("cash").Single()["Denominations"].Single()["Denomination"]);
         }
     }
