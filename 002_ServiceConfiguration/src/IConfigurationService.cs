@@ -1,22 +1,12 @@
 namespace Service.Configuration;
 
-using System;
-using System.Collections.Generic;
-
-using DataModel;
-
 /// <summary>
 /// The settings store the services read and the admin screens write (see ConfigurationService).
 /// </summary>
 public interface IConfigurationService
 {
-    event EventHandler SettingsUpdated;
-
-    List<Setting> SettingItems { get; set; }
-
     void LoadFromDB();
     void LoadFromFile(string filename);
-    void SaveToFile();
     void SaveToDB(bool settingsUpdatedEvent = true);
     void SaveToDB(string settingName, string newValue, bool localOnly = false, bool settingsUpdatedEvent = true);
 

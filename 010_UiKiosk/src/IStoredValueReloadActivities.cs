@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using Service.CreditHandler;
 using Service.Session;
 
@@ -56,6 +57,33 @@ namespace Ui.Kiosk
             {
                 to.CardSwipes = new List<Service.Device.CardData>(from.CardSwipes);
             }
+        }
+
+        /// <summary>
+        /// Submits the transaction; success or failure runs once its Status turns Success or Failure.
+        /// </summary>
+        public static void Submit(ICreditHandlerService creditHandler, TransactionData transaction, Action<TransactionData> success, Action<TransactionData> failure)
+        {
+            PropertyChangedEventHandler handler = null;
+            handler = (s, e) =>
+            {
+                if (e.PropertyName != nameof(TransactionData.Status))
+                {
+                    return;
+                }
+                if (transaction.Status == CreditHandlerTransactionStatus.Success)
+                {
+                    transaction.PropertyChanged -= handler;
+                    success(transaction);
+                }
+                else if (transaction.Status == CreditHandlerTransactionStatus.Failure)
+                {
+                    transaction.PropertyChanged -= handler;
+                    failure(transaction);
+                }
+            };
+            transaction.PropertyChanged += handler;
+            creditHandler.SubmitTransaction(transaction);
         }
     }
 }

@@ -1,5 +1,4 @@
 using Microsoft.Extensions.DependencyInjection;
-using System.Windows;
 using System.Windows.Controls;
 
 namespace Ui.Kiosk

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using DataModel;
 using DataModel.Repositories;
 using NLog;
@@ -90,8 +89,7 @@ namespace Ui.Kiosk
                 return;
             }
             billValidator.DisableAcceptance();
-            Transaction.PropertyChanged += Transaction_PropertyChanged;
-            creditHandler.SubmitTransaction(Transaction);
+            StoredValueAccount.Submit(creditHandler, Transaction, t => ReloadSuccess?.Invoke(this, t), t => ReloadFailure?.Invoke(this, t));
         }
 
         private void BillValidator_BillInserted(object sender, BillValidatorEventArgs e)
@@ -104,25 +102,6 @@ namespace Ui.Kiosk
             equipmentRepository.UpsertBills(new List<Bill> { new Bill { Denomination = e.Denomination, AcceptedDate = DateTime.Now } });
             Transaction.ReloadAmount += e.Denomination;
             CashInserted?.Invoke(this, Transaction.ReloadAmount);
-        }
-
-        private void Transaction_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName != nameof(TransactionData.Status))
-            {
-                return;
-            }
-            var transaction = (TransactionData)sender;
-            if (transaction.Status == CreditHandlerTransactionStatus.Success)
-            {
-                transaction.PropertyChanged -= Transaction_PropertyChanged;
-                ReloadSuccess?.Invoke(this, transaction);
-            }
-            else if (transaction.Status == CreditHandlerTransactionStatus.Failure)
-            {
-                transaction.PropertyChanged -= Transaction_PropertyChanged;
-                ReloadFailure?.Invoke(this, transaction);
-            }
         }
     }
 }

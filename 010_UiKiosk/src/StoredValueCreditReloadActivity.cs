@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using DataModel;
 using NLog;
 using Service.CreditHandler;
@@ -92,27 +91,7 @@ namespace Ui.Kiosk
             submitted = true;
             creditHandler.GetCardDataType(cardData);
             Transaction.CardSwipes.Add(cardData);
-            Transaction.PropertyChanged += Transaction_PropertyChanged;
-            creditHandler.SubmitTransaction(Transaction);
-        }
-
-        private void Transaction_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName != nameof(TransactionData.Status))
-            {
-                return;
-            }
-            var transaction = (TransactionData)sender;
-            if (transaction.Status == CreditHandlerTransactionStatus.Success)
-            {
-                transaction.PropertyChanged -= Transaction_PropertyChanged;
-                ReloadSuccess?.Invoke(this, transaction);
-            }
-            else if (transaction.Status == CreditHandlerTransactionStatus.Failure)
-            {
-                transaction.PropertyChanged -= Transaction_PropertyChanged;
-                ReloadFailure?.Invoke(this, transaction);
-            }
+            StoredValueAccount.Submit(creditHandler, Transaction, t => ReloadSuccess?.Invoke(this, t), t => ReloadFailure?.Invoke(this, t));
         }
     }
 }

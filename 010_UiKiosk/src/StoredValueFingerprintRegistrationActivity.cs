@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using DataModel;
 using NLog;
@@ -21,7 +20,6 @@ namespace Ui.Kiosk
         private static readonly Logger logger = LogManager.GetCurrentClassLogger();
 
         private readonly ISessionService sessionService;
-        private readonly IDeviceService deviceService;
         private readonly ICreditHandlerService creditHandler;
         private readonly IFingerprintService fingerprintService;
         private string enrolledFmd;
@@ -42,7 +40,6 @@ namespace Ui.Kiosk
         public StoredValueFingerprintRegistrationActivity(ISessionService sessionService, IDeviceService deviceService, ICreditHandlerService creditHandler, IFingerprintService fingerprintService)
         {
             this.sessionService = sessionService;
-            this.deviceService = deviceService;
             this.creditHandler = creditHandler;
             this.fingerprintService = fingerprintService;
         }
@@ -116,37 +113,22 @@ namespace Ui.Kiosk
 
         private void Submit(TransactionData transaction)
         {
-            transaction.PropertyChanged += Transaction_PropertyChanged;
-            creditHandler.SubmitTransaction(transaction);
+            StoredValueAccount.Submit(creditHandler, transaction, Transaction_Success, t => FingerprintRegistrationFailure?.Invoke(this, t.TransactionResult));
         }
 
-        private void Transaction_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void Transaction_Success(TransactionData transaction)
         {
-            if (e.PropertyName != nameof(TransactionData.Status))
+            string accountId = transaction.StoredValueInfo.AccountId;
+            if (transaction.TransactionType == TransactionType.RegisterToken)
             {
-                return;
+                fingerprintService.RegisterFingerprint(accountId, enrolledFmd, transaction.Token);
+                infoTransaction = transaction;
             }
-            var transaction = (TransactionData)sender;
-            if (transaction.Status == CreditHandlerTransactionStatus.Success)
+            else
             {
-                transaction.PropertyChanged -= Transaction_PropertyChanged;
-                string accountId = transaction.StoredValueInfo.AccountId;
-                if (transaction.TransactionType == TransactionType.RegisterToken)
-                {
-                    fingerprintService.RegisterFingerprint(accountId, enrolledFmd, transaction.Token);
-                    infoTransaction = transaction;
-                }
-                else
-                {
-                    fingerprintService.UnregisterFingerprint(accountId);
-                }
-                FingerprintRegistrationSuccess?.Invoke(this, EventArgs.Empty);
+                fingerprintService.UnregisterFingerprint(accountId);
             }
-            else if (transaction.Status == CreditHandlerTransactionStatus.Failure)
-            {
-                transaction.PropertyChanged -= Transaction_PropertyChanged;
-                FingerprintRegistrationFailure?.Invoke(this, transaction.TransactionResult);
-            }
+            FingerprintRegistrationSuccess?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using DataModel;
 using NLog;
 using Service.CreditHandler;
@@ -17,7 +16,6 @@ namespace Ui.Kiosk
 
         private readonly ISessionService sessionService;
         private readonly ICreditHandlerService creditHandler;
-        private readonly IDeviceService deviceService;
 
         public event EventHandler<TransactionData> RedeemSuccess;
         public event EventHandler<TransactionData> RedeemFailure;
@@ -31,7 +29,6 @@ namespace Ui.Kiosk
         {
             this.sessionService = sessionService;
             this.creditHandler = creditHandler;
-            this.deviceService = deviceService;
         }
 
         public void Focus()
@@ -62,27 +59,7 @@ namespace Ui.Kiosk
                 PromoCode = promoCode
             };
             StoredValueAccount.CopyAccount(transaction, account);
-            transaction.PropertyChanged += Transaction_PropertyChanged;
-            creditHandler.SubmitTransaction(transaction);
-        }
-
-        private void Transaction_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName != nameof(TransactionData.Status))
-            {
-                return;
-            }
-            var transaction = (TransactionData)sender;
-            if (transaction.Status == CreditHandlerTransactionStatus.Success)
-            {
-                transaction.PropertyChanged -= Transaction_PropertyChanged;
-                RedeemSuccess?.Invoke(this, transaction);
-            }
-            else if (transaction.Status == CreditHandlerTransactionStatus.Failure)
-            {
-                transaction.PropertyChanged -= Transaction_PropertyChanged;
-                RedeemFailure?.Invoke(this, transaction);
-            }
+            StoredValueAccount.Submit(creditHandler, transaction, t => RedeemSuccess?.Invoke(this, t), t => RedeemFailure?.Invoke(this, t));
         }
     }
 }

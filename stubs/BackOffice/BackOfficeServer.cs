@@ -27,12 +27,11 @@ namespace BackOffice
         public ConcurrentQueue<string> Commands { get; } = new ConcurrentQueue<string>();
         /// <summary>Kinds of post (e.g. "events") answered with 400, as a back office that refuses them.</summary>
         public HashSet<string> Refused { get; } = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-        public int Port { get; private set; }
         public string ApiKey => (string)catalogue["provision"]["apiKey"];
 
-        public BackOfficeServer(string catalogueFile = null)
+        public BackOfficeServer()
         {
-            catalogue = JObject.Parse(File.ReadAllText(catalogueFile ?? Path.Combine(AppContext.BaseDirectory, "catalogue.json")));
+            catalogue = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "catalogue.json")));
         }
 
         /// <summary>Listens on 127.0.0.1:port (a free port when 0) and returns the base address.</summary>
@@ -45,7 +44,6 @@ namespace BackOffice
                 port = ((IPEndPoint)probe.LocalEndpoint).Port;
                 probe.Stop();
             }
-            Port = port;
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
             listener.Start();
             Task.Run(Serve);

@@ -4,7 +4,6 @@
 // CRM.processAccountPayment. It keeps a house-account balance per card; an unknown card, or a
 // payment above the balance when the request sends <allowOverdraft/>, gets an error code.
 using System.Collections.Generic;
-using System.Linq;
 using System.Xml.Linq;
 
 namespace PaymentHosts

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using DataModel;
 using DataModel.Repositories;
 using Service.Configuration;

@@ -1,6 +1,3 @@
-using DataModel;
-using DataModel.Repositories;
-using Service.Configuration;
 using Service.Configuration.Enums;
 using Service.Device;
 using Service.Language;
@@ -18,19 +15,11 @@ namespace Kiosk.Tests
 {
     public class DeviceTests
     {
-        private static IConfigurationService LoadConfiguration(IEquipmentRepository repository)
-        {
-            IConfigurationService configuration = new ConfigurationService("KIOSK1", repository);
-            configuration.LoadFromDB();
-            configuration.LoadFromFile(Path.Combine(AppContext.BaseDirectory, "Config", "Configuration.xml"));
-            return configuration;
-        }
-
         [Fact]
         public void TheStartBuildsEachDeviceTheSettingsNameAndStartsThem()
         {
             var repository = TestDatabase.NewRepository();
-            var configuration = LoadConfiguration(repository);
+            var configuration = ServicesTests.NewConfiguration(repository);
             ILanguageService languageService = new LanguageService(Iso639languages.TWO_LETTER, repository);
             IDeviceService deviceService = new DeviceService();
 
@@ -85,9 +74,7 @@ namespace Kiosk.Tests
         public async Task TheControlBoardAnswersThroughTheRunnerAndSilenceTimesOut()
         {
             using var pty = new PseudoTerminalPair();
-            var repository = TestDatabase.NewRepository();
-            repository.UpsertSetting(new Setting { Name = SettingNames.DEVICES_UCBPORT, Value = pty.Kiosk });
-            var configuration = LoadConfiguration(repository);
+            var configuration = ServicesTests.NewConfiguration(TestDatabase.NewRepository(), (SettingNames.DEVICES_UCBPORT, pty.Kiosk));
             IUcb ucb = UCB.Factory(configuration, new DeviceService());
             Assert.IsType<VEUcb>(ucb);
             ucb.Start();

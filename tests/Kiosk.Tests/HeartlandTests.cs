@@ -9,9 +9,7 @@ using Service.Device;
 using Service.Session;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using System.Xml.Serialization;
 using Xunit;
 
@@ -63,12 +61,7 @@ namespace Kiosk.Tests
         {
             transaction.CardSwipes.ForEach(x => service.GetCardDataType(x));
             service.SubmitTransaction(transaction);
-            var clock = Stopwatch.StartNew();
-            while (!(Enum.TryParse(repository.GetReloadTransaction(transaction.Id)?.Status, out CreditHandlerTransactionStatus saved) && saved is CreditHandlerTransactionStatus.SUCCESS or CreditHandlerTransactionStatus.FAILURE)
-                && clock.Elapsed.TotalSeconds < 10)
-            {
-                Thread.Sleep(50);
-            }
+            TestDatabase.WaitUntil(() => Enum.TryParse(repository.GetReloadTransaction(transaction.Id)?.Status, out CreditHandlerTransactionStatus saved) && saved is CreditHandlerTransactionStatus.SUCCESS or CreditHandlerTransactionStatus.FAILURE);
             service.Stop();
             return transaction;
         }

@@ -9,7 +9,6 @@ using Service.Session;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using Xunit;
 
 namespace Kiosk.Tests
@@ -66,23 +65,14 @@ namespace Kiosk.Tests
             service.SubmitTransaction(transaction);
             WaitForEnd(transaction);
             // The client sets the status, then saves the sale or reload and, last, the transaction.
-            Until(() => repository.GetTransaction(transaction.Id)?.Status == transaction.Status.ToString());
+            TestDatabase.WaitUntil(() => repository.GetTransaction(transaction.Id)?.Status == transaction.Status.ToString());
             return transaction;
         }
 
         private static TransactionData WaitForEnd(TransactionData transaction)
         {
-            Until(() => transaction.Status == CreditHandlerTransactionStatus.SUCCESS || transaction.Status == CreditHandlerTransactionStatus.FAILURE);
+            TestDatabase.WaitUntil(() => transaction.Status == CreditHandlerTransactionStatus.SUCCESS || transaction.Status == CreditHandlerTransactionStatus.FAILURE);
             return transaction;
-        }
-
-        private static void Until(Func<bool> done)
-        {
-            var end = DateTime.Now.AddSeconds(30);
-            while (!done() && DateTime.Now < end)
-            {
-                Thread.Sleep(50);
-            }
         }
 
         private static TransactionData Purchase(PaymentTypes paymentType) => new TransactionData

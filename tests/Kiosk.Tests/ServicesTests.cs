@@ -68,13 +68,11 @@ namespace Kiosk.Tests
         }
 
         /// <summary>
-        /// The mock board, keeping what the monitor hands it.
+        /// The mock board, keeping the runner command the monitor hands it.
         /// </summary>
         private class RecordingUcb : MockUcb, IUcb
         {
-            public List<iSerialCommand> Submitted = new List<iSerialCommand>();
             public RunnerCommand Runner;
-            void IUcb.SubmitCommand(iSerialCommand command) => Submitted.Add(command);
             void IUcb.AddRunnerCommand(string name, RunnerCommand command) => Runner = command;
         }
 

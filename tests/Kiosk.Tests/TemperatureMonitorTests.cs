@@ -1,13 +1,10 @@
 using DataModel;
 using DataModel.Repositories;
-using Service.Configuration;
 using Service.Device;
 using Service.TemperatureMonitor;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using Xunit;
 
 namespace Kiosk.Tests
@@ -25,15 +22,10 @@ namespace Kiosk.Tests
         private static (TemperatureMonitorService, EquipmentRepositorySqlite, TestSensorBoard) NewMonitor(string shutdownMinutes)
         {
             var repository = TestDatabase.NewRepository();
-            repository.UpsertSetting(new Setting { Name = "TempMonitor.1.Areas", Value = "Cooler, Freezer" });
-            repository.UpsertSetting(new Setting { Name = "TempMonitor.1.Max", Value = "41" });
-            repository.UpsertSetting(new Setting { Name = "TempMonitor.1.Offset", Value = "-1" });
-            repository.UpsertSetting(new Setting { Name = "TempMonitor.1.Shutdown", Value = shutdownMinutes });
             repository.UpsertProduct(new Product { Code = "A1", Name = "Water", Area = "Cooler" });
             repository.UpsertProduct(new Product { Code = "B2", Name = "Chips", Area = "Shelf" });
-            IConfigurationService configuration = new ConfigurationService("KIOSK1", repository);
-            configuration.LoadFromDB();
-            configuration.LoadFromFile(Path.Combine(AppContext.BaseDirectory, "Config", "Configuration.xml"));
+            var configuration = ServicesTests.NewConfiguration(repository, ("TempMonitor.1.Areas", "Cooler, Freezer"),
+                ("TempMonitor.1.Max", "41"), ("TempMonitor.1.Offset", "-1"), ("TempMonitor.1.Shutdown", shutdownMinutes));
             IDeviceService deviceService = new DeviceService();
             var board = new TestSensorBoard();
             deviceService.AddDevice(board);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using DataModel;
 using DataModel.Repositories;
 using PaymentHosts;

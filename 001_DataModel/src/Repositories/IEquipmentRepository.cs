@@ -13,7 +13,6 @@ namespace DataModel.Repositories
         void UpsertAdvertisement(Advertisement advertisement);
         void UpsertBalance(Balance balance);
         Balance GetBalanceByHash(string hash);
-        List<Bill> GetBills();
         void UpsertBills(List<Bill> bills);
         DateTime GetLastCollection();
         List<Bill> GetPendingCollections();
@@ -23,7 +22,6 @@ namespace DataModel.Repositories
         void UpsertDataFile(DataFile datafile);
         void RemoveDataFile(DataFile datafile);
         DataFile GetDataFile(string dataFileId);
-        List<Displayogram> GetDisplayogram();
         void UpsertDisplayograms(List<Displayogram> displayograms);
         List<Fingerprint> GetFingerprints();
         Fingerprint GetAccountFingerprint(string accountId);
@@ -43,12 +41,10 @@ namespace DataModel.Repositories
         Product GetProduct(string productCode);
         void RemoveProducts(List<Product> products);
         int UpsertProduct(Product product);
-        void ResetTempLocks();
         void SetTempLockByAreas(List<string> areaNames, bool locked);
         bool IsTempProbeLocked(List<string> areaNames);
         List<ProductImage> GetProductImages();
         ProductImage GetProductImage(string productCode, string imageType);
-        void RemoveProductImages(List<ProductImage> localToDelete);
         void UpsertProductImages(List<ProductImage> productImages);
         int UpsertReload(Reload reload);
         List<Reload> GetPendingReloads();
@@ -68,13 +64,11 @@ namespace DataModel.Repositories
         List<Transaction> GetOfflineSales();
         Transaction GetReloadTransaction(int reloadTransactionId);
         Transaction GetTransaction(int transactionId);
-        void ClearContent();
         List<Promotion> GetPromos();
         void RemovePromos(List<Promotion> promos);
         int UpsertPromos(Promotion promotion);
         void RemovePromotionProducts(List<PromotionProduct> PromotionProducts);
         List<Stats> GetNetworkUsage();
-        void RemoveNetworkUsage(List<Stats> networkUsage);
         void UpsertNetworkUsage(List<Stats> networkUsage);
     }
 }

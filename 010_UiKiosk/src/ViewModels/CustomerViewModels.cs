@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Windows;
 using System.Windows.Input;
@@ -35,17 +34,15 @@ namespace Ui.Kiosk
     }
 
     /// <summary>
-    /// Header of the main menu: the kiosk's name and the clock and language bar.
+    /// Header of the main menu: the kiosk's name beside the clock and language bar.
     /// </summary>
     public class HeaderViewModel : ObservableObject
     {
         public string Name { get; }
-        public TimeAndWeatherViewModel TimeAndWeather { get; }
 
-        public HeaderViewModel(IConfigurationService configurationService, TimeAndWeatherViewModel timeAndWeather)
+        public HeaderViewModel(IConfigurationService configurationService)
         {
             Name = configurationService.GetValue(SettingNames.NAME);
-            TimeAndWeather = timeAndWeather;
         }
     }
 

@@ -1,7 +1,7 @@
 // Stands in for LiveCharts.Wpf 0.9 CartesianChart: draws each column series as plain bars, the
 // first X axis's labels under them and each value (through the first Y axis's formatter) above them.
 using System;
-using System.Collections;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
@@ -13,7 +13,8 @@ namespace LiveCharts.Wpf
     public class CartesianChart : Control
     {
         public static readonly DependencyProperty SeriesProperty = DependencyProperty.Register(
-            nameof(Series), typeof(SeriesCollection), typeof(CartesianChart), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
+            nameof(Series), typeof(SeriesCollection), typeof(CartesianChart),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender, (d, e) => ((CartesianChart)d).Watch(e.OldValue as SeriesCollection, e.NewValue as SeriesCollection)));
 
         public SeriesCollection Series { get => (SeriesCollection)GetValue(SeriesProperty); set => SetValue(SeriesProperty, value); }
 
@@ -28,36 +29,31 @@ namespace LiveCharts.Wpf
             DataContextChanged += (s, e) => { foreach (Axis a in AxisX.Concat(AxisY)) a.DataContext = e.NewValue; };
             AxisX.CollectionChanged += (s, e) => { foreach (Axis a in AxisX) a.DataContext = DataContext; };
             AxisY.CollectionChanged += (s, e) => { foreach (Axis a in AxisY) a.DataContext = DataContext; };
-            Loaded += (s, e) => CompositionTarget.Rendering += Rendering;
-            Unloaded += (s, e) => CompositionTarget.Rendering -= Rendering;
         }
 
-        private void Rendering(object sender, EventArgs e) => InvalidateIfChanged();
-
-        private int drawnStamp;
-
-        // The series and their values may be swapped or edited without notice: redraw when they differ.
-        private void InvalidateIfChanged()
+        // The chart redraws when its series or their values change.
+        private void Watch(SeriesCollection old, SeriesCollection now)
         {
-            int stamp = 17;
-            foreach (ISeriesView s in Series ?? new SeriesCollection())
+            if (old != null)
             {
-                stamp = stamp * 31 + (s.Values?.GetHashCode() ?? 0);
-                foreach (object v in s.Values ?? (IEnumerable)Array.Empty<object>())
-                {
-                    stamp = stamp * 31 + (v?.GetHashCode() ?? 0);
-                }
+                old.CollectionChanged -= SeriesChanged;
+                foreach (ISeriesView s in old.Where(s => s.Values != null)) s.Values.CollectionChanged -= ValuesChanged;
             }
-            foreach (Axis a in AxisX)
+            if (now != null)
             {
-                stamp = stamp * 31 + (a.Labels?.Count ?? 0);
-            }
-            if (stamp != drawnStamp)
-            {
-                drawnStamp = stamp;
-                InvalidateVisual();
+                now.CollectionChanged += SeriesChanged;
+                foreach (ISeriesView s in now.Where(s => s.Values != null)) s.Values.CollectionChanged += ValuesChanged;
             }
         }
+
+        private void SeriesChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            foreach (ISeriesView s in (e.OldItems ?? Array.Empty<object>()).OfType<ISeriesView>().Where(s => s.Values != null)) s.Values.CollectionChanged -= ValuesChanged;
+            foreach (ISeriesView s in (e.NewItems ?? Array.Empty<object>()).OfType<ISeriesView>().Where(s => s.Values != null)) s.Values.CollectionChanged += ValuesChanged;
+            InvalidateVisual();
+        }
+
+        private void ValuesChanged(object sender, NotifyCollectionChangedEventArgs e) => InvalidateVisual();
 
         protected override void OnRender(DrawingContext dc)
         {

@@ -10,15 +10,6 @@ namespace Service.CreditHandler.Commands.GlobalConnectCastles
     }
 
     /// <summary>
-    /// The same frame bytes, under the name the settings commands use.
-    /// </summary>
-    public static class CommDeviceConstants
-    {
-        public const byte STX = GCCastles.STX;
-        public const byte ETX = GCCastles.ETX;
-    }
-
-    /// <summary>
     /// Command bytes, ASCII like the set (0x35), get (0x36) and reset (0x37) commands.
     /// </summary>
     public enum GCCastlesTransactionCommand : byte
