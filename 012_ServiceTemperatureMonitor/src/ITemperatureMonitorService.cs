@@ -10,6 +10,11 @@ namespace Service.TemperatureMonitor
     {
         event EventHandler ServiceStarted;
 
+        /// <summary>
+        /// Raised when a zone has stayed above its max for its shutdown time and its products are locked.
+        /// </summary>
+        event EventHandler<TemperatureMonitor> TemperatureLockout;
+
         IEnumerable<TemperatureMonitor> TemperatureMonitors { get; }
 
         void Start();

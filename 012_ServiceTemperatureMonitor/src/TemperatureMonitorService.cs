@@ -45,6 +45,7 @@ namespace Service.TemperatureMonitor
         }
 
         public event EventHandler ServiceStarted;
+        public event EventHandler<TemperatureMonitor> TemperatureLockout;
 
         public IEnumerable<TemperatureMonitor> TemperatureMonitors => temperatureMonitors;
 
@@ -140,6 +141,7 @@ namespace Service.TemperatureMonitor
                         monitor.Locked = true;
                         CountDownForLockout[monitor.Id] = null;
                         logger.Warn($"{SERVICE_NAME} - Zone {monitor.Id} at {reading}°F above {monitor.Max}°F for {monitor.Shutdown} min: locked {string.Join(", ", monitor.AreaNames)}");
+                        TemperatureLockout?.Invoke(this, monitor);
                     }
                     else
                     {

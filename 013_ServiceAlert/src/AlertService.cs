@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Threading;
 using DataModel;
 using DataModel.Repositories;
 using Service.CreditHandler;
@@ -18,15 +15,12 @@ namespace Service.Alert
     public class AlertService : IAlertService
     {
         private static readonly NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
-        private static readonly TimeSpan lockoutCheckInterval = TimeSpan.FromSeconds(10);
 
         private IDeviceService deviceService;
         private ITemperatureMonitorService temperatureMonitorService;
         private ISessionService sessionService;
         private ICreditHandlerService creditHandlerService;
         private IEquipmentRepository repository;
-        private HashSet<int> lockedZones = new HashSet<int>();
-        private Timer lockoutTimer;
 
         public event EventHandler ServiceStarted;
 
@@ -48,15 +42,11 @@ namespace Service.Alert
             creditHandlerService.TransactionReversed += (s, e) => CreateNewAlert("TransactionReversed", e);
             creditHandlerService.PendingOfflineTransactions += (s, e) => CreateNewAlert("PendingOfflineTransactions", e);
             creditHandlerService.AuthorizationFailure += (s, e) => CreateNewAlert("AuthorizationFailure", e);
+            temperatureMonitorService.TemperatureLockout += (s, zone) => CreateNewAlert("TemperatureLockout", $"Zone {zone.Id} above {zone.Max} for {zone.Shutdown} min: locked {string.Join(", ", zone.AreaNames)}");
         }
 
-        /// <summary>
-        /// The temperature monitor raises no event when it locks a zone, so its zones are watched.
-        /// </summary>
         public void Start()
         {
-            lockedZones = temperatureMonitorService.TemperatureMonitors.Where(x => x.Locked).Select(x => x.Id).ToHashSet();
-            lockoutTimer = new Timer(_ => CheckLockouts(), null, lockoutCheckInterval, lockoutCheckInterval);
             ServiceStarted?.Invoke(this, EventArgs.Empty);
         }
 
@@ -70,21 +60,6 @@ namespace Service.Alert
             catch (Exception ex)
             {
                 logger.Error(ex, $"AlertService - unable to queue the alert {subject}");
-            }
-        }
-
-        private void CheckLockouts()
-        {
-            foreach (var monitor in temperatureMonitorService.TemperatureMonitors)
-            {
-                if (monitor.Locked && lockedZones.Add(monitor.Id))
-                {
-                    CreateNewAlert("TemperatureLockout", $"Zone {monitor.Id} above {monitor.Max} for {monitor.Shutdown} min: locked {string.Join(", ", monitor.AreaNames)}");
-                }
-                else if (!monitor.Locked)
-                {
-                    lockedZones.Remove(monitor.Id);
-                }
             }
         }
     }
