@@ -18,9 +18,10 @@ namespace Ui.Kiosk
     /// <summary>
     /// The main window's model: it hosts the main menu, the dialog overlay and the administration
     /// screen. It opens the control a DialogWindowMessage names (a null type closes the dialog),
-    /// sends the message's DialogTimeoutMessage back when its time runs out, and switches the
-    /// administration screen on AdministrativeMenuMessage. The session's timeouts close the
-    /// screens, count down the last seconds and show the screen saver.
+    /// sends the message's DialogTimeoutMessage back when its time runs out and closes the dialog
+    /// if it is still shown then, and switches the administration screen on
+    /// AdministrativeMenuMessage. The session's timeouts close the screens and return the main
+    /// area to the cart, count down the last seconds and show the screen saver.
     /// </summary>
     public class MainViewModel : ObservableObject
     {
@@ -140,7 +141,13 @@ namespace Ui.Kiosk
             pendingTimeout = null;
             if (timeout != null)
             {
+                var dialog = DialogContent;
                 WeakReferenceMessenger.Default.Send(timeout);
+                // A dialog whose view model takes no timeout is still the one shown: the shell closes it.
+                if (dialog != null && DialogContent == dialog)
+                {
+                    ShowDialog(new DialogWindowMessage { Notification = "DialogTimeout" });
+                }
             }
         }
 
@@ -166,6 +173,9 @@ namespace Ui.Kiosk
             ShowDialog(new DialogWindowMessage { Notification = "SessionTimeout" });
             AdminContent = null;
             TimeoutWarning = string.Empty;
+            // The next customer starts at the cart with the hot buttons, as the search screen's Exit leaves it.
+            WeakReferenceMessenger.Default.Send(new HotButtonsVisible { Visible = true, Notification = "HotButtonsVisible" });
+            WeakReferenceMessenger.Default.Send(new SwitchCurrentContentViewMessage { UserControlType = typeof(ShoppingCartControl), Notification = "SwitchCurrentViewContent" });
         }
 
         private static void OnUiThread(Action action)
