@@ -34,6 +34,8 @@ namespace Service.CreditHandler
         private bool offlineCC;
         private bool isEmail;
         public bool isAddingNewCard;
+        // Set by the last cash-card call that the API answered 400 or 401 (a request or
+        // configuration rejection), as VeCashCard does.
         public bool is400Error;
         public bool isNewCardAddedToAccount;
         public string ResultMessage;
@@ -475,6 +477,7 @@ namespace Service.CreditHandler
                 // The logged request is the same JSON as the body that is sent.
                 transaction.TransactionRequest = JsonConvert.SerializeObject(vECASHPayload);
 
+                is400Error = false;
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead);
                 task.Wait();
 
@@ -507,6 +510,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
+                    is400Error = task.Result.StatusCode == HttpStatusCode.BadRequest || task.Result.StatusCode == HttpStatusCode.Unauthorized;
                     logger.Error("StoredVECASHCardPurchase Error: " + responseTask.Result);
 
                     // The failure reason is found by searching the response text for fixed
@@ -571,6 +575,7 @@ namespace Service.CreditHandler
             {
                 var request = GetClientRequest(HttpMethod.Get, $"/Accounts/{transaction.GetStoredValueCardNumber()}/AccountHolder");
 
+                is400Error = false;
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead);
                 task.Wait();
 
@@ -626,6 +631,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
+                    is400Error = task.Result.StatusCode == HttpStatusCode.BadRequest || task.Result.StatusCode == HttpStatusCode.Unauthorized;
                     logger.Error($"UsConnect GetAccountInfo Error: ({responseTask.Result} {(int)task.Result.StatusCode})");
                     transaction.Status = CreditHandlerTransactionStatus.FAILURE;
                     this.creditHandlerService.SaveToDB(transaction);
@@ -645,6 +651,7 @@ namespace Service.CreditHandler
                 // into an empty value.
                 var request = GetClientRequest(HttpMethod.Get, $"/AccountHolders/{transaction.StoredValueInfo.AccountHolderId}?PIN={EscapeQueryValue(transaction.StoredValueInfo.PinNumber)}");
 
+                is400Error = false;
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead);
                 task.Wait();
 
@@ -664,6 +671,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
+                    is400Error = task.Result.StatusCode == HttpStatusCode.BadRequest || task.Result.StatusCode == HttpStatusCode.Unauthorized;
                     logger.Error($"UsConnect GetAccountInfo Error: ({responseTask.Result} {(int)task.Result.StatusCode})");
                     transaction.Status = CreditHandlerTransactionStatus.FAILURE;
                     this.creditHandlerService.SaveToDB(transaction);
@@ -676,8 +684,7 @@ namespace Service.CreditHandler
         }
 
         /// <summary>
-        /// Simulated reload. A card-funded amount is added to the balance right away. A cash-funded
-        /// amount is not added here.
+        /// Simulated reload. The amount, cash or card-funded, is added to the balance right away.
         /// </summary>
         private void StoredValueLoad(TransactionData transaction)
         {
@@ -689,9 +696,15 @@ namespace Service.CreditHandler
                 db.Add(cardNumber, accountInfo);
             }
 
-            if (transaction.TransactionMethod != TransactionMethod.Cash)
+            accountInfo.Balance += transaction.ReloadAmount;
+
+            // The bills are in: a cash reload succeeds at once.
+            if (transaction.ReloadAmount > 0 && transaction.TransactionMethod == TransactionMethod.Cash)
             {
-                accountInfo.Balance += transaction.ReloadAmount;
+                transaction.TransactionId = new DateTimeOffset(DateTime.Now).ToUnixTimeSeconds().ToString();
+                transaction.Status = CreditHandlerTransactionStatus.SUCCESS;
+                this.creditHandlerService.SaveReloadToDB(transaction);
+                this.creditHandlerService.SaveToDB(transaction);
             }
 
             // A companion card sale is built only once, and only when a swipe is CreditSale.
@@ -865,6 +878,7 @@ namespace Service.CreditHandler
                 reloadCashCardDto.card_number = transaction.Barcode?.Length > 0 ? "**** BARCODE ****" : "**** CARD_SWIPE ****";
                 transaction.TransactionRequest = JsonConvert.SerializeObject(reloadCashCardDto);
 
+                is400Error = false;
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead);
                 task.Wait();
 
@@ -894,6 +908,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
+                    is400Error = task.Result.StatusCode == HttpStatusCode.BadRequest || task.Result.StatusCode == HttpStatusCode.Unauthorized;
                     var response = responseTask.Result.Substring(responseTask.Result.IndexOf("{"));
                     var responseObject = JsonConvert.DeserializeObject<VeCash.DeclinedResponseDto>(response);
                     logger.Error($"Heartland Reload Failure: ({(int)task.Result.StatusCode} {task.Result.ReasonPhrase})  {responseObject.code}: {responseObject.message}");
@@ -932,6 +947,7 @@ namespace Service.CreditHandler
                 request.Content = new StringContent(JsonConvert.SerializeObject(accountRegisterPayload), Encoding.UTF8, "application/json");
                 transactionData.TransactionRequest = JsonConvert.SerializeObject(accountRegisterPayload);
 
+                is400Error = false;
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead);
                 task.Wait();
 
@@ -985,6 +1001,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
+                    is400Error = task.Result.StatusCode == HttpStatusCode.BadRequest || task.Result.StatusCode == HttpStatusCode.Unauthorized;
                     logger.Error($"UsConnect GetAccountInfo Error: ({responseTask.Result} {(int)task.Result.StatusCode})");
                     transactionData.Status = CreditHandlerTransactionStatus.FAILURE;
                     this.creditHandlerService.SaveToDB(transactionData);
@@ -1024,6 +1041,7 @@ namespace Service.CreditHandler
                 request.Content = new StringContent(JsonConvert.SerializeObject(accountRegisterPayload), Encoding.UTF8, "application/json");
                 transactionData.TransactionRequest = JsonConvert.SerializeObject(accountRegisterPayload);
 
+                is400Error = false;
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead);
                 task.Wait();
 
@@ -1041,6 +1059,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
+                    is400Error = task.Result.StatusCode == HttpStatusCode.BadRequest || task.Result.StatusCode == HttpStatusCode.Unauthorized;
                     logger.Error($"UsConnect Info Update Error: ({responseTask.Result} {(int)task.Result.StatusCode})");
                     transactionData.Status = CreditHandlerTransactionStatus.FAILURE;
                     this.creditHandlerService.SaveToDB(transactionData);
@@ -1086,6 +1105,7 @@ namespace Service.CreditHandler
                     request = GetClientRequest(HttpMethod.Get, $"/AccountHolders/search?searchString={EscapeQueryValue(transaction.StoredValueInfo.SearchEntry)}&PIN={EscapeQueryValue(transaction.StoredValueInfo.PinNumber)}");
                 }
 
+                is400Error = false;
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead);
                 task.Wait();
 
@@ -1153,6 +1173,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
+                    is400Error = task.Result.StatusCode == HttpStatusCode.BadRequest || task.Result.StatusCode == HttpStatusCode.Unauthorized;
                     ResultMessage = ((int)task.Result.StatusCode).ToString();
                     logger.Error($"VECashCard GetAccountInfo Error: ({responseTask.Result} {(int)task.Result.StatusCode})");
                     transaction.Status = CreditHandlerTransactionStatus.FAILURE;
@@ -1180,6 +1201,7 @@ namespace Service.CreditHandler
             {
                 var request = GetClientRequest(HttpMethod.Post, $"/AccountHolders/{transactionData.StoredValueInfo.AccountHolderId}/accounts?token={EscapeQueryValue(transactionData.StoredValueInfo.Barcode)}&equipmentId={EscapeQueryValue(kioskName)}");
 
+                is400Error = false;
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead);
                 task.Wait();
 
@@ -1221,6 +1243,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
+                    is400Error = task.Result.StatusCode == HttpStatusCode.BadRequest || task.Result.StatusCode == HttpStatusCode.Unauthorized;
                     logger.Error($"UsConnect GetAccountInfo Error: ({responseTask.Result} {(int)task.Result.StatusCode})");
                     transactionData.Status = CreditHandlerTransactionStatus.FAILURE;
                     this.creditHandlerService.SaveToDB(transactionData);
@@ -1244,6 +1267,7 @@ namespace Service.CreditHandler
             {
                 var request = GetClientRequest(HttpMethod.Get, $"/AccountHolders/createReset?searchString={EscapeQueryValue(transactionData.StoredValueInfo.SearchEntry)}");
 
+                is400Error = false;
                 var task = client.SendAsync(request, HttpCompletionOption.ResponseContentRead);
                 task.Wait();
 
@@ -1260,6 +1284,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
+                    is400Error = task.Result.StatusCode == HttpStatusCode.BadRequest || task.Result.StatusCode == HttpStatusCode.Unauthorized;
                     logger.Error($"VECashCard Reset Pin- Error. Search entry: {transactionData.StoredValueInfo.SearchEntry}");
                     transactionData.Status = CreditHandlerTransactionStatus.FAILURE;
                     this.creditHandlerService.SaveToDB(transactionData);

@@ -1346,9 +1346,14 @@ namespace Ui.Kiosk
             });
         }
 
+        /// <summary>
+        /// After the right PIN the kept product goes into the cart itself: the shopping activity's
+        /// AddItem would ask for the PIN again.
+        /// </summary>
         public void ReSendTheProduct()
         {
-            sessionService.GetActivity<IShoppingActivity>(true).AddItem(this.ProductToSend, this.ScannedBarcodeToSend, this.SlotNumToSend);
+            sessionService.GetActivity<IShoppingActivity>(true);
+            shoppingCartService.AddItem(this.ProductToSend, this.ScannedBarcodeToSend, this.SlotNumToSend);
         }
         #endregion Public Methods
 

@@ -580,8 +580,8 @@ namespace Ui.Kiosk
         }
 
         /// <summary>
-        /// Registers a new card (CardRegistration) with ELBENEX; the result comes back through
-        /// GetInfoSuccess or GetInfoFailure. Any other client does nothing.
+        /// Registers a new card (CardRegistration) with ELBENEX, or for the other clients as a new
+        /// account through Register; the result comes back through GetInfoSuccess or GetInfoFailure.
         /// </summary>
         public void RegisterMoreCard(TransactionData transaction)
         {
@@ -589,6 +589,35 @@ namespace Ui.Kiosk
             {
                 SetTransaction(transaction);
                 ((ELBENEX)creditHandler.Client).MoreCardRegistation(Transaction);
+            }
+            else
+            {
+                var card = transaction.CardRegistration;
+                EventHandler<TransactionData> success = (s, e) => GetInfoSuccess?.Invoke(this, e);
+                EventHandler<TransactionData> failure = (s, e) => GetInfoFailure?.Invoke(this, e);
+                // The clients answer Register before it returns.
+                RegistrationSuccess += success;
+                RegistrationFailure += failure;
+                try
+                {
+                    Register(new AccountInfo
+                    {
+                        AccountId = card.CardNumber,
+                        FirstName = card.FirstName,
+                        LastName = card.LastName,
+                        Email = card.EmailAddress,
+                        PhoneNumber = card.MobileNumber,
+                        PinNumber = card.Password,
+                        isEmailChecked = card.CommunicationType == CardRegistrationCommunicationType.Email,
+                        isSMSChecked = card.CommunicationType == CardRegistrationCommunicationType.Phone,
+                        StoredValueTransactionType = StoredValueTransactionType.Registration
+                    }, true);
+                }
+                finally
+                {
+                    RegistrationSuccess -= success;
+                    RegistrationFailure -= failure;
+                }
             }
         }
 

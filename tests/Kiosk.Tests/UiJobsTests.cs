@@ -194,6 +194,57 @@ namespace Kiosk.Tests
         }
 
         [Fact]
+        public void StoredValue_DemoCardIsReloadedByCash()
+        {
+            using var kiosk = new KioskGraph().Start();
+            var storedValue = kiosk.Session.GetActivity<IStoredValueActivity>(false);
+
+            // A Demo stored-value card scanned at the idle screen.
+            Result(h => storedValue.GetInfoSuccess += h, () => kiosk.Device<MockBarcodeScanner>().ScanBarcode("21200077770001"));
+            // AddCashControl: bills, then Done.
+            var cash = kiosk.Session.GetActivity<IStoredValueCashReloadActivity>(true);
+            cash.BeginReload(storedValue.Transaction);
+            kiosk.Device<MockBillValidator>().CashPayment("5");
+            kiosk.Device<MockBillValidator>().CashPayment("10");
+            var reloaded = Result(h => cash.ReloadSuccess += h, cash.Reload);
+
+            Assert.Equal(15M, reloaded.StoredValueInfo.Balance);
+            TestDatabase.WaitUntil(() => kiosk.Repository.GetPendingReloads().Count == 1);
+            Assert.Equal((15M, PaymentTypes.Cash), kiosk.Repository.GetPendingReloads().Select(x => (x.ReloadAmount, x.PaymentTypeId)).Single());
+        }
+
+        [Fact]
+        public void StoredValue_CardRegistrationWizard_EndsOnItsResult()
+        {
+            using var veCash = (VeCashHost)new VeCashHost().Start();
+            using var kiosk = new KioskGraph(new Dictionary<string, string> { [SettingNames.CREDITHANDLER_CASHCARD_URI] = veCash.Url.TrimEnd('/') }).Start();
+            var storedValue = kiosk.Session.GetActivity<IStoredValueActivity>(true);
+            // SVCConfirmationViewModel.Submit, with what the wizard's steps gathered.
+            TransactionData Confirmed() => new TransactionData { CardRegistration = new CardRegistration { CardNumber = "VE0003", FirstName = "Kim", LastName = "Ray", EmailAddress = "kim@example.com", CommunicationType = CardRegistrationCommunicationType.Email, Password = "123456" } };
+
+            Result(h => storedValue.GetInfoSuccess += h, () => storedValue.RegisterMoreCard(Confirmed()));
+            Assert.Equal("kim@example.com", veCash.Holders.Single(x => x.Tokens.Contains("VE0003")).Email);
+            // The same card again is already registered.
+            Result(h => storedValue.GetInfoFailure += h, () => storedValue.RegisterMoreCard(Confirmed()));
+        }
+
+        [Fact]
+        public void StoredValue_CashCardApiRejection_IsToldApartForTheConfigurationErrorScreen()
+        {
+            using var veCash = (VeCashHost)new VeCashHost().Start();
+            using var kiosk = new KioskGraph(new Dictionary<string, string> { [SettingNames.CREDITHANDLER_CASHCARD_URI] = veCash.Url.TrimEnd('/') }).Start();
+            var storedValue = kiosk.Session.GetActivity<IStoredValueActivity>(false);
+            var demo = (Demo)kiosk.CreditHandler.Client;
+            var account = Result(h => storedValue.GetInfoSuccess += h, () => kiosk.Device<MockBarcodeScanner>().ScanBarcode("VE0001"));
+
+            // StoredValueAccountEditPINViewModel reads the account with the PIN entered: the API answers 401 to a wrong one.
+            Result(h => storedValue.GetInfoFailure += h, () => storedValue.Register(new AccountInfo { AccountHolderId = account.StoredValueInfo.AccountHolderId, PinNumber = "0000" }, false));
+            Assert.True(demo.is400Error);
+            Result(h => storedValue.GetInfoSuccess += h, () => storedValue.Register(new AccountInfo { AccountHolderId = account.StoredValueInfo.AccountHolderId, PinNumber = "1234" }, false));
+            Assert.False(demo.is400Error);
+        }
+
+        [Fact]
         public void Operator_DataSyncAndCollection_ReachTheBackOffice()
         {
             using var backOffice = new BackOfficeServer();
