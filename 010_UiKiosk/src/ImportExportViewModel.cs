@@ -271,6 +271,12 @@ namespace Ui.Kiosk
                     path = openFileDialog1.FileName;
                 }
 
+                if (File.ReadAllText(path).TrimStart().StartsWith("{"))
+                {
+                    // A file written by Export: one JSON object of setting names and values.
+                    records = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(path)).Select(x => new SettingsNew { Name = x.Key, Value = x.Value }).ToList();
+                }
+                else
                 using (var reader = new StreamReader(path))
                 using (CsvReader csv = new CsvReader(reader, CultureInfo.InvariantCulture))
                 {

@@ -268,9 +268,12 @@ public class ViewPlanogramViewModel : ObservableObject
         GetSelections();
     }
 
+    /// <summary>
+    /// At the last row the index stays where it is, as Left stays at the first.
+    /// </summary>
     void Right()
     {
-        if (currentRow < rows.Count())
+        if (currentRow < rows.Count() - 1)
         {
             currentRow++;
             Selections?.Clear();

@@ -47,6 +47,9 @@ namespace Kiosk.Tests
             }
         }
 
+        private static List<string> KeysSent(KioskGraph kiosk) => ((MockUcb)kiosk.Devices.GetDevice<IUcb>()).Submitted.OfType<Key>()
+            .Select(x => Encoding.ASCII.GetString(x.GetCommand()).Trim('\u0002', '\r', '\n')).ToList();
+
         private static List<int> Vended(KioskGraph kiosk) => ((MockUcb)kiosk.Devices.GetDevice<IUcb>()).Submitted
             .Select(x => int.Parse(Encoding.ASCII.GetString(x.GetCommand()).Trim('\u0002', '\r', '\n').Split(';')[1])).ToList();
 
@@ -242,6 +245,25 @@ namespace Kiosk.Tests
             Assert.True(demo.is400Error);
             Result(h => storedValue.GetInfoSuccess += h, () => storedValue.Register(new AccountInfo { AccountHolderId = account.StoredValueInfo.AccountHolderId, PinNumber = "1234" }, false));
             Assert.False(demo.is400Error);
+        }
+
+        [Fact]
+        public void Operator_UcbConsole_KeysAndTheMenuToggleReachTheBoard()
+        {
+            using var kiosk = new KioskGraph().Start();
+            // UcbConsoleControl in the operator menu: a key, then the menu switched on and off.
+            var console = new UcbConsoleViewModel(kiosk.UcbMonitor, null);
+            console.SelectNumberCommand.Execute("5");
+            console.ToggleMenuCommand.Execute(null);
+            console.ToggleMenuCommand.Execute(null);
+            Assert.Equal(new[] { "key;5", "key;~", "key;~" }, KeysSent(kiosk));
+
+            // Switching off goes on until the board's display shows SELECT again.
+            console.Display = "SERVICE MENU";
+            Assert.Equal(4, KeysSent(kiosk).Count);
+            console.Display = "SELECT";
+            Assert.Equal(4, KeysSent(kiosk).Count);
+            Assert.Equal("SELECT", console.Display);
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace Ui.Kiosk
 {
     /// <summary>
     /// Administration main menu: configuration, device tests, data usage and log-out, each by
-    /// AdministrativeMenuMessage.
+    /// AdministrativeMenuMessage, and the settings' import and export, a dialog over it.
     /// </summary>
     public class AdminMainMenuViewModel : ObservableObject
     {
@@ -23,11 +23,13 @@ namespace Ui.Kiosk
         public string ConfigurationText { get; }
         public string DeviceTestsText { get; }
         public string DataUsageText { get; } = "DATA USAGE";
+        public string ImportExportText { get; } = "IMPORT / EXPORT";
         public string LogOutText { get; } = "LOG OUT";
 
         public ICommand ConfigurationCommand { get; }
         public ICommand DeviceTestsCommand { get; }
         public ICommand DataUsageCommand { get; }
+        public ICommand ImportExportCommand { get; }
         public ICommand LogOutCommand { get; }
 
         public AdminMainMenuViewModel(ILanguageService languageService)
@@ -39,6 +41,8 @@ namespace Ui.Kiosk
             ConfigurationCommand = new RelayCommand(() => Open(typeof(AdminConfigurationControl)));
             DeviceTestsCommand = new RelayCommand(() => Open(typeof(AdminDeviceTestsControl)));
             DataUsageCommand = new RelayCommand(() => Open(typeof(Ui.Kiosk.View.AdminDataUsage)));
+            // Its Back closes the dialog (CloseDialog), which returns to this menu.
+            ImportExportCommand = new RelayCommand(() => WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(ImportExportControl), Notification = "ImportExport" }));
             LogOutCommand = new RelayCommand(() => Open(null));
         }
 
