@@ -27,6 +27,9 @@ namespace PaymentHosts
 
         public List<Holder> Holders { get; } = new List<Holder>();
 
+        /// <summary>Per registration field, the code the kiosk's registration screen reads: "2" required, "1" optional.</summary>
+        public Dictionary<string, string> RequiredFields { get; } = new Dictionary<string, string> { ["FirstName"] = "2", ["LastName"] = "2", ["Email"] = "2", ["PhoneNumber"] = "1" };
+
         public VeCashHost() => AddHolder("VE0001", 20.00M);
 
         public override string Name => "Cash card API (VeCash)";
@@ -52,7 +55,7 @@ namespace PaymentHosts
                 switch (request.Method)
                 {
                     case "GET" when Regex.IsMatch(path, "^/Equipment/[^/]+/RequiredFields$"):
-                        return Reply.Json("{\"FirstName\":\"First\",\"LastName\":\"Last\",\"Email\":\"Email\",\"PhoneNumber\":\"Phone\"}");
+                        return Reply.Json(new JsonObject(RequiredFields.Select(x => KeyValuePair.Create(x.Key, (JsonNode)x.Value))).ToJsonString());
                     case "POST" when path == "/sales":
                         Holder account = ByToken((string)body["accountToken"]);
                         decimal amount = decimal.Parse(body["totalAmount"].ToString(), CultureInfo.InvariantCulture);

@@ -215,9 +215,10 @@ namespace Kiosk.Tests
         }
 
         [Fact]
-        public void PromotionsAreStoredWithTheirProducts()
+        public void PromotionsAreStoredWithTheirProducts_AndOnesNoLongerSentAreRemoved()
         {
             NewService(backOffice.ApiKey, SettingNames.MIDDLEWARE_MIDDLEWAREUPDATEPROMOTIONS, "1800");
+            repository.UpsertPromos(new Promotion { PromotionCode = 555, PromotionTypeId = PromotionTypes.XYoffY, Title = "Stale", LastUpdated = DateTime.Now, PromotionProducts = new List<PromotionProduct> { new PromotionProduct { ProductCode = "A1" } } });
             bool promotionUpdate = false;
             service.PromotionUpdate += (s, e) => promotionUpdate = true;
             service.Start();

@@ -188,7 +188,7 @@ namespace Kiosk.Tests
         }
 
         [Fact]
-        public void ToSaleItems_SplitsOffThePromotionLine()
+        public void ToSaleItems_SplitsOffThePromotionLine_AndTheSaleIsStoredWithBoth()
         {
             var a = AddProduct("A", 1.00m);
             AddPromotion(77, PromotionTypes.XYoffY, null, null, ("A", false));
@@ -201,6 +201,11 @@ namespace Kiosk.Tests
             Assert.Equal(1, promo.Quantity);
             Assert.Equal(1.00m, promo.Discount);
             Assert.Equal(2, items.Single(x => x.PromotionId != 77).Quantity);
+
+            // The checkout stores the sale with the cart's lines, and uploads what is stored.
+            repository.UpsertSale(new Sale { TransactionDate = DateTime.Now, PaymentTypeId = PaymentTypes.CreditCard, SaleItems = items });
+            var stored = repository.GetAllPendingSales().Single().SaleItems.OrderBy(x => x.PromotionId);
+            Assert.Equal(new[] { (2, 0M, 0), (1, 1.00M, 77) }, stored.Select(x => (x.Quantity, x.Discount, x.PromotionId)));
         }
 
         [Fact]

@@ -191,6 +191,8 @@ namespace Kiosk.Tests
             var info = new AccountInfo { FirstName = "Sam", LastName = "Lee", Email = "sam@example.com", PhoneNumber = "5550100200", PinNumber = "123456", AccountId = unknown.Barcode, StoredValueTransactionType = StoredValueTransactionType.CreateAccount };
             var registered = Result(h => storedValue.RegistrationSuccess += h, () => storedValue.Register(info, true));
 
+            // The registration screen requires the fields the cash-card API marks "2" (NewAccountRegistrationViewModel.LoadRequirements).
+            Assert.Equal("2,2,2,1", kiosk.Configuration.GetValue(SettingNames.STOREDVALUE_REQUIRED_FIELDS));
             Assert.Equal(StoredValueTransactionType.Registration, unknown.StoredValueInfo.StoredValueTransactionType);
             Assert.Equal("VE0002", registered.StoredValueInfo.Barcode);
             Assert.Equal("sam@example.com", veCash.Holders.Single(x => x.Tokens.Contains("VE0002")).Email);

@@ -1640,9 +1640,14 @@ namespace DataModel.Repositories
 
                     foreach (SaleItem saleItem in sale.SaleItems)
                     {
-                        // Sale items are matched by ProductCode alone, and the first item with
-                        // that code is updated. For a new sale, s is the same object as sale, so
-                        // each item finds itself and is reassigned its own values.
+                        // A new sale (s is the caller's own object) keeps its lines as given: a
+                        // promotion line and a plain line may share a ProductCode.
+                        if (s == sale)
+                        {
+                            break;
+                        }
+                        // A stored sale's items are matched by ProductCode alone, and the first
+                        // item with that code is updated.
                         SaleItem si = s.SaleItems.Where(x => x.ProductCode == saleItem.ProductCode).FirstOrDefault();
                         if (si == null)
                         {
@@ -2244,8 +2249,12 @@ namespace DataModel.Repositories
                     throw new ArgumentNullException();
                 }
 
-                // The promotions are passed straight to RemoveRange without being attached to this
-                // context first.
+                foreach (Promotion promo in promos)
+                {
+                    // Promotions from another context are attached so that RemoveRange can delete them.
+                    db.Promotions.Attach(promo);
+                }
+
                 db.Promotions.RemoveRange(promos);
                 db.SaveChangesAsync();
             }
