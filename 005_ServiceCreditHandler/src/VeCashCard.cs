@@ -589,6 +589,15 @@ namespace Service.CreditHandler
                         isSMSChecked = responseVECash.UsePhone,
                         isEmailChecked = responseVECash.UseEmail
                     };
+                    // The account of the card looked up, chosen as the create-account path does.
+                    if (responseVECash.Accounts.Length > 1)
+                    {
+                        transaction.StoredValueInfo.AccountId = responseVECash.Accounts.Where(x => x.Token == transaction.StoredValueInfo.Barcode).First().Id;
+                    }
+                    else
+                    {
+                        transaction.StoredValueInfo.AccountId = responseVECash.Accounts[0].Id.ToString();
+                    }
                     logger.Info($"UsConnect GetAccountInfo Success: AccountHolderId: {transaction.GetStoredValueVeCashCardNumber(isELBENEXCard)} Balance: {responseVECash.CurrentBalance}");
                     transaction.Status = CreditHandlerTransactionStatus.SUCCESS;
                     creditHandlerService.SaveToDB(transaction);
@@ -917,6 +926,7 @@ namespace Service.CreditHandler
                         transaction.StoredValueInfo = new AccountInfo()
                         {
                             AccountHolderId = responseVECash.Id.ToString(),
+                            AccountId = responseVECash.Accounts[0].Id,
                             Barcode = responseVECash.Accounts[0].Token,
                             Balance = (decimal)responseVECash.CurrentBalance,
                             FirstName = responseVECash.FirstName,

@@ -139,6 +139,14 @@ namespace Ui.Kiosk
         {
             Application.Current.Dispatcher.Invoke(() =>
             {
+                // A scanned or swiped stored-value card with too little money, as
+                // CheckoutProcessingStoredValueViewModel shows it for a login.
+                if (!e.Offline && e.InsufficientFunds)
+                {
+                    App.Current.Services.GetService<CheckoutFailureInsufficientFundsViewModel>().Transaction = e;
+                    WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(CheckoutFailureInsufficientFundsControl), Notification = "CheckoutFailureInsufficientFunds" });
+                    return;
+                }
                 WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(CheckoutFailureControl), Notification = "CheckoutFailure" });
             });
         }

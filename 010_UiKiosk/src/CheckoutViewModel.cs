@@ -223,6 +223,7 @@ namespace Ui.Kiosk
             CheckoutCommand = new RelayCommand(Checkout);
             CancelCommand = new RelayCommand(Cancel);
             CashCheckoutCommand = new RelayCommand(CashCheckout);
+            RoomCheckoutCommand = new RelayCommand(RoomCheckout);
             ShoppingWithStoredCardCommand = new RelayCommand(ShoppingWithStoredCard);
             ViewLoadedCommand = new RelayCommand(Loaded);
             ViewUnloadedCommand = new RelayCommand(Unloaded);
@@ -292,6 +293,9 @@ namespace Ui.Kiosk
             {
                 ShoppingWithStoredCardVisibility = Visibility.Collapsed;
             }
+
+            // Only the room-charge client charges a hotel room.
+            RoomCheckoutVisibility = creditHandlerService.Client is OperaHeartland ? Visibility.Visible : Visibility.Collapsed;
 
             CancelText = languageService.GetValue("CANCEL");
             TotalText = languageService.GetValue("TOTAL");
@@ -422,6 +426,14 @@ namespace Ui.Kiosk
                 };
                 WeakReferenceMessenger.Default.Send(msgType);
             }
+        }
+
+        /// <summary>
+        /// The room number and last name are asked for; RoomChargeViewModel checks the reservation.
+        /// </summary>
+        private void RoomCheckout()
+        {
+            WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(RoomChargeControl), Notification = "RoomCharge" });
         }
 
         /// <summary>

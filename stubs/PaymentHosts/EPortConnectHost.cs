@@ -109,7 +109,10 @@ namespace PaymentHosts
             }
         }
 
-        /// <summary>A card by its data, or for a token ("cardId|tokenHex") by its card id and token.</summary>
+        /// <summary>
+        /// A card by its data, or by the card number of a track (";6396210000000001=2512?"), or for
+        /// a token ("cardId|tokenHex") by its card id and token.
+        /// </summary>
         private Card Find(string cardData)
         {
             if (cardData == null)
@@ -119,7 +122,7 @@ namespace PaymentHosts
             string[] token = cardData.Split('|');
             return token.Length == 2
                 ? Cards.Values.FirstOrDefault(x => x.CardId.ToString() == token[0] && x.Token == token[1])
-                : Cards.GetValueOrDefault(cardData);
+                : Cards.GetValueOrDefault(cardData) ?? Cards.GetValueOrDefault(Regex.Match(cardData, @"^[;%]?B?(\d+)[=^]").Groups[1].Value);
         }
 
         /// <summary>

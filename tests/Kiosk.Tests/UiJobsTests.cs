@@ -136,6 +136,30 @@ namespace Kiosk.Tests
         }
 
         [Fact]
+        public void RoomCharge_ChargesTheGuestsReservation_AndAnUnknownGuestIsAskedAgain()
+        {
+            using var ohip = new OhipHost();
+            ohip.Start();
+            using var kiosk = Stocked(new KioskGraph(new Dictionary<string, string>
+            {
+                [SettingNames.CREDITHANDLER_CLIENT] = "OPERAHEARTLAND", [SettingNames.CREDITHANDLER_OHIP_URL] = ohip.Url,
+                [SettingNames.CREDITHANDLER_OHIP_HOTELID] = "H1", [SettingNames.CREDITHANDLER_OHIP_TRANSACTIONCODE] = "2000",
+            }));
+            FillCart(kiosk, 11);
+            var checkout = kiosk.Session.GetActivity<ICheckoutActivity>(true);
+            // RoomChargeControl (opened by CheckoutViewModel.RoomCheckout), then CheckoutProcessingStoredValueViewModel.
+            TransactionData Room(string room, string lastName) => new TransactionData { StoredValueInfo = new AccountInfo { SearchEntry = room, LastName = lastName } };
+
+            var unknown = Result(h => checkout.CheckoutFailed += h, () => checkout.CheckReservation(Room("204", "Jones")));
+            Assert.Equal("Reservation not found", unknown.Message);
+            var charged = Result(h => checkout.CheckoutSuccess += h, () => checkout.CheckReservation(Room("203", "Smith")));
+
+            Assert.Equal(new[] { 2.75M }, ohip.Charges["RSV9"]);
+            TestDatabase.WaitUntil(() => kiosk.Repository.GetAllPendingSales().Count == 1);
+            Assert.Equal(charged.TransactionId, kiosk.Repository.GetAllPendingSales().Single().TransactionId);
+        }
+
+        [Fact]
         public void StoredValue_SwipedCardIsLookedUp_AndAPromoCodeRedeemed()
         {
             using var kiosk = new KioskGraph().Start();
@@ -247,6 +271,36 @@ namespace Kiosk.Tests
             Assert.True(demo.is400Error);
             Result(h => storedValue.GetInfoSuccess += h, () => storedValue.Register(new AccountInfo { AccountHolderId = account.StoredValueInfo.AccountHolderId, PinNumber = "1234" }, false));
             Assert.False(demo.is400Error);
+        }
+
+        [Fact]
+        public void StoredValue_CashCardAccount_CarriesItsAccountId_AndAFingerprintIsRegisteredAndUnregistered()
+        {
+            using var veCash = (VeCashHost)new VeCashHost().Start();
+            using var kiosk = new KioskGraph(new Dictionary<string, string> { [SettingNames.CREDITHANDLER_CLIENT] = "VECASHCARD", [SettingNames.CREDITHANDLER_CASHCARD_URI] = veCash.Url.TrimEnd('/') }).Start();
+            var storedValue = kiosk.Session.GetActivity<IStoredValueActivity>(false);
+
+            // Login with e-mail and PIN (StoredValueManageProcessingViewModel), then the card scanned.
+            var loggedIn = Result(h => storedValue.GetInfoSuccess += h, () => storedValue.AccountSearch(new AccountInfo { SearchEntry = "VE0001@example.com", PinNumber = "1234", StoredValueTransactionType = StoredValueTransactionType.LOGIN }, true));
+            var account = Result(h => storedValue.GetInfoSuccess += h, () => kiosk.Device<MockBarcodeScanner>().ScanBarcode("VE0001"));
+            string accountId = account.StoredValueInfo.AccountId;
+            Assert.False(string.IsNullOrEmpty(accountId));
+            Assert.Equal(accountId, loggedIn.StoredValueInfo.AccountId);
+
+            // FingerprintRegistrationViewModel: the scanner's scans, then Register; the account screen's unregister.
+            var fingerprint = kiosk.Session.GetActivity<IStoredValueFingerprintRegistrationActivity>(true);
+            fingerprint.SetInfoTransaction(storedValue.Transaction);
+            var scans = new List<FingerprintData>();
+            kiosk.Device<MockFingerprintScanner>().FingerprintScanned += (s, f) => scans.Add(f);
+            kiosk.Device<MockFingerprintScanner>().OnFingerprintScanned(new FingerprintData { Fmd = "FMD-VE0001" });
+            var done = new SemaphoreSlim(0);
+            fingerprint.FingerprintRegistrationSuccess += (s, e) => done.Release();
+            fingerprint.RegisterFingerprint(scans, null);
+            Assert.True(done.Wait(TimeSpan.FromSeconds(15)));
+            Assert.Equal("FMD-VE0001", kiosk.Repository.GetAccountFingerprint(accountId).FmdData);
+            fingerprint.UnregisterFingerprint();
+            Assert.True(done.Wait(TimeSpan.FromSeconds(15)));
+            Assert.Null(kiosk.Repository.GetAccountFingerprint(accountId));
         }
 
         [Fact]
