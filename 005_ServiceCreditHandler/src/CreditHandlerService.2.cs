@@ -122,7 +122,7 @@ namespace Service.CreditHandler
         FAILURE = 6,
         Timeout = 7,
         UpdateDBFail = 8,
-        // Names the UI and clients use for the same states (DataModel.TransactionStatus holds the same list).
+        // Names the UI and clients use for the same states.
         TransactionStarted = SUBMITTED,
         Success = SUCCESS,
         Pending = SUCCESS,

@@ -312,7 +312,10 @@ namespace Ui.Kiosk
             Transaction.PropertyChanged += Transaction_PropertyChanged;
 
             // Give listeners n-seconds to respond to event registration request
-            if (listenerTimeout) listenerRegister.WaitOne(10000);
+            if (listenerTimeout)
+            {
+                listenerRegister.WaitOne(10000);
+            }
             if (listenerTimeout)
             {
                 logger.Error("Listener timed out, nothing was registered to consume result of transaction in alloted 10 seconds");

@@ -196,8 +196,14 @@ public class HorizontalButtonMenuViewModel : ObservableObject
         // The cart screen hides the view-cart button while it is shown and gives it back when it closes.
         WeakReferenceMessenger.Default.Register<ViewCartButtonVisible>(this, (r, m) =>
         {
-            if (m.Visible) ShoppingCartButtonVisibility();
-            else ViewCartButtonSmall = ViewCartButtonLarge = Visibility.Hidden;
+            if (m.Visible)
+            {
+                ShoppingCartButtonVisibility();
+            }
+            else
+            {
+                ViewCartButtonSmall = ViewCartButtonLarge = Visibility.Hidden;
+            }
         });
 
         shoppingCartService.ShoppingCart.CollectionChanged += ShoppingCart_CollectionChanged;

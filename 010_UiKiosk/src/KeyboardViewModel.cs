@@ -485,7 +485,10 @@ namespace Ui.Kiosk
             InputScope = m.InputScope;
             ShowKeyboard(InputScope);
             // A form that hid the keyboard reopens it by sending its entry again.
-            if (m.isKeyboardOpen) KeyboardBarVisibility = Visibility.Visible;
+            if (m.isKeyboardOpen)
+            {
+                KeyboardBarVisibility = Visibility.Visible;
+            }
         }
 
         /// <summary>

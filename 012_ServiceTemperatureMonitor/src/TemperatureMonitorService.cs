@@ -24,22 +24,31 @@ namespace Service.TemperatureMonitor
         // When each zone (by Id) went above its Max; null while it is not.
         private readonly DateTime?[] overMaxSince = new DateTime?[6];
         private CancellationTokenSource cts;
+        // Each zone's areas, max, offset and shutdown settings, zone 1 first.
+        private static readonly string[][] zoneSettings =
+        {
+            new[] { SettingNames.TEMPMONITOR_1_AREAS, SettingNames.TEMPMONITOR_1_MAX, SettingNames.TEMPMONITOR_1_OFFSET, SettingNames.TEMPMONITOR_1_SHUTDOWN },
+            new[] { SettingNames.TEMPMONITOR_2_AREAS, SettingNames.TEMPMONITOR_2_MAX, SettingNames.TEMPMONITOR_2_OFFSET, SettingNames.TEMPMONITOR_2_SHUTDOWN },
+            new[] { SettingNames.TEMPMONITOR_3_AREAS, SettingNames.TEMPMONITOR_3_MAX, SettingNames.TEMPMONITOR_3_OFFSET, SettingNames.TEMPMONITOR_3_SHUTDOWN },
+            new[] { SettingNames.TEMPMONITOR_4_AREAS, SettingNames.TEMPMONITOR_4_MAX, SettingNames.TEMPMONITOR_4_OFFSET, SettingNames.TEMPMONITOR_4_SHUTDOWN },
+            new[] { SettingNames.TEMPMONITOR_5_AREAS, SettingNames.TEMPMONITOR_5_MAX, SettingNames.TEMPMONITOR_5_OFFSET, SettingNames.TEMPMONITOR_5_SHUTDOWN },
+        };
 
         public TemperatureMonitorService(IDeviceService deviceService, IConfigurationService configurationService, IEquipmentRepository repository)
         {
             this.deviceService = deviceService;
             this.configurationService = configurationService;
             this.repository = repository;
-            // The settings are SettingNames.TEMPMONITOR_1_AREAS … TEMPMONITOR_5_SHUTDOWN.
             for (int id = 1; id <= 5; id++)
             {
+                string[] settings = zoneSettings[id - 1];
                 temperatureMonitors.Add(new TemperatureMonitor
                 {
                     Id = id,
-                    AreaNames = (configurationService.GetValue($"TempMonitor.{id}.Areas") ?? string.Empty).Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList(),
-                    Max = configurationService.GetValue($"TempMonitor.{id}.Max", 0M),
-                    Offset = configurationService.GetValue($"TempMonitor.{id}.Offset", 0M),
-                    Shutdown = configurationService.GetValue($"TempMonitor.{id}.Shutdown", 0)
+                    AreaNames = (configurationService.GetValue(settings[0]) ?? string.Empty).Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList(),
+                    Max = configurationService.GetValue(settings[1], 0M),
+                    Offset = configurationService.GetValue(settings[2], 0M),
+                    Shutdown = configurationService.GetValue(settings[3], 0)
                 });
             }
         }

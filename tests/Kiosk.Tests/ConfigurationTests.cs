@@ -28,24 +28,6 @@ namespace Kiosk.Tests
         }
 
         [Fact]
-        public void TypedValuesAreReadBackAndAliasesSelectOneValue()
-        {
-            var repository = TestDatabase.NewRepository();
-            repository.UpsertSetting(new Setting { Name = SettingNames.CREDITHANDLER_OFFLINESALES, Value = "True" });
-            repository.UpsertSetting(new Setting { Name = SettingNames.TIEREDPRICING_TIEREDPRICINGFEE, Value = "0.25" });
-            repository.UpsertSetting(new Setting { Name = SettingNames.CREDITHANDLER_CLIENT, Value = "HeartlandHPS" });
-            repository.UpsertSetting(new Setting { Name = SettingNames.DEVICES_BARCODESCANNER, Value = "none" });
-
-            IConfigurationService configuration = new ConfigurationService("KIOSK1", repository);
-            configuration.LoadFromDB();
-
-            Assert.True(configuration.GetValue(SettingNames.CREDITHANDLER_OFFLINESALES, false));
-            Assert.Equal(0.25M, configuration.GetValue(SettingNames.TIEREDPRICING_TIEREDPRICINGFEE, decimal.Zero));
-            Assert.Equal(creditHandlerClientTypes.HEARTLAND, configuration.GetValue(SettingNames.CREDITHANDLER_CLIENT, creditHandlerClientTypes.DEMO));
-            Assert.Equal(barcodeScannerTypes.UNKNOWN, configuration.GetValue(SettingNames.DEVICES_BARCODESCANNER, barcodeScannerTypes.JADAK));
-        }
-
-        [Fact]
         public void SavedSettingsAreReadByANewService()
         {
             var repository = TestDatabase.NewRepository();

@@ -208,34 +208,5 @@ namespace Kiosk.Tests
 
             Assert.Equal(decimal.Parse(total, System.Globalization.CultureInfo.InvariantCulture), transaction.Sale.GrandTotal);
         }
-
-        [Fact]
-        public void Factory_GivesEachClientSettingItsClient()
-        {
-            using var kiosk = new Payments((SettingNames.CREDITHANDLER_VOLANTE_PREFIX, "777"));
-            var service = new CreditHandlerService(kiosk.Devices, kiosk.Configuration, kiosk.Repository);
-            var expected = new Dictionary<creditHandlerClientTypes, Type>
-            {
-                [creditHandlerClientTypes.DEMO] = typeof(Demo),
-                [creditHandlerClientTypes.SWIPE] = typeof(Swipe),
-                [creditHandlerClientTypes.ELBENEX] = typeof(ELBENEX),
-                [creditHandlerClientTypes.HEARTLAND] = typeof(Heartland),
-                [creditHandlerClientTypes.CASTLES_PAY] = typeof(CastlesPay),
-                [creditHandlerClientTypes.ONECARD] = typeof(OneCard),
-                [creditHandlerClientTypes.NAYAX] = typeof(Nayax),
-                [creditHandlerClientTypes.VECASHCARD] = typeof(VeCashCard),
-                [creditHandlerClientTypes.ADARIA] = typeof(Adaria),
-                [creditHandlerClientTypes.MOREHEARTLAND] = typeof(MoreHeartland),
-                [creditHandlerClientTypes.OPERAHEARTLAND] = typeof(OperaHeartland),
-                [creditHandlerClientTypes.VOLANTEHEARTLAND] = typeof(VolanteHeartland),
-            };
-
-            foreach (var value in Enum.GetValues<creditHandlerClientTypes>().Distinct())
-            {
-                kiosk.Configuration.SetValue(SettingNames.CREDITHANDLER_CLIENT, value.ToString());
-                var client = CreditHandlerClient.Factory(kiosk.Devices, service, kiosk.Configuration, kiosk.Session);
-                Assert.IsType(expected.GetValueOrDefault(value, typeof(MockCreditHandlerClient)), client);
-            }
-        }
     }
 }

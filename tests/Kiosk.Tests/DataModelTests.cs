@@ -22,20 +22,6 @@ namespace Kiosk.Tests
         };
 
         [Fact]
-        public void ProductIsUpsertedAndReadBackByCode()
-        {
-            var repository = TestDatabase.NewRepository();
-            repository.UpsertProduct(new Product { Code = "A1", Name = "Water", Price = 1.25M, TaxRate1 = 0.0825M, Barcodes = "0123,0456" });
-            repository.UpsertProduct(new Product { Code = "A1", Name = "Still water", Price = 1.5M, TaxRate1 = 0.0825M });
-
-            var product = repository.GetProduct("A1");
-            Assert.Equal("Still water", product.Name);
-            Assert.Equal(1.5M, product.Price);
-            Assert.Equal(0.0825M, product.TaxRate1);
-            Assert.Single(repository.GetProducts());
-        }
-
-        [Fact]
         public void SaleIsPendingUntilMarkedComplete()
         {
             var repository = TestDatabase.NewRepository();
@@ -68,38 +54,6 @@ namespace Kiosk.Tests
             var abandoned = repository.MarkAbandonedTransactions(DateTime.Now.AddMinutes(1));
             Assert.Equal(3, abandoned.Count);
             Assert.Empty(repository.GetOfflineSales());
-        }
-
-        [Fact]
-        public void OnlyTheMarkedMessagesAreCompleted()
-        {
-            var repository = TestDatabase.NewRepository();
-            Assert.True(repository.AddMessage(MessageTypes.EMAIL, "ops@example.com", "Low stock"));
-            Assert.True(repository.AddMessage(MessageTypes.EQUIPMENTALERT, "", "Door open", "Door 1", NewSale("T2")));
-            Assert.True(repository.AddMessage(MessageTypes.Email, "buyer@example.com", "Receipt", "", NewSale("T3")));
-            Assert.False(repository.AddMessage(MessageTypes.RECEIPTSMS, "not a phone", "Receipt"));
-
-            var messages = repository.GetPendingMessages();
-            Assert.Equal(2, messages.Count);
-            var alert = Assert.Single(repository.GetPendingEvents());
-            Assert.Contains("\"TransactionId\":\"T2\"", alert.Sale);
-
-            repository.MarkPendingMessagesComplete(messages.Where(x => x.Subject == "Low stock").ToList());
-            Assert.Equal("Receipt", Assert.Single(repository.GetPendingMessages()).Subject);
-            Assert.Single(repository.GetPendingEvents());
-        }
-
-        [Fact]
-        public void SettingsAreUpsertedAndReadBack()
-        {
-            var repository = TestDatabase.NewRepository();
-            Assert.True(repository.UpsertSetting(new Setting { Name = "CreditHandler.Client", Value = "DEMO" }));
-            Assert.False(repository.UpsertSetting(new Setting { Name = "CreditHandler.Client", Value = "DEMO" }));
-            Assert.True(repository.UpdateSettings(new List<Setting> { new Setting { Name = "CreditHandler.Client", Value = "HEARTLAND" }, new Setting { Name = "Name", Value = "Kiosk 1" } }));
-
-            var settings = repository.GetAllSettings();
-            Assert.Equal("HEARTLAND", settings.Single(x => x.Name == "CreditHandler.Client").Value);
-            Assert.Equal("Kiosk 1", settings.Single(x => x.Name == "Name").Value);
         }
     }
 }

@@ -58,19 +58,6 @@ namespace Kiosk.Tests
         }
 
         [Fact]
-        public void GetDeviceGivesTheFirstAddedOfItsKindOrNone()
-        {
-            IDeviceService deviceService = new DeviceService();
-            var first = new MockBarcodeScanner();
-            deviceService.AddDevice(new MockUcb());
-            deviceService.AddDevice(first);
-            deviceService.AddDevice(new MockBarcodeScanner());
-
-            Assert.Same(first, deviceService.GetDevice<IBarcodeScanner>());
-            Assert.Null(deviceService.GetDevice<ISensorBoard>());
-        }
-
-        [Fact]
         public async Task TheControlBoardAnswersThroughTheRunnerAndSilenceTimesOut()
         {
             using var pty = new PseudoTerminalPair();

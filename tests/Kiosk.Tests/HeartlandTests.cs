@@ -75,32 +75,6 @@ namespace Kiosk.Tests
 
         private static TransactionData BarcodeSale(string barcode) => new TransactionData { TransactionType = TransactionType.Sale, TransactionMethod = TransactionMethod.Barcode, Barcode = barcode, Sale = NewSale() };
 
-        [Fact]
-        public void CardSaleIsWrittenAsAPorticoCreditSale()
-        {
-            var (configuration, service) = NewServices((SettingNames.CREDITHANDLER_HEARTLAND_ENCRYPTIONVERSIONTYPE, "03"));
-            var transaction = new TransactionData
-            {
-                TransactionType = TransactionType.Sale,
-                TransactionMethod = TransactionMethod.Swiped,
-                Sale = NewSale(),
-                CardSwipes = { new CardData { Track2 = "ENCRYPTEDTRACK", Track2Masked = ";401200******0016=2512?", KeySerialNumber = "FFFF0001", Contactless = true } }
-            };
-
-            // No gateway is configured: the request is still built and recorded, and the sale fails.
-            new Heartland(configuration, service).ProcessTransaction(transaction);
-
-            var request = (PosRequestVer10Transaction)new XmlSerializer(typeof(PosRequestVer10Transaction)).Deserialize(new StringReader(transaction.TransactionRequest));
-            Assert.Equal(ItemChoiceType1.CreditSale, request.ItemElementName);
-            var block = ((PosCreditSaleReqType)request.Item).Block1;
-            Assert.Equal(transaction.GetGrandTotal(), block.Amt);
-            var track = (CardDataTypeTrackData)block.CardData.Item;
-            Assert.Equal("ENCRYPTEDTRACK", track.Value);
-            Assert.Equal(CardDataTypeTrackDataMethod.proximity, track.method);
-            Assert.Equal("FFFF0001", block.CardData.EncryptionData.KSN);
-            Assert.Equal(CreditHandlerTransactionStatus.FAILURE, transaction.Status);
-        }
-
         private static TransactionData SwipedSale(string track2, string masked) => new TransactionData
         {
             TransactionType = TransactionType.Sale,

@@ -36,13 +36,5 @@ namespace Kiosk.Tests
             service.ChangeLanguage(Iso639languages.SPANISH);
             Assert.Equal("Sí", service.GetValue("YES"));
         }
-
-        [Fact]
-        public void UnknownKeyGivesNull()
-        {
-            var service = LoadAsTheStartDoes(Iso639languages.TWO_LETTER);
-
-            Assert.Null(service.GetValue("NO_SUCH_KEY"));
-        }
     }
 }

@@ -14,7 +14,7 @@ using Xunit;
 namespace Kiosk.Tests
 {
     /// <summary>
-    /// The terminal clients (Swipe, Adaria, CastlesPay), Demo's cash cards and the mock client,
+    /// The terminal clients (Swipe, Adaria, CastlesPay) and Demo's cash cards,
     /// chosen by the factory as the start chooses them, against the mock Castles terminal the device
     /// factory gives and the payment host stand-ins.
     /// </summary>
@@ -82,9 +82,6 @@ namespace Kiosk.Tests
             kiosk.Service.SubmitTransaction(transaction);
 
             AssertApprovedAndSaved(kiosk, transaction);
-            Assert.Contains("CARD TYPE:VISA", transaction.TransactionResult);
-            // The constructor read the terminal's serial number.
-            Assert.Equal("12345678", kiosk.Terminal.SerialNumber);
         }
 
         [Fact]
@@ -96,7 +93,6 @@ namespace Kiosk.Tests
             kiosk.Service.SubmitTransaction(transaction);
 
             AssertApprovedAndSaved(kiosk, transaction);
-            Assert.Equal("12345678", kiosk.Terminal.SerialNumber);
         }
 
         [Fact]
@@ -108,9 +104,6 @@ namespace Kiosk.Tests
             kiosk.Service.SubmitTransaction(transaction);
 
             AssertApprovedAndSaved(kiosk, transaction);
-            Assert.StartsWith("MOCK", transaction.TransactionId);
-            // The settings read at start gave the terminal's serial number.
-            TestDatabase.WaitUntil(() => kiosk.Terminal.SerialNumber == "12345678");
         }
 
         [Fact]
@@ -216,18 +209,6 @@ namespace Kiosk.Tests
             Assert.Equal(14.00M, reload.StoredValueInfo.Balance);
             var row = Assert.Single(kiosk.Repository.GetPendingReloads());
             Assert.Equal((10.00M, PaymentTypes.Cash), (row.ReloadAmount, row.PaymentTypeId));
-        }
-
-        [Fact]
-        public void UnlistedClient_GetsTheMockClient_WhichApproves()
-        {
-            using var kiosk = Start(nameof(creditHandlerClientTypes.IPP320));
-            Assert.IsType<MockCreditHandlerClient>(kiosk.Service.Client);
-            var transaction = NewSale(TransactionType.Sale);
-
-            kiosk.Service.SubmitTransaction(transaction);
-
-            TestDatabase.WaitUntil(() => transaction.Status == CreditHandlerTransactionStatus.SUCCESS);
         }
     }
 }

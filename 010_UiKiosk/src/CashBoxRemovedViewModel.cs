@@ -1,0 +1,7 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+
+namespace Ui.Kiosk
+{
+    // Ad banner and cash box screens: nothing opens them or reads them.
+    public class CashBoxRemovedViewModel : ObservableObject { }
+}

@@ -1,0 +1,6 @@
+namespace Ui.Kiosk
+{
+    public class ChangeLanguageMessage
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Ui.Kiosk
+{
+    public class HeaderVisible
+    {
+        public bool Visible { get; set; }
+        public string Notification { get; set; }
+    }
+}

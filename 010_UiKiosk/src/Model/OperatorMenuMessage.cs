@@ -1,0 +1,7 @@
+namespace Ui.Kiosk
+{
+    public class OperatorMenuMessage
+    {
+        public string Notification { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ui.Kiosk
+{
+    public class ParRefillMessage
+    {
+        public string Notification { get; set; }
+    }
+}

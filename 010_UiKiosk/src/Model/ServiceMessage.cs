@@ -1,0 +1,7 @@
+namespace Ui.Kiosk
+{
+    public class ServiceMessage
+    {
+        public string Notification { get; set; }
+    }
+}

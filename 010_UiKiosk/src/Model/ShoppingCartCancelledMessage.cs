@@ -1,0 +1,7 @@
+namespace Ui.Kiosk
+{
+    public class ShoppingCartCancelledMessage
+    {
+        public string Notification { get; set; }
+    }
+}

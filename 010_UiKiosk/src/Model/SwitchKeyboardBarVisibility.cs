@@ -1,0 +1,7 @@
+namespace Ui.Kiosk
+{
+    public class SwitchKeyboardBarVisibility
+    {
+        public bool IsVisible { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ui.Kiosk
+{
+    public class ViewCartButtonVisible
+    {
+        public bool Visible { get; set; }
+    }
+}
