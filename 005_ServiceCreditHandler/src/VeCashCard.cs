@@ -558,6 +558,20 @@ namespace Service.CreditHandler
                 logger.Error(ex, "An unhandled exception has occurred");
             }
         }
+
+        /// <summary>
+        /// With several accounts, the one whose token equals the card's is chosen. First() throws
+        /// if none matches. With a single account, that account is used.
+        /// </summary>
+        private static string AccountIdOfCard(VECashAccountDetailsDto holder, string cardToken)
+        {
+            if (holder.Accounts.Length > 1)
+            {
+                return holder.Accounts.Where(x => x.Token == cardToken).First().Id;
+            }
+            return holder.Accounts[0].Id.ToString();
+        }
+
         public void StoredValueVECardAccountDetails(TransactionData transaction)
         {
             isVECard = true;
@@ -589,15 +603,7 @@ namespace Service.CreditHandler
                         isSMSChecked = responseVECash.UsePhone,
                         isEmailChecked = responseVECash.UseEmail
                     };
-                    // The account of the card looked up, chosen as the create-account path does.
-                    if (responseVECash.Accounts.Length > 1)
-                    {
-                        transaction.StoredValueInfo.AccountId = responseVECash.Accounts.Where(x => x.Token == transaction.StoredValueInfo.Barcode).First().Id;
-                    }
-                    else
-                    {
-                        transaction.StoredValueInfo.AccountId = responseVECash.Accounts[0].Id.ToString();
-                    }
+                    transaction.StoredValueInfo.AccountId = AccountIdOfCard(responseVECash, transaction.StoredValueInfo.Barcode);
                     logger.Info($"UsConnect GetAccountInfo Success: AccountHolderId: {transaction.GetStoredValueVeCashCardNumber(isELBENEXCard)} Balance: {responseVECash.CurrentBalance}");
                     transaction.Status = CreditHandlerTransactionStatus.SUCCESS;
                     creditHandlerService.SaveToDB(transaction);
@@ -761,15 +767,7 @@ namespace Service.CreditHandler
                         isSMSChecked = responseVECash.UsePhone,
                         isEmailChecked = responseVECash.UseEmail
                     };
-                    // With several accounts, the one whose token equals the scanned barcode is
-                    // chosen. First() throws if none matches. With a single account, that account
-                    // is used.
-                    if (responseVECash.Accounts.Length > 1)
-                    {
-                        transactionData.StoredValueInfo.AccountId = responseVECash.Accounts.Where(x => x.Token == transactionData.Barcode).First().Id;
-                    }
-                    else
-                        transactionData.StoredValueInfo.AccountId = responseVECash.Accounts[0].Id.ToString();
+                    transactionData.StoredValueInfo.AccountId = AccountIdOfCard(responseVECash, transactionData.Barcode);
 
                     // Token is always taken from the first account, even when AccountId came from
                     // a different one.

@@ -264,20 +264,21 @@ namespace Ui.Kiosk
                 OpenFileDialog openFileDialog1 = new OpenFileDialog();
                 var path = string.Empty;
                 // The previous import is dropped before the dialog opens. On cancel, path stays
-                // empty, the StreamReader throws, and the catch logs it, leaving an empty record
+                // empty, reading the file throws, and the catch logs it, leaving an empty record
                 // list.
                 records = new List<SettingsNew>();
                 if (openFileDialog1.ShowDialog() == DialogResult.OK) {
                     path = openFileDialog1.FileName;
                 }
 
-                if (File.ReadAllText(path).TrimStart().StartsWith("{"))
+                string text = File.ReadAllText(path);
+                if (text.TrimStart().StartsWith("{"))
                 {
                     // A file written by Export: one JSON object of setting names and values.
-                    records = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(path)).Select(x => new SettingsNew { Name = x.Key, Value = x.Value }).ToList();
+                    records = JsonConvert.DeserializeObject<Dictionary<string, string>>(text).Select(x => new SettingsNew { Name = x.Key, Value = x.Value }).ToList();
                 }
                 else
-                using (var reader = new StreamReader(path))
+                using (var reader = new StringReader(text))
                 using (CsvReader csv = new CsvReader(reader, CultureInfo.InvariantCulture))
                 {
                     // The first row must be a header with Name and Value columns. GetField by name

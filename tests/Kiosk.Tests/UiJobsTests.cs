@@ -36,6 +36,12 @@ namespace Kiosk.Tests
             return kiosk.Start();
         }
 
+        /// <summary>The kiosk with its cash-card API at the stand-in, under the shipped Demo client or the one given.</summary>
+        private static KioskGraph WithCashCards(VeCashHost veCash, string client = "DEMO") => new KioskGraph(new Dictionary<string, string>
+        {
+            [SettingNames.CREDITHANDLER_CLIENT] = client, [SettingNames.CREDITHANDLER_CASHCARD_URI] = veCash.Url.TrimEnd('/'),
+        }).Start();
+
         /// <summary>A scan at the idle screen, then picks by slot at the vend keypad (VendViewModel.LookupSelection).</summary>
         private static void FillCart(KioskGraph kiosk, params int[] slots)
         {
@@ -179,7 +185,7 @@ namespace Kiosk.Tests
         public void StoredValue_ScannedCardIsLookedUp_AndReloadedByCashAndByCard()
         {
             using var veCash = (VeCashHost)new VeCashHost().Start();
-            using var kiosk = new KioskGraph(new Dictionary<string, string> { [SettingNames.CREDITHANDLER_CASHCARD_URI] = veCash.Url.TrimEnd('/') }).Start();
+            using var kiosk = WithCashCards(veCash);
             var storedValue = kiosk.Session.GetActivity<IStoredValueActivity>(false);
 
             // The cash card's barcode scanned at the idle screen.
@@ -206,7 +212,7 @@ namespace Kiosk.Tests
         public void StoredValue_UnknownCardIsRegistered()
         {
             using var veCash = (VeCashHost)new VeCashHost().Start();
-            using var kiosk = new KioskGraph(new Dictionary<string, string> { [SettingNames.CREDITHANDLER_CASHCARD_URI] = veCash.Url.TrimEnd('/') }).Start();
+            using var kiosk = WithCashCards(veCash);
             var storedValue = kiosk.Session.GetActivity<IStoredValueActivity>(false);
 
             // An unknown card's lookup asks for registration (StoredValueManageProcessingViewModel opens NewAccountRegistrationControl).
@@ -246,7 +252,7 @@ namespace Kiosk.Tests
         public void StoredValue_CardRegistrationWizard_EndsOnItsResult()
         {
             using var veCash = (VeCashHost)new VeCashHost().Start();
-            using var kiosk = new KioskGraph(new Dictionary<string, string> { [SettingNames.CREDITHANDLER_CASHCARD_URI] = veCash.Url.TrimEnd('/') }).Start();
+            using var kiosk = WithCashCards(veCash);
             var storedValue = kiosk.Session.GetActivity<IStoredValueActivity>(true);
             // SVCConfirmationViewModel.Submit, with what the wizard's steps gathered.
             TransactionData Confirmed() => new TransactionData { CardRegistration = new CardRegistration { CardNumber = "VE0003", FirstName = "Kim", LastName = "Ray", EmailAddress = "kim@example.com", CommunicationType = CardRegistrationCommunicationType.Email, Password = "123456" } };
@@ -261,7 +267,7 @@ namespace Kiosk.Tests
         public void StoredValue_CashCardApiRejection_IsToldApartForTheConfigurationErrorScreen()
         {
             using var veCash = (VeCashHost)new VeCashHost().Start();
-            using var kiosk = new KioskGraph(new Dictionary<string, string> { [SettingNames.CREDITHANDLER_CASHCARD_URI] = veCash.Url.TrimEnd('/') }).Start();
+            using var kiosk = WithCashCards(veCash);
             var storedValue = kiosk.Session.GetActivity<IStoredValueActivity>(false);
             var demo = (Demo)kiosk.CreditHandler.Client;
             var account = Result(h => storedValue.GetInfoSuccess += h, () => kiosk.Device<MockBarcodeScanner>().ScanBarcode("VE0001"));
@@ -277,7 +283,7 @@ namespace Kiosk.Tests
         public void StoredValue_CashCardAccount_CarriesItsAccountId_AndAFingerprintIsRegisteredAndUnregistered()
         {
             using var veCash = (VeCashHost)new VeCashHost().Start();
-            using var kiosk = new KioskGraph(new Dictionary<string, string> { [SettingNames.CREDITHANDLER_CLIENT] = "VECASHCARD", [SettingNames.CREDITHANDLER_CASHCARD_URI] = veCash.Url.TrimEnd('/') }).Start();
+            using var kiosk = WithCashCards(veCash, "VECASHCARD");
             var storedValue = kiosk.Session.GetActivity<IStoredValueActivity>(false);
 
             // Login with e-mail and PIN (StoredValueManageProcessingViewModel), then the card scanned.
