@@ -122,6 +122,9 @@ namespace Service.Session
             // implements; the first registered match wins. With no match act is null.
             var act = this.activities.Where(x => x.GetType().GetInterfaces().Contains(type)).FirstOrDefault() ;
 
+            if (act == null)
+                return null;
+
             if (!act.IsFocused)
             {
                 if (switchFocus)
@@ -254,7 +257,7 @@ namespace Service.Session
                 var next = this.activities.Where(x => !x.IsCompleted).FirstOrDefault();
                 if (next != null)
                 {
-                    next.Focus();
+                    this.SwitchFocus(next);
                     return;
                 }
 
