@@ -74,18 +74,14 @@ namespace Service.CreditHandler
             {
                 try
                 {
-                    // Only a stamp older than 300 seconds marks the terminal offline, but this
-                    // loop overwrites LastHeartbeat itself on every pass and no shown path sets it
-                    // elsewhere. Only the first pass, with the stamp at DateTime.MinValue, can
-                    // ever reach the reset; the 150 second wait keeps later passes inside the
-                    // window.
+                    // Only a stamp older than 300 seconds marks the terminal offline. The stamp
+                    // is refreshed by each heartbeat report from the device.
                     if (DateTime.Now > LastHeartbeat.AddSeconds(300))
                     {
                         castlesTerminal.Offline = true;
                         castlesTerminal.IpAddress = string.Empty;
                         castlesTerminal.CellularReception = 0; // Nothing Bars - Offline
                     }
-                    LastHeartbeat = DateTime.Now;
                 }
                 catch (Exception e)
                 {
@@ -184,10 +180,10 @@ namespace Service.CreditHandler
             }
             else
             {
-                // The log line says retrying, but this handler only blocks its calling thread for
-                // 60 seconds and submits no new GetSettingsCommand.
+                // After 60 seconds a new GetSettingsCommand is submitted, without blocking the
+                // calling thread.
                 logger.Error("CastlesPay - GetSettingsCommand exited without success - Retrying");
-                Task.Delay(60000).Wait();
+                _ = Task.Delay(60000).ContinueWith(_ => RunGetSettings());
             }
         }
 
@@ -217,6 +213,7 @@ namespace Service.CreditHandler
                 else if(sCmd.Result == GCCastlesTransactionResult.HEARTBEAT)
                 {
                     logger.Info($"CastlesPay - Heartbeat Offline:{(sCmd.Offline ? "Y" : "N")} Pending:{sCmd.PendingTransactions} IpAddress:{sCmd.IpAddress} Reception:{sCmd.CellularReception}");
+                    LastHeartbeat = DateTime.Now;
                     // Each heartbeat field is logged and written only when it differs from the
                     // stored value, so unchanged heartbeats log one summary line and nothing more.
                     if (castlesTerminal.Offline != sCmd.Offline)
