@@ -79,6 +79,10 @@ namespace Service.CreditHandler.Commands.Swipe
                     SerialNumber = Encoding.ASCII.GetString(this.response.Skip(15).Take(16).ToArray());
                     // Byte 33 gives the length of the version string that follows it.
                     var swVersionLength = Convert.ToInt32(this.response[33]);
+                    if (this.response.Length < 34 + swVersionLength)
+                    {
+                        return; //wait for the rest of the version string
+                    }
                     SwVersion = Encoding.ASCII.GetString(this.response.Skip(34).Take(swVersionLength).ToArray());
 
                     Complete(true);
