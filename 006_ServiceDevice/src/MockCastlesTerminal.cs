@@ -99,7 +99,7 @@ namespace Service.Device
                         replies.Add(SwipeFrame(0x02, Tlv(0x02, Encoding.ASCII.GetBytes("0000000012345678"))));
                         break;
                     case 0xD2:
-                        decimal amount = Bcd(command[19]) + Bcd(command[20]) / 100M;
+                        decimal amount = decimal.Parse(BitConverter.ToString(command, 15, 6).Replace("-", string.Empty)) / 100M;
                         replies.Add(new[] { ACK });
                         if (amount == 0)
                         {
@@ -148,8 +148,6 @@ namespace Service.Device
             }
             return replies;
         }
-
-        private static int Bcd(byte value) => int.Parse(value.ToString("X2"));
 
         private static byte[] Tlv(byte tag, byte[] value) => new byte[] { 0xDF, tag, (byte)value.Length }.Concat(value).ToArray();
 

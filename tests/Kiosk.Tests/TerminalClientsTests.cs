@@ -43,7 +43,7 @@ namespace Kiosk.Tests
             return new Kiosk { Repository = repository, Service = service, Terminal = (MockCastlesTerminal)devices.GetDevice<ICastlesTerminal>() };
         }
 
-        private static TransactionData NewSale(TransactionType type) => new TransactionData
+        private static TransactionData NewSale(TransactionType type, decimal price = 2.50M) => new TransactionData
         {
             TransactionType = type,
             TransactionMethod = TransactionMethod.Swiped,
@@ -51,8 +51,8 @@ namespace Kiosk.Tests
             {
                 TransactionDate = DateTime.Now,
                 PaymentTypeId = PaymentTypes.CreditCard,
-                GrandTotal = 5.00M,
-                SaleItems = new List<SaleItem> { new SaleItem { ProductCode = "A1", ProductName = "Water", Price = 2.50M, Quantity = 2 } }
+                GrandTotal = price * 2,
+                SaleItems = new List<SaleItem> { new SaleItem { ProductCode = "A1", ProductName = "Water", Price = price, Quantity = 2 } }
             }
         };
 
@@ -63,36 +63,43 @@ namespace Kiosk.Tests
             TestDatabase.WaitUntil(() => kiosk.Repository.GetTransaction(transaction.Id)?.Status == transaction.Status.ToString());
         }
 
-        private static void AssertApprovedAndSaved(Kiosk kiosk, TransactionData transaction)
+        private static void AssertApprovedAndSaved(Kiosk kiosk, TransactionData transaction, decimal total = 5.00M)
         {
             WaitForEnd(kiosk, transaction);
             Assert.Equal(CreditHandlerTransactionStatus.SUCCESS, transaction.Status);
-            Assert.Equal(5.00M, kiosk.Terminal.LastSaleAmount);
+            Assert.Equal(total, kiosk.Terminal.LastSaleAmount);
             var sale = Assert.Single(kiosk.Repository.GetAllPendingSales());
-            Assert.Equal(5.00M, sale.GrandTotal);
+            Assert.Equal(total, sale.GrandTotal);
             Assert.Equal(transaction.TransactionId, sale.TransactionId);
         }
 
-        [Fact]
-        public void Swipe_SaleIsApprovedByTheTerminal_AndSaved()
+        /// <summary>The amount goes to the terminal as six BCD bytes, so 246.90 is sent whole.</summary>
+        [Theory]
+        [InlineData("2.50")]
+        [InlineData("123.45")]
+        public void Swipe_SaleIsApprovedByTheTerminal_AndSaved(string price)
         {
             using var kiosk = Start("SWIPE");
-            var transaction = NewSale(TransactionType.Sale);
+            kiosk.Terminal.MaxAmount = 500.00M;
+            var transaction = NewSale(TransactionType.Sale, decimal.Parse(price));
 
             kiosk.Service.SubmitTransaction(transaction);
 
-            AssertApprovedAndSaved(kiosk, transaction);
+            AssertApprovedAndSaved(kiosk, transaction, decimal.Parse(price) * 2);
         }
 
-        [Fact]
-        public void Adaria_ReloadIsChargedAsATerminalSale_AndSaved()
+        [Theory]
+        [InlineData("2.50")]
+        [InlineData("123.45")]
+        public void Adaria_ReloadIsChargedAsATerminalSale_AndSaved(string price)
         {
             using var kiosk = Start("ADARIA");
-            var transaction = NewSale(TransactionType.Reload);
+            kiosk.Terminal.MaxAmount = 500.00M;
+            var transaction = NewSale(TransactionType.Reload, decimal.Parse(price));
 
             kiosk.Service.SubmitTransaction(transaction);
 
-            AssertApprovedAndSaved(kiosk, transaction);
+            AssertApprovedAndSaved(kiosk, transaction, decimal.Parse(price) * 2);
         }
 
         [Fact]

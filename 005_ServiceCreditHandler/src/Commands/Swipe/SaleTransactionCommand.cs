@@ -40,35 +40,29 @@ namespace Service.CreditHandler.Commands.Swipe
 
             if (amount >= 0)
             {
-                // The amount is sent as two BCD bytes: 3.25 gives 0x03 0x25. The whole part must
-                // stay within 0-99 for its byte to hold the value.
+                // The amount is sent as six BCD bytes: 3.25 gives 0x00 0x00 0x00 0x00 0x03 0x25.
                 var amountString = amount.ToString("F2");
                 var main_portion = amountString.Split(new char[] { '.' })[0];
                 var cents_portion = amountString.Split(new char[] { '.' })[1];
+                var amountDigits = (main_portion + cents_portion).PadLeft(12, '0');
 
-                var _main_portion = int.Parse(main_portion, System.Globalization.NumberStyles.HexNumber);
-                var _cents_portion = int.Parse(cents_portion, System.Globalization.NumberStyles.HexNumber);
-
-                amtHex = new byte[2] {
-                    (byte)_main_portion,
-                    (byte)_cents_portion
-                };
+                amtHex = Enumerable.Range(0, 6).Select(i => Convert.ToByte(amountDigits.Substring(i * 2, 2), 16)).ToArray();
 
                 // The terminal's local date and time go out as BCD-style fields inside the tagged
                 // payload.
-                var year = new byte[1] { (byte)(DateTime.Now.Year % 100) };
-                var month = new byte[1] { (byte)DateTime.Now.Month };
-                var day = new byte[1] { (byte)DateTime.Now.Day };
-                var hours = new byte[1] { (byte)DateTime.Now.Hour };
-                var min = new byte[1] { (byte)DateTime.Now.Minute };
-                var sec = new byte[1] { (byte)DateTime.Now.Second };
+                var year = new byte[1] { (byte)int.Parse((DateTime.Now.Year % 100).ToString(), System.Globalization.NumberStyles.HexNumber) };
+                var month = new byte[1] { (byte)int.Parse(DateTime.Now.Month.ToString(), System.Globalization.NumberStyles.HexNumber) };
+                var day = new byte[1] { (byte)int.Parse(DateTime.Now.Day.ToString(), System.Globalization.NumberStyles.HexNumber) };
+                var hours = new byte[1] { (byte)int.Parse(DateTime.Now.Hour.ToString(), System.Globalization.NumberStyles.HexNumber) };
+                var min = new byte[1] { (byte)int.Parse(DateTime.Now.Minute.ToString(), System.Globalization.NumberStyles.HexNumber) };
+                var sec = new byte[1] { (byte)int.Parse(DateTime.Now.Second.ToString(), System.Globalization.NumberStyles.HexNumber) };
 
                 var sendCommand = new byte[]{
                     0x02,
                     0x02,
                     0x03, 0x00, 0x00, 0x1E,
                     0x01, 0xD2,
-                    0x00, 0x00, 0x00, 0x18, 0x9F, 0x02, 0x06, 0x00, 0x00, 0x00, 0x00
+                    0x00, 0x00, 0x00, 0x18, 0x9F, 0x02, 0x06
                 };
 
                 sendCommand = sendCommand.Concat(amtHex).ToArray();
