@@ -98,7 +98,7 @@ namespace Service.CreditHandler.Commands.Swipe
                         //remove the '-' chars left over from BitConverter.ToString()
                         maxAmountHex = maxAmountHex.Replace("-", string.Empty).TrimStart('0');
                         //divide by 100 to remove the decimal places
-                        MaxAmount = decimal.Parse(maxAmountHex) / 100;
+                        MaxAmount = decimal.Parse(maxAmountHex.Length == 0 ? "0" : maxAmountHex) / 100;
 
                         Result = SwipeTransactionResult.HEARTBEAT;
                         Complete(true);
