@@ -38,17 +38,15 @@ namespace CreditHandler.Commands.Adaria
                 // Invariant culture keeps the decimal point as '.', so the split always yields
                 // dollars and cents.
                 string[] parts = amount.ToString("F2", CultureInfo.InvariantCulture).Split('.');
-                // Same digit-as-hex packing as the quantity: 12.34 becomes bytes 0x12, 0x34, so
-                // only dollars up to 99 fit the single dollar byte.
-                var dollarsAsHex = int.Parse(parts[0], NumberStyles.HexNumber);
-                var centsAsHex = int.Parse(parts[1], NumberStyles.HexNumber);
+                // Same digit-as-hex packing as the quantity, spread over the six amount bytes:
+                // 12.34 becomes bytes 0x00, 0x00, 0x00, 0x00, 0x12, 0x34.
+                var amountDigits = (parts[0] + parts[1]).PadLeft(12, '0');
 
-                amountAsHex = new byte[] { (byte)dollarsAsHex, (byte)centsAsHex };
-                // Year, month and day are raw binary values, not digit-packed like amount and
-                // quantity.
-                byte[] dateTimeYearAsHex = { (byte)(DateTime.UtcNow.Year % 100), (byte)(DateTime.Now.Month), (byte)(DateTime.Now.Day) };
-                byte[] dateTimeHourAsHex = { (byte)(DateTime.Now.Hour), (byte)(DateTime.Now.Minute), (byte)(DateTime.Now.Second) };
-                byte[] super = new byte[] { 0x02, 0x02, 0x03, 0x00, 0x00, 0x1E, 0x01, 0xD2, 0x00, 0x00, 0x00, 0x18, 0x9F, 0x02, 0x06, 0x00, 0x00, 0x00, 0x00 };
+                amountAsHex = Enumerable.Range(0, 6).Select(i => Convert.ToByte(amountDigits.Substring(i * 2, 2), 16)).ToArray();
+                // Year, month and day, and the time, are digit-packed like amount and quantity.
+                byte[] dateTimeYearAsHex = { Convert.ToByte((DateTime.UtcNow.Year % 100).ToString(), 16), Convert.ToByte(DateTime.Now.Month.ToString(), 16), Convert.ToByte(DateTime.Now.Day.ToString(), 16) };
+                byte[] dateTimeHourAsHex = { Convert.ToByte(DateTime.Now.Hour.ToString(), 16), Convert.ToByte(DateTime.Now.Minute.ToString(), 16), Convert.ToByte(DateTime.Now.Second.ToString(), 16) };
+                byte[] super = new byte[] { 0x02, 0x02, 0x03, 0x00, 0x00, 0x1E, 0x01, 0xD2, 0x00, 0x00, 0x00, 0x18, 0x9F, 0x02, 0x06 };
                 super = super.Concat(amountAsHex).ToArray();
                 // Each field is a tag, a length byte and the value, appended in this fixed order.
                 super = super.Concat(new byte[] { 0x9A, 0x03 }.Concat(dateTimeYearAsHex)).ToArray();
