@@ -437,9 +437,12 @@ namespace Service.CreditHandler
             {
                 // The inbound stack is last-in, first-out. Processing order is set later by
                 // sorting on TransactionDate in GetPendingTransactions, not by push order.
-                if (inboundTransactions.Count() > 0)
+                lock (inboundTransactions)
                 {
-                    transactions.Add(inboundTransactions.Pop());
+                    if (inboundTransactions.Count() > 0)
+                    {
+                        transactions.Add(inboundTransactions.Pop());
+                    }
                 }
 
                 if (transactions.Any())
@@ -464,11 +467,15 @@ namespace Service.CreditHandler
                     if (pendingTrans.Any())
                     {
                         logger.Info(string.Format("{0} - TransactionProcessor - There are {1} submitted transactions that are pending processing", SERVICE_NAME, transactions.Count()));
-                        // This count is only refreshed when something is pending. Otherwise the
-                        // previous value stays and BatchProcessor keeps reporting it.
+                        // This count is refreshed when something is pending. Otherwise the
+                        // previous value stays until no unfinished offline transactions remain.
                         pendingProcessingCount = pendingTrans.Where(x => x.Offline).Count();
                         pendingTrans.ForEach(x => logger.Info(string.Format("{0} - Transaction Id: {1} Type: {2}", SERVICE_NAME, x.Id, x.TransactionType.ToString())));
                         pendingTrans.ForEach(x => Client.ProcessTransaction(x));
+                    }
+                    else if (!transactions.Any(x => x != null && x.Offline && !completedStatuses.Contains(x.Status)))
+                    {
+                        pendingProcessingCount = 0;
                     }
                 }
 
@@ -484,7 +491,10 @@ namespace Service.CreditHandler
         {
             transaction.Status = CreditHandlerTransactionStatus.SUBMITTED;
             transaction.Id = SaveToDB(transaction);
-            inboundTransactions.Push(transaction);
+            lock (inboundTransactions)
+            {
+                inboundTransactions.Push(transaction);
+            }
         }
 
         public bool IsBarcodePayment(string barcode)
