@@ -499,7 +499,7 @@ namespace Service.CreditHandler
                                     Email = account.Attributes.Where(x => x.Key == "email").FirstOrDefault().Value,
                                     PhoneNumber = account.Attributes.Where(x => x.Key == "phoneNumber").FirstOrDefault().Value,
                                     PinNumber = transaction.StoredValueInfo.PinNumber,
-                                    AccountId = transaction.CardSwipes[0].Track2.Split('=')[0],
+                                    AccountId = storedValueCard.Track2.Split('=')[0],
                                     Balance = account.Balance
                                 };
 
