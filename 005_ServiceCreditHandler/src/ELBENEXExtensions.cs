@@ -24,10 +24,12 @@ namespace Service.CreditHandler
 
             if (!string.IsNullOrEmpty(transaction.TransactionId))
             {
-                // A failed TryParse sets elbenexTransactionID to 0, so the value returned in that
-                // case is 0, not the timestamp.
-                if (!long.TryParse(transaction.TransactionId, out elbenexTransactionID))
+                // A failed TryParse leaves elbenexTransactionID as the timestamp.
+                long parsedTransactionID;
+                if (!long.TryParse(transaction.TransactionId, out parsedTransactionID))
                     logger.Error("GetELBENEXTransactionID: Failure to read populated transactionId:" + transaction.TransactionId + " - defaulting to current Timestamp");
+                else
+                    elbenexTransactionID = parsedTransactionID;
             }
             else
             {
