@@ -189,12 +189,12 @@ namespace Service.CreditHandler
                 else if (sessionCommand.Result == SwipeTransactionResult.HEARTBEAT)
                 {
                     logger.Info(string.Format("Swipe - Heartbeat ACI Connected:{0} Max Vends:{1} Max Amount:{2}", sessionCommand.IsAciConnected ? "Y" : "N", sessionCommand.MaxVends, sessionCommand.MaxAmount));
-                    // The terminal's Offline flag is set straight from IsAciConnected, so the log
-                    // below prints "Offline" when the heartbeat reports the ACI as connected.
-                    if (castlesTerminal.Offline != sessionCommand.IsAciConnected)
+                    // The terminal's Offline flag is the inverse of IsAciConnected, so the log
+                    // below prints "Online" when the heartbeat reports the ACI as connected.
+                    if (castlesTerminal.Offline == sessionCommand.IsAciConnected)
                     {
-                        logger.Info("Swipe - ACI Connected changed to " + (sessionCommand.IsAciConnected ? "Offline" : "Online") + " was " + (castlesTerminal.Offline ? "Offline" : "Online"));
-                        castlesTerminal.Offline = sessionCommand.IsAciConnected;
+                        logger.Info("Swipe - ACI Connected changed to " + (sessionCommand.IsAciConnected ? "Online" : "Offline") + " was " + (castlesTerminal.Offline ? "Offline" : "Online"));
+                        castlesTerminal.Offline = !sessionCommand.IsAciConnected;
                     }
 
                     decimal maxAmount = configurationService.GetValue(Configuration.Enums.SettingNames.SHOPPINGCART_MAXAMOUNT, decimal.Zero);
