@@ -158,9 +158,9 @@ namespace Service.CreditHandler
             // TaxRate reports the highest first tax rate among the items.
             saleTotal.TaxRate = transaction.Sale.SaleItems.OrderByDescending(x => x.TaxRate1).Select(x => x.TaxRate1).FirstOrDefault();
             saleTotal.MultipleTaxRates = (transaction.Sale.SaleItems.Where(x => x.TaxRate1 > 0).Any() ? 1 : 0) +
-                 (saleTotal.MultipleTaxRates && transaction.Sale.SaleItems.Where(x => x.TaxRate2 > 0).Any() ? 1 : 0) +
-                 (saleTotal.MultipleTaxRates && transaction.Sale.SaleItems.Where(x => x.TaxRate3 > 0).Any() ? 1 : 0) +
-                 (saleTotal.MultipleTaxRates && transaction.Sale.SaleItems.Where(x => x.TaxRate4 > 0).Any() ? 1 : 0) > 1;
+                 (transaction.Sale.SaleItems.Where(x => x.TaxRate2 > 0).Any() ? 1 : 0) +
+                 (transaction.Sale.SaleItems.Where(x => x.TaxRate3 > 0).Any() ? 1 : 0) +
+                 (transaction.Sale.SaleItems.Where(x => x.TaxRate4 > 0).Any() ? 1 : 0) > 1;
 
             // Each item's taxable base is price plus fee minus discount, floored at zero. Deposits
             // are never taxed. With price 1.00, fee 0.10, discount 0.20, quantity 2 and rate 0.07,
@@ -248,9 +248,10 @@ namespace Service.CreditHandler
                             {
                                 transaction.Sale.SaleItems.ForEach(x =>
                                 {
-                                    if (x.Discount + tieredPricingFee <= x.Price + x.Fee)
+                                    var fee = Math.Round((x.Price) * (tieredPricingFee / 100), 2, MidpointRounding.AwayFromZero);
+                                    if (x.Discount + fee <= x.Price + x.Fee)
                                     {
-                                        x.Fee += Math.Round((x.Price) * (tieredPricingFee / 100), 2, MidpointRounding.AwayFromZero);
+                                        x.Fee += fee;
                                     }
                                 });
                             }
@@ -349,7 +350,7 @@ namespace Service.CreditHandler
             {
                 var track = transaction.CardSwipes.Where(x => x.CardType == CardType.Track2).FirstOrDefault().Track2Masked;
                 //track2 for some cards is short
-                int Length = track.Length > 16 ? 16 : track.Length;
+                int Length = track.Length - (track.IndexOf(";") + 1) > 16 ? 16 : track.Length - (track.IndexOf(";") + 1);
                 // The number starts just after ';', or at index 0 when there is none, because
                 // IndexOf returns -1. At most 16 characters are taken.
                 cardNumber = track.Substring(track.IndexOf(";") + 1, Length);
@@ -393,7 +394,7 @@ namespace Service.CreditHandler
                 }
                 else
                 {
-                    Length = track.Length > 16 ? 16 : track.Length;
+                    Length = track.Length - (track.IndexOf(";") + 1) > 16 ? 16 : track.Length - (track.IndexOf(";") + 1);
                 }
 
                 cardNumber = track.Substring(track.IndexOf(";") + 1, Length);

@@ -195,15 +195,16 @@ namespace Kiosk.Tests
         }
 
         [Theory]
-        [InlineData("CASH_ONLY", PaymentTypes.CreditCard, "6.04")]
-        [InlineData("CASHLESS_ONLY", PaymentTypes.Cash, "6.66")]
-        public void TieredPricing_ChangesTheTotalOfTheOtherPayment(string tieredPricingType, PaymentTypes paymentType, string total)
+        [InlineData("CASH_ONLY", PaymentTypes.CreditCard, "FIXED", "0.10", "6.04")]
+        [InlineData("CASHLESS_ONLY", PaymentTypes.Cash, "FIXED", "0.10", "6.66")]
+        [InlineData("CASHLESS_ONLY", PaymentTypes.Cash, "PERCENT", "4", "6.60")]
+        public void TieredPricing_ChangesTheTotalOfTheOtherPayment(string tieredPricingType, PaymentTypes paymentType, string feeType, string fee, string total)
         {
-            using var kiosk = new Payments((SettingNames.TIEREDPRICING_TIEREDPRICINGTYPE, tieredPricingType), (SettingNames.TIEREDPRICING_TIEREDPRICINGFEETYPE, "FIXED"), (SettingNames.TIEREDPRICING_TIEREDPRICINGFEE, "0.10"));
+            using var kiosk = new Payments((SettingNames.TIEREDPRICING_TIEREDPRICINGTYPE, tieredPricingType), (SettingNames.TIEREDPRICING_TIEREDPRICINGFEETYPE, feeType), (SettingNames.TIEREDPRICING_TIEREDPRICINGFEE, fee));
             var transaction = new TransactionData { TransactionType = TransactionType.Initialize, Sale = Cart(paymentType) };
 
-            // 2 × 2.50 taxed at 7 % and 1 × 1.00 give 6.35; 0.10 a unit comes off or on, and the
-            // tax is rounded once on the sum.
+            // 2 × 2.50 taxed at 7 % and 1 × 1.00 give 6.35; 0.10 a unit comes off or on (4 % is
+            // 0.10 and 0.04), and the tax is rounded once on the sum.
             transaction.ApplyTieredPricing(kiosk.Configuration);
 
             Assert.Equal(decimal.Parse(total, System.Globalization.CultureInfo.InvariantCulture), transaction.Sale.GrandTotal);
