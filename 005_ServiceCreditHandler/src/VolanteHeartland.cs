@@ -651,7 +651,7 @@ namespace Service.CreditHandler
                             tableTransId = new attributeValue { value = this.volanteTableTransactionId },
                             transId = new attributeValue { value = this.volanteTableTransactionId },
                             amount = new attributeValue { value = transaction.GetGrandTotal().ToString("0.00") },
-                            allowOverdraft = this.volanteAllowOverdraft ? null : string.Empty,
+                            allowOverdraft = this.volanteAllowOverdraft ? string.Empty : null,
                             closeTable = string.Empty
                         }
                     }.ToXml();

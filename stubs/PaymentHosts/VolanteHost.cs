@@ -2,7 +2,7 @@
 // VolanteHeartland client (005 VolanteHeartland.cs, CREDITHANDLER_VOLANTE_URL) calls: login,
 // CRM.getCustomerSummary, POSTransaction.createTableTransaction/addItemToTrans/setCustomerId and
 // CRM.processAccountPayment. It keeps a house-account balance per card; an unknown card, or a
-// payment above the balance when the request sends <allowOverdraft/>, gets an error code.
+// payment above the balance when the request does not send <allowOverdraft/>, gets an error code.
 using System.Collections.Generic;
 using System.Xml.Linq;
 
@@ -42,7 +42,7 @@ namespace PaymentHosts
                         {
                             return Error("Customer not found");
                         }
-                        if (parameters.Element("allowOverdraft") != null && Balances[account] < amount)
+                        if (parameters.Element("allowOverdraft") == null && Balances[account] < amount)
                         {
                             return Error("Insufficient balance");
                         }
