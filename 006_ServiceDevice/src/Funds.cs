@@ -26,7 +26,7 @@ namespace Service.Device
             this.result = new FundsResult();
         }
         /// <summary>
-        /// Keeps bytes from index 8 up to the last two, then splits the text on ';'.
+        /// Keeps bytes from index 7 up to the last two, then splits the text on ';'.
         /// </summary>
         public override void SetResponse(byte[] response)
         {
@@ -39,8 +39,8 @@ namespace Service.Device
             {
                 try
                 {
-                    var responseData = new byte[response.Length - 10];
-                    Buffer.BlockCopy(response, 8, responseData, 0, response.Length - 10);
+                    var responseData = new byte[response.Length - 9];
+                    Buffer.BlockCopy(response, 7, responseData, 0, response.Length - 9);
 
                     string responseDataStr = Encoding.ASCII.GetString(responseData);
 
