@@ -396,7 +396,7 @@ namespace Service.Device
                                     // expiry, then the 3-digit service code. For example, in
                                     // ";4055...=1812201..." the delimiter is at index d and the
                                     // service code is Substring(d+5, 3) = "201".
-                                    int trackDelim = cardResponse.Track2.IndexOf("=");
+                                    int trackDelim = cardResponse.Track2?.IndexOf("=") ?? -1;
                                     if (trackDelim > -1)
                                     {
                                         if (cardResponse.Track2.Length >= trackDelim + 7)
