@@ -24,6 +24,8 @@ namespace Service.Device
         /// dropped.
         /// </summary>
         private TimeSpan timeoutBetweenScans;
+        // text received since the last CR/LF pair
+        private string pendingData = string.Empty;
         //serialport
         private SerialPort sp;
         private string serialPort;
@@ -137,14 +139,21 @@ namespace Service.Device
         }
 
         /// <summary>
-        /// ReadExisting may deliver a partial code; CR/LF pairs are stripped but a lone CR or LF
-        /// remains in the text.
+        /// ReadExisting may deliver a partial code, so text is held until a CR/LF pair arrives;
+        /// CR/LF pairs are stripped but a lone CR or LF remains in the text.
         /// </summary>
         private void SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             try
             {
-                byte[] bytes = Encoding.ASCII.GetBytes(sp.ReadExisting());
+                pendingData += sp.ReadExisting();
+                int end = pendingData.LastIndexOf("\r\n", StringComparison.Ordinal);
+                if (end < 0)
+                {
+                    return;
+                }
+                byte[] bytes = Encoding.ASCII.GetBytes(pendingData.Substring(0, end + 2));
+                pendingData = pendingData.Substring(end + 2);
                 if (bytes.Length > 0)
                 {
                     var barcode = Encoding.ASCII.GetString(bytes).Replace("\r\n", string.Empty);
