@@ -58,7 +58,7 @@ namespace Service.Device
             }
             else
             {
-                messageBytes = header.Concat(zeroContent).Concat(zeroContent).Concat(trailer).ToArray();
+                messageBytes = header.Concat(zeroContent.Skip(1)).Concat(zeroContent).Concat(trailer).ToArray();
             }
 
             command = messageBytes;
