@@ -184,10 +184,15 @@ namespace Service.Device
             try
             {
                 SerialPort serialPort = (SerialPort)sender;
-                // Only bytes already buffered are read, so one code may arrive as several events.
+                // Reading continues up to the line terminator, so a code split across events is joined.
                 byte[] bytes = new byte[serialPort.BytesToRead];
                 serialPort.Read(bytes, 0, bytes.Length);
-                var barcode = Encoding.ASCII.GetString(bytes).Replace("\r\n", string.Empty);
+                var received = Encoding.ASCII.GetString(bytes);
+                if (!received.EndsWith("\r\n"))
+                {
+                    received += serialPort.ReadTo("\r\n");
+                }
+                var barcode = received.Replace("\r\n", string.Empty);
                 var now = DateTime.Now;
                 logger.Info("The Newland FM430 Barcode Scanner read: " + barcode + " @ " + now.ToLongDateString());
                 // Boundary scans are rejected; only accepted scans move the window.
