@@ -96,6 +96,7 @@ namespace Service.Device
             if (responseComplete(response))
             {
                 response = buffer;
+                buffer = null;
 
                 // Only these outcomes end the sale; any other status is reported through
                 // SellStatusChanged and the command keeps waiting.
