@@ -131,14 +131,15 @@ namespace Service.Device
                         }
 
                         Complete(true);
-                        // The buffer is cleared only after a successful parse, so a failed parse
-                        // leaves old bytes for the next reply.
+                        // The buffer is cleared after every parse attempt, so the next reply
+                        // starts from an empty buffer.
                         buffer = null;
                     }
                 }
                 catch (Exception ex)
                 {
                     logger.Error(ex, "An unhandled exception has occurred while running UCB Status Command");
+                    buffer = null;
                     Complete(false);
                 }
             }
