@@ -288,7 +288,7 @@ namespace Service.Device
             {
                 // Reads only in 13-byte chunks, the frame length; any remaining bytes wait for the
                 // next event.
-                if (sp.BytesToRead > 13)
+                if (sp.BytesToRead >= 13)
                 {
                     byte[] rx = new byte[13];
 
@@ -324,7 +324,6 @@ namespace Service.Device
             {
                 int offSet = currentEnd - bufferSize;
                 this.ShiftBytesInBuffer(offSet);
-                currentIndex -= offSet;
             }
 
             for (int i = 0; i < dataLen; i++)
