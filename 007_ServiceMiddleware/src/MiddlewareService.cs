@@ -731,6 +731,7 @@ namespace Service.Middleware
                                     if (importProductDataFile != null)
                                     {
                                         localProductImage.DataFileId = Guid.NewGuid().ToString();
+                                        localProductImage.LastUpdated = importProductImage.LastUpdated;
                                         repository.UpsertDataFile(new DataFile
                                         {
                                             Data = importProductDataFile.Data,
