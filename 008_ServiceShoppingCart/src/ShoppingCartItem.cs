@@ -8,7 +8,7 @@ namespace Service.ShoppingCart
     /// <summary>
     /// Raises PropertyChanged only for Quantity. The other properties change without notice.
     /// </summary>
-    public class ShoppingCartItem
+    public class ShoppingCartItem : INotifyPropertyChanged
     {
         private int quantity;
         public event PropertyChangedEventHandler PropertyChanged;
