@@ -76,9 +76,9 @@ namespace Ui.Kiosk
                 // exception.
                 if (ex.InnerException?.Message != null)
                 {
-                    // Add throws if this url is already a key, while the fallback branch
-                    // overwrites. errorMessage must not be null.
-                    errorMessage.Add(url, ex.InnerException.Message);
+                    // Overwrites any earlier entry for this url, like the fallback branch.
+                    // errorMessage must not be null.
+                    errorMessage[url] = ex.InnerException.Message;
                 }
                 else
                 {
