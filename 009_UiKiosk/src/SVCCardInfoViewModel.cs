@@ -313,7 +313,7 @@ namespace Ui.Kiosk
             }
             else
             {
-                vm.KeyboardWindowMessageForOpeningKeyboard.TextBoxName = "Registration_CardNumberFull1";
+                vm.KeyboardWindowMessageForOpeningKeyboard.TextBoxName = nameof(Registration_CardNumberFull);
             }
         }
 
@@ -422,7 +422,7 @@ namespace Ui.Kiosk
             // LostFocus runs synchronously up to its first await, so cardNumber and
             // Registration.CardSecurityCode are current before the test below.
             LostFocus();
-            if (!string.IsNullOrEmpty(cardNumber) && Registration.Validate("CSV") == 0)
+            if (!string.IsNullOrEmpty(cardNumber) && cardNumber.Length >= 19 && Registration.Validate("CSV") == 0)
             {
                 if (CardFullVisible == Visibility.Visible)
                 {
