@@ -136,10 +136,18 @@ namespace Ui.Kiosk
             // The prefix is the 4 characters after the first ';', and the last three are the 3
             // characters before the first '='. For example, ";1234567890=..." gives "1234" and
             // "890". With no ';', IndexOf returns -1 and the prefix starts at index 0. With no
-            // '=', or fewer than 3 characters before it, Substring throws
-            // ArgumentOutOfRangeException.
-            cardinfo.CardPrefix = e.Substring(e.IndexOf(';') + 1, 4);
-            cardinfo.CardLast3 = e.Substring(e.IndexOf('=') - 3, 3);
+            // '=', fewer than 3 characters before it, or too short a prefix, the invalid-card
+            // message is shown instead.
+            int prefixStart = e.IndexOf(';') + 1;
+            int separator = e.IndexOf('=');
+            if (prefixStart + 4 > e.Length || separator < 3)
+            {
+                cardNumber = string.Empty;
+                StartMessage = string.Format(languageService.GetValue("INVALID_CARD_DETECTED"), Environment.NewLine);
+                return;
+            }
+            cardinfo.CardPrefix = e.Substring(prefixStart, 4);
+            cardinfo.CardLast3 = e.Substring(separator - 3, 3);
 
             // Navigation is sent on the UI thread because the swipe event may be raised off it.
             System.Windows.Application.Current.Dispatcher.Invoke(() =>
