@@ -710,26 +710,30 @@ namespace Ui.Kiosk
             Registration.Password = NumberEntryForPasswords;  
             Registration.AccountName = NewRegisterAccountName;
 
-            valResult += Registration.Validate("FirstName");
-            if (valResult != 0)
+            int fieldResult = Registration.Validate("FirstName");
+            valResult += fieldResult;
+            if (fieldResult != 0)
             {
                 NewRegisterName_Background = Brushes.Red;
             }
 
-            valResult += Registration.Validate("LastName");
-            if (valResult != 0)
+            fieldResult = Registration.Validate("LastName");
+            valResult += fieldResult;
+            if (fieldResult != 0)
             {
                 NewRegisterLastName_Background = Brushes.Red;
             }
 
-            valResult+= Registration.Validate("AccountName");
-            if(valResult != 0)
+            fieldResult = Registration.Validate("AccountName");
+            valResult += fieldResult;
+            if(fieldResult != 0)
             {
                 NewRegisterAccountName_Background = Brushes.Red;
             }
 
-            valResult += Registration.Validate("Password");
-            if(valResult != 0)
+            fieldResult = Registration.Validate("Password");
+            valResult += fieldResult;
+            if(fieldResult != 0)
             {
                 NewRegisterPin_Background = Brushes.Red;
             }
