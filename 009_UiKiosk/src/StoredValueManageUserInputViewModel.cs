@@ -218,6 +218,10 @@ namespace Ui.Kiosk
             {
                 NewAccountButtonVisibility = Visibility.Visible;
             }
+            else
+            {
+                NewAccountButtonVisibility = Visibility.Hidden;
+            }
 
         }
         /// <summary>
