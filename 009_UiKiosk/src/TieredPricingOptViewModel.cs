@@ -244,8 +244,11 @@ namespace Ui.Kiosk
                         IShoppingActivity shoppingActivity = sessionService.GetActivity<IShoppingActivity>(true);
                         foreach(CartItemViewModel cartItemViewModel in CartItems)
                         {
-                            // Each line is re-added once, using only its first slot number.
-                            shoppingActivity.AddItem(cartItemViewModel.Product, null, cartItemViewModel.SlotNumbers.FirstOrDefault().Value);
+                            // Each line is re-added Quantity times, using only its first slot number.
+                            for (int i = 1; i <= cartItemViewModel.Quantity; i++)
+                            {
+                                shoppingActivity.AddItem(cartItemViewModel.Product, null, cartItemViewModel.SlotNumbers.FirstOrDefault().Value);
+                            }
                         }
 
                         WeakReferenceMessenger.Default.Send<DialogWindowMessage>(new DialogWindowMessage

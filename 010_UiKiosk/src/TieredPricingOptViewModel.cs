@@ -288,7 +288,10 @@ namespace Ui.Kiosk
 						var activity = sessionService.GetActivity<IShoppingActivity>(true);
 						foreach (var item in CartItems)
 						{
-							activity.AddItem(item.Product, null, item.SlotNumbers.FirstOrDefault().Value);
+							for (int i = 1; i <= item.Quantity; i++)
+							{
+								activity.AddItem(item.Product, null, item.SlotNumbers.FirstOrDefault().Value);
+							}
 						}
 
 						WeakReferenceMessenger.Default.Send(new DialogWindowMessage() { UserControlType = typeof(CheckoutControl), Notification = "Checkout" });
