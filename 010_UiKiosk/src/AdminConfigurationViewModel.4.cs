@@ -1083,6 +1083,11 @@ namespace Ui.Kiosk
                         // does not check it against PortsInUse again.
                         BillValidatorPort = configurationService.GetValue(SettingNames.DEVICES_BILLVALIDATORPORT);
                     }
+                    else if (SerialPort.GetPortNames().Contains(BillValidatorPort))
+                    {
+                        BillPortErrorVisibility = Visibility.Hidden;
+                        RedBackground = new SolidColorBrush(Colors.AliceBlue);
+                    }
                 }
 
                 if (string.IsNullOrEmpty(UPT1000Port))
@@ -1102,6 +1107,11 @@ namespace Ui.Kiosk
                         UPTRedBackground = new SolidColorBrush(Colors.Red);
                         UPTPortErrorVisibility = Visibility.Visible;
                         UPT1000Port = configurationService.GetValue(SettingNames.DEVICES_UPT1000PORT);
+                    }
+                    else if (SerialPort.GetPortNames().Contains(UPT1000Port))
+                    {
+                        UPTPortErrorVisibility = Visibility.Hidden;
+                        UPTRedBackground = new SolidColorBrush(Colors.AliceBlue);
                     }
                 }
 
@@ -1123,6 +1133,11 @@ namespace Ui.Kiosk
                         NayaxPortErrorVisibility = Visibility.Visible;
                         NayaxTerminalPort = configurationService.GetValue(SettingNames.DEVICES_NAYAXTERMINALPORT);
                     }
+                    else if (SerialPort.GetPortNames().Contains(NayaxTerminalPort))
+                    {
+                        NayaxPortErrorVisibility = Visibility.Hidden;
+                        NayaxRedBackground = new SolidColorBrush(Colors.AliceBlue);
+                    }
                 }
 
                 if (string.IsNullOrEmpty(SensorBoardPort))
@@ -1142,6 +1157,11 @@ namespace Ui.Kiosk
                         SensorBoardBackground = new SolidColorBrush(Colors.Red);
                         SensorBoardPortErrorVisibility = Visibility.Visible;
                         SensorBoardPort = configurationService.GetValue(SettingNames.DEVICES_SENSORBOARDPORT);
+                    }
+                    else if (SerialPort.GetPortNames().Contains(SensorBoardPort))
+                    {
+                        SensorBoardPortErrorVisibility = Visibility.Hidden;
+                        SensorBoardBackground = new SolidColorBrush(Colors.AliceBlue);
                     }
                 }
             }
