@@ -1712,13 +1712,17 @@ namespace Ui.Kiosk
 
         private void TestAllNetwork()
         {
-            // Each network test runs on its own task, so the checks overlap and their results
-            // appear in completion order. This throws if DeviceTests has no NetworkTest row.
+            // Each network test runs on its own task. The tasks take turns because they share
+            // errorMessage, and their results appear in completion order. This throws if
+            // DeviceTests has no NetworkTest row.
             DeviceTests.Where(x => x.DeviceType == typeof(NetworkTest)).FirstOrDefault()!.Tests.ForEach(x =>
             {
                 Task.Factory.StartNew(() =>
                 {
-                    NetworkIndTests(x);
+                    lock (errorMessage)
+                    {
+                        NetworkIndTests(x);
+                    }
                 });
 
             });
