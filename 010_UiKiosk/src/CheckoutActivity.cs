@@ -344,6 +344,7 @@ namespace Ui.Kiosk
             // If we made it to this line of code successfully, then registration
             //  (as an event recipient) of the upcoming transaction will succeed before
             //  the client (i.e. Castles, IngenicoTelium) acquires the transaction result
+            Transaction.PropertyChanged -= Transaction_PropertyChanged;
             Transaction.PropertyChanged += Transaction_PropertyChanged;
 
             Transaction.ApplyTieredPricing(configuration);
@@ -508,7 +509,7 @@ namespace Ui.Kiosk
 
                             Task.Delay(1000).Wait();
 
-                            var slotnum = slot.SlotNum;
+                            var slotnum = slot?.SlotNum ?? 0;
                             if (slotnum != 0)
                             {
                                 UCBMonitorService.Sell(slot.SlotNum);
