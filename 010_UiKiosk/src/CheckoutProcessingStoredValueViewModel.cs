@@ -240,7 +240,7 @@ namespace Ui.Kiosk
             // The number must pass PhoneAttribute and be at least 10 characters long, separators
             // included, so a 9 character entry is rejected even if the attribute accepts it. The
             // failure dialog here lasts 2 seconds, the email one 3.
-            if (phoneNumberValidator.IsValid(phoneNumber) && phoneNumber.Length >= 10 && e != null)
+            if (phoneNumberValidator.IsValid(phoneNumber) && phoneNumber != null && phoneNumber.Length >= 10 && e != null)
             {
                 equipmentRepository.AddMessage(MessageTypes.Sms, phoneNumber, e.TransactionId, "", e.Sale, "");
                 var vm = App.Current.Services.GetService<ReceiptSMSSentSuccessfullyViewModel>();
