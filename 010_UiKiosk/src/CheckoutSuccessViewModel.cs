@@ -389,7 +389,7 @@ namespace Ui.Kiosk
 
             // The print option becomes visible only when the default queue reports neither an
             // error nor an out-of-paper state. If a printer is configured but the queue is in one
-            // of those states, the visibility is left as it was. The queue is kept even then, and
+            // of those states, the option is hidden. The queue is kept even then, and
             // Print uses it.
             if (configurationService.GetValue<printerTypes>(SettingNames.DEVICES_PRINTER, printerTypes.None) != printerTypes.None)
             {
@@ -398,6 +398,10 @@ namespace Ui.Kiosk
                 if (sourcePrintQueue.IsInError == false && sourcePrintQueue.IsOutOfPaper == false)
                 {
                     PrintReceiptVisibility = Visibility.Visible;
+                }
+                else
+                {
+                    PrintReceiptVisibility = Visibility.Hidden;
                 }
             }
             else
@@ -476,8 +480,8 @@ namespace Ui.Kiosk
         /// <summary>
         /// Renders a 150 x 150 QR code for the receipt link into a new temporary file and publishes
         /// the file's path through QRCode. The transaction is re-read from the repository by its
-        /// Id, and that copy supplies the TransactionId used in the link. Any failure is only
-        /// logged, and QRCode keeps its previous value.
+        /// Id, and that copy supplies the TransactionId used in the link. Any failure is
+        /// logged, and QRCode is cleared.
         /// </summary>
         private void CreateBarcode()
         {
@@ -495,6 +499,15 @@ namespace Ui.Kiosk
 
                 // GetTempFileName creates an empty file, which is why FileMode.Open below
                 // succeeds. Every call creates another file.
+                try
+                {
+                    if (!string.IsNullOrEmpty(fullPath))
+                        File.Delete(fullPath);
+                }
+                catch (Exception deleteEx)
+                {
+                    logger.Error("Deleting previous barcode file failed: " + deleteEx.Message);
+                }
                 fullPath = System.IO.Path.GetTempFileName();
 
                 var BarcodeText = "https://receipts.example/?" + dTransaction.TransactionId;
@@ -512,6 +525,7 @@ namespace Ui.Kiosk
             {
 
                 logger.Error("Geting Job Barcod Error: " + ex.Message);
+                QRCode = "";
             }
 
         }
