@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Service.Device
@@ -8,6 +9,10 @@ namespace Service.Device
     /// </summary>
     public class MockSensorBoard : DeviceAbstract, ISensorBoard
     {
+        public event EventHandler DoorOpened;
+
+        public event EventHandler DoorClosed;
+
         public Dictionary<int, decimal?> GetTemperatures(Dictionary<int, decimal?> offsets)
         {
             return new Dictionary<int, decimal?>() { { 1, null }, { 2, null }, { 3, null }, { 4, null }, { 5, null } };

@@ -31,6 +31,10 @@ namespace Service.Device
         /// </summary>
         public event PropertyChangedEventHandler PropertyChanged;
 
+        public event EventHandler DoorOpened;
+
+        public event EventHandler DoorClosed;
+
         #endregion
 
         #region Properties
@@ -50,6 +54,7 @@ namespace Service.Device
                 {
                     this.currentDoorState = value;
                     OnPropertyChanged("CurrentDoorState");
+                    (value ? DoorOpened : DoorClosed)?.Invoke(this, EventArgs.Empty);
                 }
 
             }

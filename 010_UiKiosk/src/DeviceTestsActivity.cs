@@ -102,6 +102,8 @@ namespace Ui.Kiosk
             }
 
             sensorBoard = deviceService.GetDevice<ISensorBoard>();
+            sensorBoard.DoorOpened += SensorBoard_DoorOpened;
+            sensorBoard.DoorClosed += SensorBoard_DoorClosed;
 
             fingerprintScanner = deviceService?.GetDevice<IFingerprintScanner>();
             fingerprintScanner.FingerprintScanned += FingerprintScanner_FingerprintScanned;
@@ -159,6 +161,9 @@ namespace Ui.Kiosk
             billValidator.DisableAcceptance();
 
             fingerprintScanner.FingerprintScanned -= FingerprintScanner_FingerprintScanned;
+
+            sensorBoard.DoorOpened -= SensorBoard_DoorOpened;
+            sensorBoard.DoorClosed -= SensorBoard_DoorClosed;
 
             // Uses the same client check as Focus, which is where saleTransactionCommand was
             // created.
@@ -252,6 +257,10 @@ namespace Ui.Kiosk
                 temp.TransactionMethod = TransactionMethod.Swipe;
                 temp.TransactionType = TransactionType.Sale;
 
+                if (Transaction != null)
+                {
+                    Transaction.PropertyChanged -= Transaction_PropertyChanged;
+                }
                 Transaction = temp;
 
                 // Set before the subscription below, so this first status does not produce a test
@@ -362,6 +371,10 @@ namespace Ui.Kiosk
         /// </summary>
         public void TestTransactionReverse(TransactionData transaction)
         {
+            if (Transaction != null)
+            {
+                Transaction.PropertyChanged -= Transaction_PropertyChanged;
+            }
             this.Transaction = transaction;
             Transaction.PropertyChanged += Transaction_PropertyChanged;
             creditHandler.Client.CreditReversal(Transaction);

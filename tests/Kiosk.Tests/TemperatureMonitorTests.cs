@@ -14,6 +14,8 @@ namespace Kiosk.Tests
         // Stands in for the VE sensor board (a serial device): zone readings set by the test.
         private sealed class TestSensorBoard : DeviceAbstract, ISensorBoard
         {
+            public event EventHandler DoorOpened;
+            public event EventHandler DoorClosed;
             public Dictionary<int, decimal?> Readings = new Dictionary<int, decimal?> { { 1, 45M }, { 2, 38M }, { 3, null }, { 4, null }, { 5, null } };
 
             public Dictionary<int, decimal?> GetTemperatures(Dictionary<int, decimal?> offsets) => Readings.ToDictionary(x => x.Key, x => x.Value + offsets[x.Key]);
