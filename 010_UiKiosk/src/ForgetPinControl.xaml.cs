@@ -41,7 +41,7 @@ namespace Ui.Kiosk
         private void OpenKeyboard(KeyboardWindowMessage m)
         {
             System.Windows.Controls.TextBlock txt = new System.Windows.Controls.TextBlock();
-            NewTextBoxControl textBox = new NewTextBoxControl() { Name = m.TextBoxName };
+            NewTextBoxControl textBox = FindName(m.TextBoxName) as NewTextBoxControl ?? new NewTextBoxControl() { Name = m.TextBoxName };
             // A non-Grid content leaves txt as the standalone TextBlock made above.
             System.Windows.Controls.Grid? grid = textBox.Content as System.Windows.Controls.Grid;
             if (grid != null)
