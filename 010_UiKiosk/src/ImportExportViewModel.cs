@@ -212,6 +212,7 @@ namespace Ui.Kiosk
 
         private void SelectAll()
         {
+            UpdateSetting.Clear();
             DisplaySettings(true);
         }
         
@@ -314,19 +315,19 @@ namespace Ui.Kiosk
                     foreach (var item in records.Where(x => x.Name 
                             .ToLower().Contains(SearchTextbox.ToLower())).ToList())
                     {
-                        // Add throws on a repeated name. During Import that lands in the catch and
-                        // is only logged; from a search it propagates.
-                        NewValues.Add(item.Name, item.Value);
+                        // The indexer means a repeated name keeps its last value instead of throwing.
+                        NewValues[item.Name] = item.Value;
                     }
                 }
                 else
                 { 
                     foreach (var item in records)
                     {
-                        NewValues.Add(item.Name, item.Value);
+                        NewValues[item.Name] = item.Value;
                     }
                 }
             }
+            UpdateSetting.Clear();
             DisplaySettings(false);
         }
 
