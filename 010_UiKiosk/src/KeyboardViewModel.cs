@@ -698,7 +698,7 @@ namespace Ui.Kiosk
                             NextIndex = UserEntry.Length <= 0 ? CurrentIndexOfCaret - 1 : CurrentIndexOfCaret != CurrentEntryLength ? CurrentIndexOfCaret : CurrentIndexOfCaret = CurrentIndexOfCaret - 1
                         });
                     }
-                    else if (!isEmptyTextboxAsDefault && CurrentIndexOfCaret == 1 && CurrentEntryLength == 1 && (InputScope == "Default" || InputScope == "EmailSmtpAddress"))
+                    else if (!isEmptyTextboxAsDefault && CurrentIndexOfCaret == 1 && CurrentEntryLength == 1 && (InputScope == "Default" || InputScope == "EmailSmtpAddress" || InputScope == "Password"))
                     {
                         WeakReferenceMessenger.Default.Send(new KeyboardWindowMessage()
                         {
@@ -715,7 +715,7 @@ namespace Ui.Kiosk
                     }
                     else if (!isEmptyTextboxAsDefault && CurrentIndexOfCaret == 1 && CurrentEntryLength == 1)
                     {
-                        // Reached for scopes other than Default and EmailSmtpAddress. When the
+                        // Reached for scopes other than Default, EmailSmtpAddress and Password. When the
                         // single character goes, CurrentIndex is 0 but NextIndex stays at 1.
                         WeakReferenceMessenger.Default.Send(new KeyboardWindowMessage()
                         {
@@ -949,12 +949,10 @@ namespace Ui.Kiosk
                 // The suggestion replaces the argument, so what is inserted is always the current
                 // EmailAddressToChoose, not the command parameter.
                 letter = EmailAddressToChoose;
-                // Removes the partly typed domain that ends at the caret before the full
-                // suggestion goes in. Example: "user@gm" with caret 7 and fragment "gm" gives
-                // Remove(5, 2) = "user@". The message tells the field to delete 2 letters, and
-                // because the caret was at the end it lands on 5. The caret must sit at least as
-                // many characters in as the fragment is long, or Remove throws.
-                UserEntry = UserEntry.Remove(CurrentIndexOfCaret - CheckEmailUserEnter.Length, CheckEmailUserEnter.Length);
+                // Removes the partly typed domain after the '@' before the full suggestion goes
+                // in. Example: "user@gm" with fragment "gm" gives Remove(5, 2) = "user@". The
+                // message tells the field to delete 2 letters, and the caret lands on 5, the end.
+                UserEntry = UserEntry.Remove(UserEntry.Length - CheckEmailUserEnter.Length, CheckEmailUserEnter.Length);
 
                 WeakReferenceMessenger.Default.Send(new KeyboardWindowMessage()
                 {
@@ -966,12 +964,12 @@ namespace Ui.Kiosk
                     EntryLength = UserEntry.Length,
                     CurrentIndex = UserEntry.Length,
                     CountOfDeletingLetters = CheckEmailUserEnter.Length,
-                    NextIndex = CurrentIndexOfCaret == CurrentEntryLength ? CurrentIndexOfCaret = CurrentIndexOfCaret - CheckEmailUserEnter.Length : CurrentIndexOfCaret
+                    NextIndex = CurrentIndexOfCaret = UserEntry.Length
                 });
             }
 
-            // When the caret was at the end, the suggestion echo has already moved it back to
-            // where the fragment started, so the suggestion goes in there. A negative caret
+            // After a suggestion click, the echo has already moved the caret to where the
+            // fragment started, so the suggestion goes in there. A negative caret
             // appends.
             if (CurrentIndexOfCaret >= 0 && CurrentIndexOfCaret != UserEntry.Length)
             {
