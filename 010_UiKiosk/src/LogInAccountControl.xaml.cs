@@ -44,8 +44,8 @@ namespace Ui.Kiosk
         private void OpenKeyboard(KeyboardWindowMessage m)
         {
             System.Windows.Controls.TextBlock txt = new System.Windows.Controls.TextBlock();
-            NewTextBoxControl textBox = new NewTextBoxControl() { Name = m.TextBoxName };
-            System.Windows.Controls.Grid? grid = textBox.Content as System.Windows.Controls.Grid;
+            NewTextBoxControl? textBox = FindName(m.TextBoxName) as NewTextBoxControl;
+            System.Windows.Controls.Grid? grid = textBox?.Content as System.Windows.Controls.Grid;
             // Any content other than a Grid leaves txt as the TextBlock made above.
             if (grid != null)
             {
