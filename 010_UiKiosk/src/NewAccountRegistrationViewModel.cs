@@ -800,14 +800,17 @@ public class NewAccountRegistrationViewModel : ObservableObject
     {
         // The edit path writes the entered values without running the field checks below. The
         // phone is stored as shown, including any formatting added in Loaded, and the PIN is taken
-        // from the unmasked digits.
+        // from the unmasked digits when a new one was typed.
         if (isUpdatingInfo)
         {
             transaction.StoredValueInfo.FirstName = NewRegisterName;
             transaction.StoredValueInfo.LastName = NewRegisterLastName;
             transaction.StoredValueInfo.Email = NewRegisterEmail;
             transaction.StoredValueInfo.PhoneNumber = NewRegisterPhoneNumber;
-            transaction.StoredValueInfo.PinNumber = NumberEntryForPasswords;
+            if (!string.IsNullOrEmpty(NumberEntryForPasswords))
+            {
+                transaction.StoredValueInfo.PinNumber = NumberEntryForPasswords;
+            }
             transaction.StoredValueInfo.isEmailChecked = EmailChecked;
             transaction.StoredValueInfo.isSMSChecked = SMSChecked;
 
