@@ -163,6 +163,7 @@ namespace Ui.Kiosk
                         }
                     }
                 }
+                result = true;
             }
             catch (Exception ex)
             {
