@@ -666,6 +666,7 @@ namespace Ui.Kiosk
                 {
                     // The not-found marker becomes visible here and is hidden again only by
                     // ViewLoaded.
+                    NutritionalImage = null;
                     ImageNotFoundVisibility = Visibility.Visible;
                 }
             }
