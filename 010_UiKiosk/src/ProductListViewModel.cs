@@ -151,6 +151,7 @@ namespace Ui.Kiosk
         private void DisplayTransactions()
         {
             // Every product the repository returns is added.
+            ProductList.Clear();
             foreach (Product product in equipmentRepository.GetProducts())
             {
                 // Only Name, Price and Barcodes are copied. The copies leave every other field at
