@@ -375,6 +375,8 @@ public class ProductSearchViewModel : ObservableObject
         WeakReferenceMessenger.Default.Unregister<ChangeLanguageMessage>( this );
         this.shoppingCartService.ShoppingCart.CollectionChanged -= ShoppingCart_CollectionChanged;
         this.middlewareService.ProductUpdate -= this.MiddlewareService_ProductUpdate;
+        timer?.Stop();
+        timer?.Dispose();
         this.FilteredItems.Clear();
         this.SearchResults.Children.Clear();
 
@@ -404,6 +406,8 @@ public class ProductSearchViewModel : ObservableObject
                 this.ProductAddedGridVisibility = Visibility.Visible;
                 // A fresh one-second timer is started on every cart change. With the counter at 1,
                 // the first tick hides the notice after about one second.
+                timer?.Stop();
+                timer?.Dispose();
                 timer = new Timer(1000);
                 timer.Elapsed += Tick!;
                 TimerForAddedItem = 1;
@@ -435,7 +439,7 @@ public class ProductSearchViewModel : ObservableObject
             Application.Current.Dispatcher.Invoke( () =>
             {
                 this.ProductAddedGridVisibility = Visibility.Collapsed;
-                timer.Stop();
+                ((Timer)source).Stop();
             } );
         }
     }
