@@ -280,6 +280,7 @@ namespace Ui.Kiosk
             }
             else
             {
+				Registration = new SVCRegistration(languageService);
 				cardNumber = string.Empty;
             }
 
