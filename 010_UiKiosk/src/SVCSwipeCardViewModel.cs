@@ -220,10 +220,19 @@ namespace Ui.Kiosk
 
             // Both parts are cut from the raw swipe text. For ";1234567890123456=..." the prefix
             // is the four characters after ';' ("1234") and the last three are the three before
-            // '=' ("456"). With no ';' the prefix is taken from the start of the string. With no
-            // '=', or fewer than three characters before it, Substring throws.
-            cardInfoViewModel.CardPrefix = e.Substring(e.IndexOf(';') + 1, 4);
-            cardInfoViewModel.CardLast3 = e.Substring(e.IndexOf('=') - 3, 3);
+            // '=' ("456"). With no ';' the prefix is taken from the start of the string. A swipe
+            // with no '=', or too short for either part, shows the invalid-card message.
+            try
+            {
+                cardInfoViewModel.CardPrefix = e.Substring(e.IndexOf(';') + 1, 4);
+                cardInfoViewModel.CardLast3 = e.Substring(e.IndexOf('=') - 3, 3);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                cardNumber = string.Empty;
+                StartMessage = string.Format(languageService.GetValue("INVALID_CARD_DETECTED"), Environment.NewLine);
+                return;
+            }
 
             // Only the navigation message goes through the UI dispatcher, so the screen change
             // runs on the UI thread whichever thread raised CardSwiped. The card info properties
