@@ -641,6 +641,10 @@ namespace Ui.Kiosk
         public void Complete()
         {
             IsCompleted = true;
+            if (Transaction != null)
+            {
+                Transaction.PropertyChanged -= Transaction_PropertyChanged;
+            }
             Transaction = null;
         }
     }
