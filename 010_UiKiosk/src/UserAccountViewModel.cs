@@ -463,7 +463,7 @@ namespace Ui.Kiosk
                 PinUpdateRow = new GridLength(1, GridUnitType.Star);
                 AddNewCartRow = new GridLength(1, GridUnitType.Star);
 
-                if(!string.IsNullOrEmpty(storedValueActivity.Transaction.StoredValueInfo.FirstName))
+                if(!string.IsNullOrEmpty(storedValueActivity?.Transaction.StoredValueInfo?.FirstName))
 				{
                     // isFirstCheckIn is set outside this class and cleared on unload. True picks
                     // the first-visit greeting, and false picks the welcome-back one.
