@@ -355,15 +355,15 @@ namespace Ui.Kiosk
 
         private void OnDelete()
         {
-            // With more than one character, the last one is dropped, and a single character resets
-            // the entry to the prompt. Both paths reset the count, and only an empty entry adds to
-            // it.
-            if (this.SelectionText.Length > 1)
+            // With two or three typed characters, the last one is dropped, and a single character
+            // resets the entry to the prompt. Both paths reset the count, and only an empty entry
+            // (no digits, or the prompt or a message shown) adds to it.
+            if (this.SelectionText.Length > 1 && this.SelectionText.Length <= 3)
             {
                 this.SelectionText = this.SelectionText.Remove(this.SelectionText.Length - 1, 1);
                 this.clicks = 0;
             }
-            else if (this.SelectionText.Length == 0)
+            else if (this.SelectionText.Length == 0 || this.SelectionText.Length > 3)
             {
                 this.clicks ++;
             }
