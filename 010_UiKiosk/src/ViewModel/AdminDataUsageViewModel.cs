@@ -163,7 +163,7 @@ namespace Ui.Kiosk.ViewModel
 
             // Labels are emptied on unload, so an empty list marks a reload that has to rebuild
             // the lists and the chart.
-            if (Labels.Count <= 0)
+            if (Labels.Count <= 0 && Interfaces != null)
             {
                 Labels.AddRange(new string[] { " Per Hour", "Per Day", "Per Week", "Per Month" });
                 DataSize = new List<string>() { "Bytes", "KB", "MB", "GB", "TB" };
@@ -266,7 +266,7 @@ namespace Ui.Kiosk.ViewModel
             tenMin = 0;
             //Get Last two entries and get values
             bool found = false;
-            for (int i = stats.Count - 1; i >= 0 && !found; i--)
+            for (int i = (stats?.Count ?? 0) - 1; i >= 0 && !found; i--)
             {
                 for (int j = stats.Count - 1; j >= 0; j--)
                 {
