@@ -179,11 +179,15 @@ namespace Service.Device
             try
             {
                 SerialPort serialPort = (SerialPort)sender;
-                // Reads only the bytes buffered now; a code split across two events is raised as
-                // two separate scans.
+                // Reading continues up to the line terminator, so a code split across events is joined.
                 byte[] bytes = new byte[serialPort.BytesToRead];
                 serialPort.Read(bytes, 0, bytes.Length);
-                var barcode = Encoding.ASCII.GetString(bytes).Replace("\r\n", string.Empty);
+                var received = Encoding.ASCII.GetString(bytes);
+                if (!received.EndsWith("\r\n"))
+                {
+                    received += serialPort.ReadTo("\r\n");
+                }
+                var barcode = received.Replace("\r\n", string.Empty);
                 var now = DateTime.Now;
                 logger.Info("The Motorola/Symbol Barcode Scanner read: " + barcode + " @ " + now.ToLongDateString());
                 // Strict comparison: a scan exactly on the window boundary is dropped; dropped
