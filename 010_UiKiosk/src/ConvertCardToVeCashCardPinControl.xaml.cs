@@ -65,7 +65,7 @@ namespace Ui.Kiosk
         private void OpenKeyboard(KeyboardWindowMessage m)
         {
             System.Windows.Controls.TextBlock txt = new System.Windows.Controls.TextBlock();
-            NewTextBoxControl textBox = new NewTextBoxControl() { Name = m.TextBoxName };
+            NewTextBoxControl textBox = FindName(m.TextBoxName) as NewTextBoxControl ?? new NewTextBoxControl() { Name = m.TextBoxName };
             // If the content is not a Grid, txt stays the TextBlock created above.
             System.Windows.Controls.Grid? grid = textBox.Content as System.Windows.Controls.Grid;
             if (grid != null)
