@@ -86,6 +86,7 @@ namespace Service.Device
                 } catch (Exception e)
                 {
                     logger.Error(e, "An unhandled exception has occurred while running UCB Key Command");
+                    buffer = null;
                     this.Complete(false);
                 }
             }
