@@ -1187,10 +1187,10 @@ namespace Ui.Kiosk
             // Whether anything was posted is judged by comparing the last collection date before
             // and after PostCollection. This relies on PostCollection finishing before it returns.
             // An unchanged date shows the "no collections" dialog.
-            var velast = repository.GetLastCollection();
+            var lastCollection = repository.GetLastCollection();
             middlewareService.PostCollection();
 
-            if (velast == repository.GetLastCollection())
+            if (lastCollection == repository.GetLastCollection())
             {
                 WeakReferenceMessenger.Default.Send(new DialogWindowMessage()
                 {

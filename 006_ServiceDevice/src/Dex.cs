@@ -6,7 +6,7 @@ using System.Text;
 
 namespace Service.Device
 {
-    public class Eltavan : SerialCommand, iSerialCommand
+    public class Dex : SerialCommand, iSerialCommand
     {
 
         /// <summary>
@@ -16,7 +16,7 @@ namespace Service.Device
 
         public UcbResponse result { get; set; }
 
-        public Eltavan()
+        public Dex()
         {
             // At 20 seconds, the longest timeout of these commands.
             timeout = 20000;
@@ -56,7 +56,7 @@ namespace Service.Device
                 }
                 catch (Exception e)
                 {
-                    logger.Error(e, "An unhandled exception has occurred while running UCB ELTAVAN Command");
+                    logger.Error(e, "An unhandled exception has occurred while running UCB DEX Command");
                     this.Complete(false);
                 }
             }
