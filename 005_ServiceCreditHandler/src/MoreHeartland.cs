@@ -368,10 +368,8 @@ namespace Service.CreditHandler
                                 if (response.returnCode != (int)ELBENEXReturnCodeType.RES_AUTHORIZED)
                                 {
                                     // When the gateway asks for a retry with a new id, the
-                                    // transaction takes that id and is handed to CreditSale, which
-                                    // goes to heartland.CreditSale rather than back through this
-                                    // stored-value path. No status is set or saved here for that
-                                    // branch.
+                                    // transaction takes that id and the stored-value charge is
+                                    // repeated. No status is set or saved here for that branch.
                                     if (response.actionCode == (int)ELBENEXActionCodeType.TRUE && response.newTranId != 0)
                                     {
                                         logger.Info($"ELBENEX actionCode set to 1/TRUE - New transactionId detected, attempting retry using TransactionId: {response.newTranId}");
@@ -379,7 +377,7 @@ namespace Service.CreditHandler
                                         // the gateway first rejected is no longer kept on the
                                         // transaction.
                                         transaction.TransactionId = response.newTranId.ToString();
-                                        CreditSale(transaction);
+                                        StoredCardCreditSale(transaction);
                                     }
                                     else if (response.returnCode == (int)ELBENEXReturnCodeType.RES_ERROR && response.returnMessage == "Authentication failure")
                                     {

@@ -68,7 +68,7 @@ namespace Service.CreditHandler
 
         /// <summary>
         /// Enum fields that fail to parse keep their default values and are only logged. An
-        /// exception after the object is created returns the partly filled object, not null.
+        /// exception while reading the stored data returns null.
         /// </summary>
         public static TransactionData LoadFromData(this DataModel.Transaction transaction)
         {
@@ -135,6 +135,7 @@ namespace Service.CreditHandler
             catch (Exception ex)
             {
                 logger.Error(ex, "An unhandled exception has occurred while Loading Transaction from DB");
+                trans = null;
             }
 
             return trans;

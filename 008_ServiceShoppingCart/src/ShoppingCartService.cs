@@ -403,12 +403,11 @@ namespace Service.ShoppingCart
                                         adjustedproduct = GetCartPromoProduct(code);
                                         var price = adjustedproduct.Price + adjustedproduct.Deposit + adjustedproduct.Fee - adjustedproduct.Discount;
                                         Trace.WriteLine($"Product Total Price {price.ToString("c")}");
-                                        // The discount is set to the full remaining line price, so
-                                        // each matched unit costs nothing. For example, with Price
-                                        // 2.00, Deposit 0.10, Fee 0 and Discount 0, the discount
-                                        // is 2.10. promotion.Adjustment is not read in this
-                                        // branch.
-                                        adjustedproduct.Discount = price;
+                                        // The percentage applies to each matched unit's net price
+                                        // and is capped at that price. For example, with Price
+                                        // 2.00, Deposit 0.10, Fee 0, Discount 0 and Adjustment 50,
+                                        // the discount is 1.05.
+                                        adjustedproduct.Discount = Math.Min(price, price * ((promotion.Adjustment ?? decimal.Zero) / 100m));
                                         Trace.WriteLine($"Final Adjustment Price: {adjustedproduct.Price.ToString("c")}");
                                         if (shoppingCartItems[code] == 1)
                                         {
@@ -607,12 +606,11 @@ namespace Service.ShoppingCart
                                     // single entry per promotion.
                                     if (promotion.PromotionTypeId == PromotionTypes.CategoryBasedDiscount)
                                     {
-                                        // The lookup matches on product code alone, not on
-                                        // promotion, so another promotion's entry for the same
-                                        // code gets its quantity bumped instead.
-                                        if (ShoppingCartPromotions.Where(x => x.Product.Code == adjustedproduct.Code).Any())
+                                        // The lookup matches on this promotion and the product
+                                        // code, so another promotion's entry is left alone.
+                                        if (ShoppingCartPromotions.Where(x => x.Promotion.Id == promotion.Id && x.Product.Code == adjustedproduct.Code).Any())
                                         {
-                                            ShoppingCartPromotions.Where(x => x.Product.Code == adjustedproduct.Code).First().Quantity++;
+                                            ShoppingCartPromotions.Where(x => x.Promotion.Id == promotion.Id && x.Product.Code == adjustedproduct.Code).First().Quantity++;
                                         }
                                         else
                                         {

@@ -142,6 +142,7 @@ namespace Ui.Kiosk
             // flag and transaction set below.
             var storedValueViewModel = App.Current.Services.GetService<StoredValueManageProcessingViewModel>();
             storedValueViewModel.isAddingNewCardByScanning = true;
+            storedValueViewModel.transaction = storedValueActivity.Transaction;
 
             if (storedValueViewModel.transaction == null)
                 storedValueViewModel.transaction = new TransactionData();
@@ -149,9 +150,6 @@ namespace Ui.Kiosk
             if (storedValueViewModel.transaction.StoredValueInfo == null)
                 storedValueViewModel.transaction.StoredValueInfo = new AccountInfo();
 
-            // This replaces whatever the two guards above created, so the activity's Transaction
-            // and its StoredValueInfo must already be non-null for the next line.
-            storedValueViewModel.transaction = storedValueActivity.Transaction;
             // TransactionData is a reference type, so this also marks the activity's own
             // transaction.
             storedValueViewModel.transaction.StoredValueInfo.StoredValueTransactionType = StoredValueTransactionType.HouseAccountRegistration;

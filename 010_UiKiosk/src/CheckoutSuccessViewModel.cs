@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Printing;
 using System.Threading;
 using System.Windows;
@@ -684,12 +685,15 @@ namespace Ui.Kiosk
 
 
         /// <summary>
-        /// Three-row footer. The first row is a blank spacer. The other two are fixed texts, with
-        /// the sale total appended to the first of them.
+        /// Three-row footer. The first row is a blank spacer. The other two show the payment card's
+        /// last four digits, application and the sale total, then the card's AID.
         /// </summary>
         private StackPanel BuildAidSummary()
         {
             var sales = Transaction.GetSaleTotal();
+            var card = Transaction.CardSwipes.FirstOrDefault();
+            // The digits of the masked number before the track separator; the last four are shown.
+            var cardNumber = new string((card?.Track2Masked?.Split('=')[0] ?? string.Empty).Where(char.IsDigit).ToArray());
             var aidStackPanel = new StackPanel();
 
             Grid topInfoGrid = new Grid();
@@ -710,14 +714,14 @@ namespace Ui.Kiosk
 
 
             var row2Viewbox = new Viewbox { Style = Application.Current.FindResource("RightAlignedViewBox") as Style };
-            var row2Value = new TextBlock() { Text = "*1767 DEBIT TOTAL PAYMENT " + sales.Total.ToString("c"), Style = Application.Current.FindResource("ReceiptSmallTextBlock") as Style  };
+            var row2Value = new TextBlock() { Text = "*" + cardNumber.Substring(Math.Max(0, cardNumber.Length - 4)) + " " + card?.Application + " TOTAL PAYMENT " + sales.Total.ToString("c"), Style = Application.Current.FindResource("ReceiptSmallTextBlock") as Style  };
             row2Viewbox.Child = row2Value;
 
             Grid.SetRow(row2Viewbox, 1);
             topInfoGrid.Children.Add(row2Viewbox);
 
             var row3Viewbox = new Viewbox { Style = Application.Current.FindResource("RightAlignedViewBox") as Style };
-            var row3Value = new TextBlock() { Text = "AID : A0000000980840", Style = Application.Current.FindResource("ReceiptSmallTextBlock") as Style };
+            var row3Value = new TextBlock() { Text = "AID : " + card?.Aid, Style = Application.Current.FindResource("ReceiptSmallTextBlock") as Style };
             row3Viewbox.Child = row3Value;
 
             Grid.SetRow(row3Viewbox, 2);

@@ -70,7 +70,7 @@ public class HotButtonsViewModel : ObservableObject
 
     private void Loaded()
     {
-        middlewareService.ProductUpdate -= MiddlewareService_ProductUpdate;
+        middlewareService.ProductUpdate += MiddlewareService_ProductUpdate;
 
         // This only ever hides the strip, through a message. Nothing here sends Visible = true.
         if (ProductsList.Count == 0 ||
@@ -82,7 +82,7 @@ public class HotButtonsViewModel : ObservableObject
 
     private void Unloaded()
     {
-        middlewareService.ProductUpdate += MiddlewareService_ProductUpdate;
+        middlewareService.ProductUpdate -= MiddlewareService_ProductUpdate;
     }
 
     private void MiddlewareService_ProductUpdate(object? sender, EventArgs e)

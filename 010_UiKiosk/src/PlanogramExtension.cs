@@ -196,33 +196,33 @@ namespace Ui.Kiosk
                             });
                         }
                     }
+                }
 
-                    // Active slots are looked up before the pending rows are deleted, because a
-                    // pending row with an empty product code means the active slot at that number
-                    // is cleared as well.
-                    var itemsToRemoveActiveJoin = new List<PlanogramSlot>();
+                // Once every row is saved, active slots are looked up before the pending rows are
+                // deleted, because a pending row with an empty product code means the active slot
+                // at that number is cleared as well.
+                var itemsToRemoveActiveJoin = new List<PlanogramSlot>();
 
-                    var itemsToRemove = equipmentRepository.GetPlanogramSlots(false);
+                var itemsToRemove = equipmentRepository.GetPlanogramSlots(false);
 
-                    foreach (var it in itemsToRemove.Where(x => string.IsNullOrEmpty(x.ProductCode)))
+                foreach (var it in itemsToRemove.Where(x => string.IsNullOrEmpty(x.ProductCode)))
+                {
+                    var activeItem = equipmentRepository.GetPlanogramSlot(it.SlotNum, true);
+
+                    if (activeItem != null)
                     {
-                        var activeItem = equipmentRepository.GetPlanogramSlot(it.SlotNum, true);
-
-                        if (activeItem != null)
-                        {
-                            itemsToRemoveActiveJoin.Add(activeItem);
-                        }
+                        itemsToRemoveActiveJoin.Add(activeItem);
                     }
+                }
 
-                    if (itemsToRemove.Any())
-                    {
-                        equipmentRepository.RemovePlanogramSlots(itemsToRemove);
-                    }
+                if (itemsToRemove.Any())
+                {
+                    equipmentRepository.RemovePlanogramSlots(itemsToRemove);
+                }
 
-                    if (itemsToRemoveActiveJoin.Any())
-                    {
-                        equipmentRepository.RemovePlanogramSlots(itemsToRemoveActiveJoin);
-                    }
+                if (itemsToRemoveActiveJoin.Any())
+                {
+                    equipmentRepository.RemovePlanogramSlots(itemsToRemoveActiveJoin);
                 }
             }
             catch (Exception ex)

@@ -120,7 +120,7 @@ namespace Ui.Kiosk
                                                  where d == null
                                                  select pi).ToList();
                     productImagesToDelete.ForEach(x => equipmentRepository.RemoveDataFile(x.DataFile));
-                    equipmentRepository.UpsertProductImages(productImagesToDelete);
+                    equipmentRepository.RemoveProductImages(productImagesToDelete);
 
                     foreach (var importProduct in productImages)
                     {

@@ -383,6 +383,7 @@ namespace Ui.Kiosk
                 // later steps see and change the data entered here.
                 viewModel.CardNumber = cardNumber;
                 viewModel.Registration = Registration;
+                WeakReferenceMessenger.Default.Send(new DialogWindowMessage { UserControlType = typeof(SVCUserInfoControl), Notification = "GetUserInfo" });
             }
         }
 

@@ -178,10 +178,11 @@ namespace Ui.Kiosk
             // transaction set here only reach the processing screen if the container hands back
             // the same instance that screen uses.
             StoredValueManageProcessingViewModel storedValueManageProcessingViewModel = App.Current.Services.GetService<StoredValueManageProcessingViewModel>();
-            // Set before the transaction work below. After these checks the transaction is
-            // replaced by the activity's own transaction, so the AddCardToAccount type is written
-            // onto the activity's object.
+            // Set before the transaction work below. The transaction is the activity's own, so
+            // the checks below and the AddCardToAccount type are written onto the activity's object.
             storedValueManageProcessingViewModel.isAddingNewCardByScanning = true;
+            //Update transaction information
+            storedValueManageProcessingViewModel.transaction = storedValueActivity.Transaction;
             if (storedValueManageProcessingViewModel.transaction == null)
             {
                 storedValueManageProcessingViewModel.transaction = new TransactionData();
@@ -190,8 +191,6 @@ namespace Ui.Kiosk
             {
                 storedValueManageProcessingViewModel.transaction.StoredValueInfo = new AccountInfo();
             }
-            //Update transaction information
-            storedValueManageProcessingViewModel.transaction = storedValueActivity.Transaction;
 
             //Set the StoredValue transaction type
             storedValueManageProcessingViewModel.transaction.StoredValueInfo.StoredValueTransactionType = StoredValueTransactionType.AddCardToAccount;

@@ -194,6 +194,14 @@ namespace Kiosk.Tests
             Assert.Equal(attempts, kiosk.Repository.GetTransaction(id).NumberOfAttempts);
         }
 
+        [Fact]
+        public void StoredRowWithoutItsSaleAndCardData_IsNotLoadedHalfFilled()
+        {
+            var row = new DataModel.Transaction { TransactionType = TransactionType.Sale.ToString(), Status = TransactionStatus.SUBMITTED.ToString() };
+
+            Assert.Empty(new List<DataModel.Transaction> { row }.LoadFromData());
+        }
+
         [Theory]
         [InlineData("CASH_ONLY", PaymentTypes.CreditCard, "FIXED", "0.10", "6.04")]
         [InlineData("CASHLESS_ONLY", PaymentTypes.Cash, "FIXED", "0.10", "6.66")]

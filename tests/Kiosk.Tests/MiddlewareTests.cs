@@ -219,6 +219,8 @@ namespace Kiosk.Tests
         {
             NewService(backOffice.ApiKey, SettingNames.MIDDLEWARE_MIDDLEWAREUPDATEPROMOTIONS, "1800");
             repository.UpsertPromos(new Promotion { PromotionCode = 555, PromotionTypeId = PromotionTypes.XYoffY, Title = "Stale", LastUpdated = DateTime.Now, PromotionProducts = new List<PromotionProduct> { new PromotionProduct { ProductCode = "A1" } } });
+            // A stored promotion that the back office still sends loses the product it no longer lists.
+            repository.UpsertPromos(new Promotion { PromotionCode = 501, PromotionTypeId = PromotionTypes.XYoffY, Title = "Kept", LastUpdated = DateTime.Now, PromotionProducts = new List<PromotionProduct> { new PromotionProduct { ProductCode = "A1" }, new PromotionProduct { ProductCode = "B2" } } });
             bool promotionUpdate = false;
             service.PromotionUpdate += (s, e) => promotionUpdate = true;
             service.Start();

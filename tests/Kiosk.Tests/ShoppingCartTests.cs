@@ -81,15 +81,16 @@ namespace Kiosk.Tests
         }
 
         [Fact]
-        public void XPercentOffY_MakesEveryUnitFree()
+        public void XPercentOffY_TakesTheAdjustmentOffEveryUnit()
         {
             var a = AddProduct("A", 2.00m, deposit: 0.10m, taxRate: 0.07m);
-            AddPromotion(1, PromotionTypes.XPercentOffY, null, null, ("A", false));
+            AddPromotion(1, PromotionTypes.XPercentOffY, 50m, null, ("A", false));
             var cart = NewCart();
 
+            // Half of 2.10 comes off each unit: 3 × 1.05 plus 7 % tax.
             Add(cart, a, 3);
 
-            Assert.Equal(0m, cart.GetShoppingCartTotal().Total);
+            Assert.Equal(3.37m, cart.GetShoppingCartTotal().Total);
         }
 
         [Fact]
@@ -142,6 +143,22 @@ namespace Kiosk.Tests
             cart.AddItem(b);
 
             Assert.Equal(4.60m, cart.GetShoppingCartTotal().Total);
+        }
+
+        [Fact]
+        public void CategoryBasedDiscount_KeepsItsOwnEntry_BesideAnotherPromotionOnTheSameProduct()
+        {
+            var a = AddProduct("A", 2.00m, category: "Snacks");
+            var b = AddProduct("B", 2.00m);
+            AddPromotion(4, PromotionTypes.ComboDiscount, 3.00m, null, ("A", true), ("B", false));
+            AddPromotion(5, PromotionTypes.CategoryBasedDiscount, 10m, "Snacks", ("A", false));
+            var cart = NewCart();
+
+            // The combo takes 1.00 off one A; the category takes 0.20 off each of the other two.
+            Add(cart, a, 3);
+            cart.AddItem(b);
+
+            Assert.Equal(6.60m, cart.GetShoppingCartTotal().Total);
         }
 
         [Fact]

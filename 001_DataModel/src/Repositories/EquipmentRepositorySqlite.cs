@@ -79,7 +79,7 @@ namespace DataModel.Repositories
                 }
 
                 db.Advertisements.RemoveRange(advertisements);
-                db.SaveChangesAsync();
+                db.SaveChanges();
             }
         }
 
@@ -116,7 +116,7 @@ namespace DataModel.Repositories
                     adv.LastUpdatedUtc = advertisement.LastUpdatedUtc;
                     adv.ProductId = advertisement.ProductId;
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -192,7 +192,7 @@ namespace DataModel.Repositories
                         }
                     }
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -262,7 +262,7 @@ namespace DataModel.Repositories
                         if (existingBill == null)
                         {
                             db.Bills.Add(bill);
-                            db.SaveChangesAsync();
+                            db.SaveChanges();
                         }
                         else
                         {
@@ -346,7 +346,7 @@ namespace DataModel.Repositories
                         }
                     });
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -378,7 +378,7 @@ namespace DataModel.Repositories
                         }
                     });
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -445,7 +445,7 @@ namespace DataModel.Repositories
 
                     df.Data = datafile.Data;
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -467,7 +467,7 @@ namespace DataModel.Repositories
                 // null argument throws, because this method has no try.
                 db.DataFiles.Attach(datafile);
                 db.DataFiles.Remove(datafile);
-                db.SaveChangesAsync();
+                db.SaveChanges();
             }
         }
 
@@ -538,7 +538,7 @@ namespace DataModel.Repositories
                         db.Displayograms.AddRange(displayograms);
                     }
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (Exception x)
@@ -631,7 +631,7 @@ namespace DataModel.Repositories
                         fp.TokenData = fingerprint.TokenData;
                     }
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -657,7 +657,7 @@ namespace DataModel.Repositories
                     fps.ForEach(x => db.Fingerprints.Attach(x));
 
                     db.Fingerprints.RemoveRange(fps);
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
         }
@@ -709,7 +709,7 @@ namespace DataModel.Repositories
                         }
                     }
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -939,7 +939,7 @@ namespace DataModel.Repositories
                         }
                     });
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -1069,7 +1069,7 @@ namespace DataModel.Repositories
                     RemovePlanogramSlot.ForEach(x => db.PlanogramSlots.Attach(x));
 
                     db.PlanogramSlots.RemoveRange(RemovePlanogramSlot);
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -1135,7 +1135,7 @@ namespace DataModel.Repositories
                 products.ForEach(x => db.Products.Attach(x));
 
                 db.Products.RemoveRange(products);
-                db.SaveChangesAsync();
+                db.SaveChanges();
             }
         }
 
@@ -1289,7 +1289,8 @@ namespace DataModel.Repositories
                 {
                     // Clears TempLock on every product that currently has it set.
                     var productsTemped = db.Products.Where(x => x.TempLock).ForEachAsync(x => x.TempLock = false);
-                    db.SaveChangesAsync();
+                    productsTemped.Wait();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -1307,7 +1308,7 @@ namespace DataModel.Repositories
                     // This sets or clears TempLock for every product whose Area is in the list.
                     var productsTempedByArea = db.Products.Where(x => areaNames.Contains(x.Area)).ToList();
                     productsTempedByArea.ForEach(x => x.TempLock = locked);
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -1577,7 +1578,7 @@ namespace DataModel.Repositories
                         }
                     });
                     
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -1784,7 +1785,7 @@ namespace DataModel.Repositories
                         }
                     });
                     
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -1821,7 +1822,7 @@ namespace DataModel.Repositories
                         update = true;
                     }
                     
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -1861,7 +1862,7 @@ namespace DataModel.Repositories
                      // save is started.
                      successful = true;
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)
@@ -2045,7 +2046,7 @@ namespace DataModel.Repositories
                     if (abandoned.Any())
                     {
                         abandoned.ForEach(x => x.Status = TransactionStatus.FAILURE.ToString());
-                        ef.SaveChangesAsync();
+                        ef.SaveChanges();
                     }
                 }
             }
@@ -2256,7 +2257,7 @@ namespace DataModel.Repositories
                 }
 
                 db.Promotions.RemoveRange(promos);
-                db.SaveChangesAsync();
+                db.SaveChanges();
             }
         }
 
@@ -2380,10 +2381,14 @@ namespace DataModel.Repositories
                 {
                     throw new ArgumentNullException();
                 }
-                // The rows are passed straight to RemoveRange without being attached to this
-                // context first.
+                foreach (PromotionProduct promotionProduct in PromotionProducts)
+                {
+                    // Rows from another context are attached so that RemoveRange can delete them.
+                    db.PromotionProducts.Attach(promotionProduct);
+                }
+
                 db.PromotionProducts.RemoveRange(PromotionProducts);
-                db.SaveChangesAsync();
+                db.SaveChanges();
             }
         }
 
@@ -2425,7 +2430,7 @@ namespace DataModel.Repositories
                 }
 
                 db.Stats.RemoveRange(networkUsage);
-                db.SaveChangesAsync();
+                db.SaveChanges();
             }
         }
 
@@ -2447,7 +2452,7 @@ namespace DataModel.Repositories
                         db.Stats.Add(stat);
                     }
 
-                    db.SaveChangesAsync();
+                    db.SaveChanges();
                 }
             }
             catch (System.Exception x)

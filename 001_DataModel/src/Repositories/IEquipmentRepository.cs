@@ -46,6 +46,7 @@ namespace DataModel.Repositories
         List<ProductImage> GetProductImages();
         ProductImage GetProductImage(string productCode, string imageType);
         void UpsertProductImages(List<ProductImage> productImages);
+        void RemoveProductImages(List<ProductImage> localToDelete);
         int UpsertReload(Reload reload);
         List<Reload> GetPendingReloads();
         void MarkPendingReloadsComplete(List<Reload> reloads);
