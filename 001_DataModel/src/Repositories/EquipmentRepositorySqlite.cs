@@ -1288,8 +1288,7 @@ namespace DataModel.Repositories
                 using (EfDbContext db = new EfDbContext(this.connectionString))
                 {
                     // Clears TempLock on every product that currently has it set.
-                    var productsTemped = db.Products.Where(x => x.TempLock).ForEachAsync(x => x.TempLock = false);
-                    productsTemped.Wait();
+                    db.Products.Where(x => x.TempLock).ToList().ForEach(x => x.TempLock = false);
                     db.SaveChanges();
                 }
             }
